@@ -1,0 +1,591 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using System.Collections;
+using System.ComponentModel;
+using System.Configuration.Install;
+
+
+
+using Cal6320WinApp.Model;
+using Cal6320WinApp.Utility;
+
+using log4net;
+
+namespace Cal6320WinApp {
+    public partial class Cal6320WinApp : Form
+
+    {
+        #region Meter Configuration Related Methods
+
+        // setup the three phase meters
+        void SetupThreePhaseMeters(MarketingProductDescription product, ArrayList list) {
+            // three phase meter are saved as is so load them first
+            SetupNetworkMeters(product, list);
+            Meter meter;
+
+            // I am ordering from lowest to highest so there is not need to recompute
+            for (int i = 0; i < list.Count; i++) {
+                // This relies on product.Meters keys running 0..n-1 in the same order as the tree
+                // nodes, because list is sorted ascending and i indexes both.
+                meter = product.Meters[i];
+
+                if (meter.Type == MeterType.Three) {
+                    // SetupNetworkMeters must have created one node per meter before this
+                    // indexing.
+                    TreeNode meterNode = MetersTreeView.Nodes[i]; // corresponds to index
+                    meter = (Meter)meterNode.Tag;
+                    // The meter currently held in the node's tag is swapped out of CircuitsInfo,
+                    // and the product's meter takes its place. This keeps CircuitsInfo and the
+                    // tree referring to the same objects.
+                    UnitInfo.CircuitsInfo.Remove(meter);
+                    meterNode.Nodes.Clear();
+
+                    meter = product.Meters[i];
+                    SetupMeterConstant(meter);
+                    UnitInfo.CircuitsInfo.Add(meter);
+
+                    // Probes are cleared and rebuilt as exactly three main probes, numbered 1 to 3
+                    // with probe indices 0 to 2.
+                    meter.Probes.Clear();
+                    meterNode.Tag = meter;
+                    if (UnitInfo.Is333mVctUnit && meter.IntegratorUsed) {
+                        meterNode.Text = string.Format("MP{0} - {1} - Ro Coil", meter.Number + 1, meter.Name);
+                    } else {
+                        meterNode.Text = string.Format("MP{0} - {1}", meter.Number + 1, meter.Name);
+                    }
+                    meterNode.ImageIndex = meterNode.SelectedImageIndex = 2;
+
+                    int probeIndex = 0;
+
+                    // setup main Probes
+                    for (int j = 1; j <= 3; j++) {
+                        SetupProbeNode(meterNode, meter, j, probeIndex++);
+                    }
+                }
+            }
+        }
+
+        // Display discovered items in the UI
+        void DisplayUnitCircuitsInfo() {
+            MetersTreeView.Nodes.Clear();
+
+            if (UnitInfo.CircuitsInfo.Count > 0) {
+
+                Meter meter;
+
+                // repopulate the UI tree control
+                for (int i = 0; i < UnitInfo.CircuitsInfo.Count; i++) {
+                    TreeNode meterTN = new TreeNode();
+
+                    // add meter
+                    meter = UnitInfo.CircuitsInfo[i];
+                    meterTN.Tag = meter;
+                    if (UnitInfo.Is333mVctUnit && meter.IntegratorUsed) {
+                        meterTN.Text = string.Format("MP{0} - {1} - Ro Coil", meter.Number + 1, meter.Name);
+                    } else {
+                        meterTN.Text = string.Format("MP{0} - {1}", meter.Number + 1, meter.Name);
+                    }
+                    MetersTreeView.Nodes.Add(meterTN);
+                    meterTN.ImageIndex = meterTN.SelectedImageIndex = 2;
+
+                    // Probes are sorted before display so the child nodes appear in the order
+                    // defined by Probe's comparison.
+                    meter.Probes.Sort();
+
+                    // add probes in the form of A, B, C
+                    foreach (Probe probe in meter.Probes) {
+                        TreeNode probeTN = new TreeNode();
+                        probeTN.Tag = probe;
+                        probeTN.Text = string.Format("Probe {0}-{1} - {2} - {3} A", meter.Number + 1, probe.Number, probe.Phase, probe.Current);
+                        meterTN.Nodes.Add(probeTN);
+                    }
+                    // The form is repainted after each meter so progress is visible while the loop
+                    // runs on the UI thread.
+                    Refresh();// meter is being added synchronously
+                }
+
+                // Count > 0 guarantees that node 0 and circuit 0 exist.
+                MetersTreeView.SelectedNode = MetersTreeView.Nodes[0];
+                meter = UnitInfo.CircuitsInfo[0];
+                UpdateMeterInfo(meter);
+            } else {
+                log.Warn("DEBUG DisplayUnitCircuitsInfo - NO circuits avilable");
+
+                // too much of a hack but allow the standard setup information to be loaded
+                FillUnitCircuitsList(0);
+            }
+        }
+
+        // validate the user info and transfer from the UI to UnitInfo
+        void GetUnitCircuitsInfo() {
+            Probe p;
+            string phases = "ABC";
+
+            // CircuitsInfo is rebuilt entirely from the tree, so tree order becomes circuit order
+            // and edits held only in the tree's tags are carried over.
+            UnitInfo.CircuitsInfo.Clear();
+
+            foreach (TreeNode meter in MetersTreeView.Nodes) {
+                Meter m = (Meter)meter.Tag;
+                // Probes are rebuilt from the child nodes so that deleted or reordered probe nodes
+                // are reflected.
+                m.Probes.Clear();
+
+                // on complete meter have to make for forward and reverse
+                string currProbePhases = "";
+                foreach (TreeNode probe in meter.Nodes) {
+                    p = (Probe)probe.Tag;
+                    m.Probes.Add(p);
+                    currProbePhases += p.Phase;
+                }
+
+                bool[] phase = new bool[3];
+                // A meter with fewer than three probes gets one Alt probe on the first phase of A,
+                // B, C that none of its probes uses. For example, probes "AC" add an Alt probe on
+                // B. Only one probe is added even if two phases are unused. Duplicated phases such
+                // as "AA" add B.
+                if (currProbePhases.Length < 3) {
+                    for (int p1 = 0; p1 < currProbePhases.Length; p1++) {
+                        switch (currProbePhases[p1]) {
+                            case 'A':
+                                phase[0] = true;
+                                break;
+                            case 'B':
+                                phase[1] = true;
+                                break;
+                            case 'C':
+                                phase[2] = true;
+                                break;
+                        }
+                    }
+                    for (int p1 = 0; p1 < phase.Length; p1++) {
+                        if (!phase[p1]) {
+                            p = new Probe(ProbeType.Alt, phases[p1].ToString(), 0); // alt will be changed later
+                            m.Probes.Add(p);
+                            break;
+                        }
+                    }
+                }
+                UnitInfo.CircuitsInfo.Add(m);
+            }
+
+            UnitInfo.ResetMeterCounters = cbResetCounters.Checked;
+            UnitInfo.SendTime = cbSendTime.Checked;
+        }
+
+        // read the configuration of the unit to Unit Info
+        void ReadUnitCircuitsInfo() {
+            UnitInfo.CircuitsInfo.Clear();
+
+            // The unit is always queried for circuits 0 to 19. Each Execute call selects one
+            // circuit, and the GetXactionResult calls after it read fields of that selected
+            // circuit, so the Execute must come first.
+            for (int i = 0; i < 20; i++) {
+                Xaction.Execute("<Circuit><Number>" + i + "</Number></Circuit>");
+                var meter = new Meter();
+
+                meter.Number = i;
+                meter.Name = GetXactionResult("Name");
+                // Every circuit starts as three-phase with constant 3. It is downgraded below if
+                // any probe reports zero current.
+                meter.Type = MeterType.Three;
+                meter.Constant = 3;
+
+                meter.Enabled = GetBoolXactionResult("Enabled");
+
+                meter.Probes.Clear();
+                for (int num = 0; num < 3; num++) {
+                    var probe = new Probe(ProbeType.Main);
+
+                    probe.Number = num + 1; // [1..3]
+
+                    // The unit reports the phase as an index into PhaseSequence. A value outside
+                    // its range throws here, and a non-numeric value throws in Convert.
+                    probe.Phase = PhaseSequence[Convert.ToInt32(GetXactionResult("P" + probe.Number + "_Phase"))].ToString();
+
+                    probe.Current = Convert.ToInt32(GetXactionResult("P" + probe.Number + "_Current"));
+
+                    // One zero-current probe is enough to make the whole meter two-phase with
+                    // constant 2, whichever probe it is.
+                    if (probe.Current == 0) {
+                        meter.Type = MeterType.Two;
+                        meter.Constant = 2;
+                    }
+
+                    // The middle probe (number 2) is kept only when the current meter config's
+                    // _pH6x20 entry for this circuit is 3. Probes 1 and 3 are always kept, so such
+                    // a circuit ends up with probes 1 and 3.
+                    if (num == 1) {
+                        if (_pH6x20[UnitInfo.UnitSpec.getCurrentMeterConfig().getName()][i] == 3) {
+                            meter.Probes.Add(probe);
+                        }
+                    } else {
+                        meter.Probes.Add(probe);
+                    }
+                }
+                UnitInfo.CircuitsInfo.Add(meter);
+                Refresh(); // meter is being added synchronously
+            }
+
+            // This repair runs only when all 20 circuits came back with three probes. The circuits
+            // are then repopulated from the "3P-10" config, and the flag is cleared only on that
+            // path.
+            if (UnitInfo.UnitSpec.getMayBeCorrupt()) {
+                bool allThreePhase = true;
+                for (int j = 0; j < UnitInfo.CircuitsInfo.Count; j++) {
+                    var meter = UnitInfo.CircuitsInfo[j];
+                    if (meter.Probes.Count != 3) {
+                        allThreePhase = false;
+                        break;
+                    }
+                }
+                if (allThreePhase) {
+                    if (UnitInfo.CircuitsInfo.Count == 20) {
+                        var meterConfig = UnitInfo.UnitSpec.getMeterConfig("3P-10");
+                        meterConfig.populateCircuitInfo(UnitInfo);
+                        UnitInfo.UnitSpec.setMayBeCorrupt(false);
+                    }
+                }
+            }
+        }
+
+        // setup circuits based on marketing product or firmware product
+        void FillUnitCircuitsList(int marketingIndex) {
+            MarketingProducts = new Products();
+            // FW6X12 units take their circuits from the selected model's meter config. All other
+            // units use the marketing product list.
+            if (UnitInfo.UnitSpec.getSfgSpec().Firmware == SFGFW.FW6X12) {
+                UnitInfo.UnitSpec.setSelectedModelNumber(cbModelNumber, UnitInfo);
+                UnitInfo.UnitSpec.getCurrentMeterConfig().populateCircuitInfo(UnitInfo);
+                DisplayUnitCircuitsInfo();
+            } else { // we are dealing with a MES unit
+                MarketingProductDescription product = (MarketingProductDescription)MarketingProducts.List[marketingIndex];
+
+                ArrayList list = new ArrayList(product.Meters.Keys);
+                list.Sort();
+
+                MetersTreeView.Nodes.Clear();
+                UnitInfo.CircuitsInfo.Clear();
+
+                if (product.Number.StartsWith("1P")) {
+                    SetupSinglePhaseMeters(product, list);
+                } else if (product.Number.StartsWith("2P")) {
+                    SetupNetworkMeters(product, list);
+                } else if (product.Number.StartsWith("3P")) {
+                    SetupThreePhaseMeters(product, list);
+                }
+
+                // This assumes the product setup created at least one node and that the product
+                // has a meter keyed 0.
+                MetersTreeView.SelectedNode = MetersTreeView.Nodes[0];
+                var meter = product.Meters[0];
+
+                UpdateMeterInfo(meter);
+            }
+        }
+
+        // get the meter
+        Meter getCurrentMeter() {
+            Meter currentMeter = null;
+            // SelectedNode must not be null. The tree has only two levels, so a node with a parent
+            // is a probe and its parent is the meter.
+            if (MetersTreeView.SelectedNode.Parent == null)
+                currentMeter = (Meter)MetersTreeView.SelectedNode.Tag;
+            else
+                currentMeter = (Meter)MetersTreeView.SelectedNode.Parent.Tag;
+
+            return currentMeter;
+        }
+
+
+        // updates the tree view with the current's meter current
+        void updateProbesCurrent(TreeNode meterTN) {
+            Meter m = (Meter)meterTN.Tag;
+            for (int i = 0; i < meterTN.Nodes.Count; i++) {
+                TreeNode probeTN = meterTN.Nodes[i];
+                Probe p = (Probe)probeTN.Tag;
+
+                // Every probe of the meter is given the same multiProbeCurrent value.
+                p.Current = multiProbeCurrent;
+                probeTN.Text = string.Format("Probe {0}-{1} - {2} - {3} A", m.Number + 1, p.Number, p.Phase, p.Current);
+
+                // The text box is refreshed only for the selected probe so its displayed value
+                // matches.
+                if (probeTN == MetersTreeView.SelectedNode) {
+                    txtProbeCurrent.Text = p.Current.ToString();
+                }
+            }
+        }
+
+        // gets the node associated with the meter
+        TreeNode getCurrentMeterTreeNode() {
+            TreeNode treeNode = null;
+            if (MetersTreeView.SelectedNode.Parent == null)
+                treeNode = MetersTreeView.SelectedNode;
+            else
+                treeNode = MetersTreeView.SelectedNode.Parent;
+
+            return treeNode;
+        }
+
+
+        // determines if the node should be displayed as a meter
+        bool IsMeterNode(TreeNode node) {
+            return node != null && node.Parent == null; // if parent is null
+        }
+
+        // hide elements not related to probes
+        void SetUiElementsBasedOnTreeNodeType(TreeNode node) {
+            // checking to see if it is a meter or a probe
+            if (IsMeterNode(node)) {
+                deliveredDialReadingLabel.Visible = true;
+                txtDeliveredDial.Visible = true;
+                txtCircuitName.Enabled = true;
+                txtBadgeNumber.Enabled = true;
+
+                if (UnitInfo.Is6XFamily) {
+                    receivedDialReadingLabel.Visible = true;
+                    txtReceivedDial.Visible = true;
+                }
+            } else {
+                deliveredDialReadingLabel.Visible = false;
+                txtDeliveredDial.Visible = false;
+                txtCircuitName.Enabled = false;
+                txtBadgeNumber.Enabled = false;
+
+                if (UnitInfo.Is6XFamily) {
+                    receivedDialReadingLabel.Visible = false;
+                    txtReceivedDial.Visible = false;
+                }
+            }
+        }
+
+
+        void CircuitsTreeView_AfterSelect(object sender, TreeViewEventArgs e) {
+            Meter meter;
+            Probe probe;
+
+            SetUiElementsBasedOnTreeNodeType(e.Node);
+
+            // remove handlers to prevent update of node if possible
+            txtProbeCurrent.TextChanged -= txtProbeCurrent_TextChanged;
+            cbProbePhase.SelectedIndexChanged -= cbProbePhase_SelectedIndexChanged;
+
+            if (e.Node.Parent == null) {
+                meter = (Meter)e.Node.Tag;  // meter in tag
+                ProbeGroup.Visible = false;
+                ProbeGroup.Text = "Probe";
+                txtProbeCurrent.Text = string.Empty;
+                cbProbePhase.SelectedIndex = 0;
+                CircuitGroup.Text = string.Format("MP{0} - {1}", meter.Number + 1, meter.Name);
+                // SetWithoutTriggering sets the check box without firing its change handler. A
+                // probe node always shows it unchecked.
+                SetWithoutTriggering(cbIntegratorUsed, (con) => ((CheckBox)con).Checked = meter.IntegratorUsed); // integrator only used on meters
+            } else {
+                meter = (Meter)e.Node.Parent.Tag; // meter in attributes of the textboxes
+                // The phase choices are rebuilt per probe. Single-phase meters offer only A and B.
+                cbProbePhase.Items.Clear();
+                switch (meter.Type) {
+                    case MeterType.Single:
+                        cbProbePhase.Items.Add("A");
+                        cbProbePhase.Items.Add("B");
+                        break;
+
+                    case MeterType.Two:
+                    case MeterType.Three:
+                    default:
+                        cbProbePhase.Items.Add("A");
+                        cbProbePhase.Items.Add("B");
+                        cbProbePhase.Items.Add("C");
+                        break;
+                }
+
+                probe = (Probe)e.Node.Tag;
+                ProbeGroup.Visible = true;
+                ProbeGroup.Text = string.Format("Probe {0}-{1}", meter.Number + 1, probe.Number);
+                txtProbeCurrent.Text = probe.Current.ToString();
+                cbProbePhase.SelectedItem = probe.Phase;
+                CircuitGroup.Text = "Probe";
+                SetWithoutTriggering(cbIntegratorUsed, (con) => ((CheckBox)con).Checked = false);
+            }
+
+            // reinsert the handlers
+            txtProbeCurrent.TextChanged += txtProbeCurrent_TextChanged;
+            cbProbePhase.SelectedIndexChanged += cbProbePhase_SelectedIndexChanged;
+
+            UpdateMeterInfo(meter);
+        }
+
+
+        // updates the UI when the meter information is changed
+        void UpdateMeterInfo(Meter meter) {
+            // Stored values are thousandths. For example, 12345 is shown as "12.345". Negative
+            // values show as empty, and so does 0, because the "#.###" format suppresses a zero
+            // integer part.
+            Action<TextBox, int> setConvertedValue = (ctl, val) => ctl.Text = (val >= 0) ? ((decimal)val / 1000).ToString("#.###") : string.Empty;
+
+            txtCircuitName.TextChanged -= txtCircuitName_TextChanged;
+            txtDeliveredDial.TextChanged -= txtDeliveredDial_TextChanged;
+            txtReceivedDial.TextChanged -= txtReceivedDial_TextChanged;
+            cbMeterEnabled.CheckedChanged -= cbMeterEnabled_CheckedChanged;
+
+            txtCircuitName.Text = meter.Name;
+
+            // An empty badge is written back into the meter as "NONE", not just displayed that
+            // way.
+            if (String.IsNullOrEmpty(meter.BadgeNumber)) {
+                meter.BadgeNumber = "NONE";
+            }
+
+            txtBadgeNumber.Text = meter.BadgeNumber;
+            cbMeterEnabled.Checked = meter.Enabled;
+            SetWithoutTriggering(cbIntegratorUsed, (con) => ((CheckBox)con).Checked = meter.IntegratorUsed);
+            if (UnitInfo.Is6XFamily) {
+                setConvertedValue(txtDeliveredDial, meter.WattHoursDelivered);
+                setConvertedValue(txtReceivedDial, meter.WattHoursReceived);
+                setConvertedValue(txtDeliveredVARh, meter.VARHoursDelivered);
+                setConvertedValue(txtReceivedVARh, meter.VARHoursReceived);
+                setConvertedValue(txtVAh, meter.VoltAmpHours);
+            } else {
+                setConvertedValue(txtDeliveredDial, meter.Counter);
+            }
+
+            // Dial readings and the badge are editable only while the programming switch is on.
+            if (UnitInfo.ConfigurationInfo.ProgSwitchStatus) {
+                txtDeliveredDial.ReadOnly = false;
+                txtBadgeNumber.ReadOnly = false;
+                txtReceivedDial.ReadOnly = false;
+            } else {
+                txtDeliveredDial.ReadOnly = true;
+                txtBadgeNumber.ReadOnly = true;
+                txtReceivedDial.ReadOnly = true;
+            }
+
+            txtCircuitName.TextChanged += txtCircuitName_TextChanged;
+            txtDeliveredDial.TextChanged += txtDeliveredDial_TextChanged;
+            txtReceivedDial.TextChanged += txtReceivedDial_TextChanged;
+            cbMeterEnabled.CheckedChanged += cbMeterEnabled_CheckedChanged;
+        }
+
+        // Updates the TreeView for the meter
+        bool UpdateCircuit(TreeNode node, ref Meter meter) {
+
+            meter = (Meter)node.Tag;
+            // An empty name and an all-whitespace name give different warnings. Both restore the
+            // stored name and return false, which leaves the meter unchanged.
+            if (txtCircuitName.Text.Length > 0) {
+                // goal is to prevent all whitespaced bars
+                var trimmed = txtCircuitName.Text.Trim();
+                if (trimmed.Length == 0) {
+                    MessageBox.Show("The Meter Name must be non-blank.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    txtCircuitName.Text = meter.Name;
+                    return false;
+                }
+                // The untrimmed text is stored, so leading and trailing spaces are kept in the
+                // name.
+                meter.Name = txtCircuitName.Text;
+                meter.Enabled = cbMeterEnabled.Checked;
+
+                // prevents the enabled string from being the value of meter name
+                if (meter.Enabled && meter.Name.ToLower().Contains("disabled")) {
+                    meter.Name = string.Format("Meter {0}", meter.Number + 1);
+                    txtCircuitName.Text = meter.Name;
+                }
+
+                var m = meter;
+                if (!string.IsNullOrEmpty(txtDeliveredDial.Text)) {
+                    // Dial input must be 0 to 99999999.999 and is stored times 1000 as an integer.
+                    // For example, 12.345 is stored as 12345. The text box colour reports whether
+                    // the value was accepted.
+                    this.SetTextBoxErrorColors(Var.AssignToIntegerDial(txtDeliveredDial.Text, (val) => { m.WattHoursDelivered = val; }, (d) => d >= 0 && d <= 99999999.999m, (d) => d * 1000), txtDeliveredDial);
+                }
+                if (UnitInfo.Is6XFamily && !string.IsNullOrEmpty(txtReceivedDial.Text)) {
+                    this.SetTextBoxErrorColors(Var.AssignToIntegerDial(txtReceivedDial.Text, (val) => { m.WattHoursReceived = val; }, (d) => d >= 0 && d <= 99999999.999m, (d) => d * 1000), txtReceivedDial);
+                }
+
+                // refresh display
+                if (UnitInfo.Is333mVctUnit && meter.IntegratorUsed) {
+                    node.Text = string.Format("MP{0} - {1} - Ro Coil", meter.Number + 1, meter.Name);
+                } else {
+                    node.Text = string.Format("MP{0} - {1}", meter.Number + 1, meter.Name);
+                }
+
+                node.Tag = meter;
+            } else {
+                MessageBox.Show("Meter Name must be supplied!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+
+                if (meter != null)
+                    txtCircuitName.Text = meter.Name;
+
+                return false;
+            }
+
+            return true;
+        }
+
+        // updates the TreeView for the probe
+        void Update6320Probe(TreeNode node, Meter meter) {
+            Probe probe = (Probe)node.Tag;
+
+            try {
+                // Non-numeric current aborts the whole probe update, so the phase selection is not
+                // applied either.
+                probe.Current = Convert.ToInt32(txtProbeCurrent.Text);
+            } catch {
+                MessageBox.Show("Probe Current must be numeric!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            // Only the first character of the combo text is kept as the phase letter.
+            probe.Phase = cbProbePhase.Text[0].ToString();
+            node.Text = string.Format("Probe {0}-{1} - {2} - {3} A", meter.Number + 1, probe.Number, probe.Phase, probe.Current);
+            node.Tag = probe;
+        }
+
+
+        // updates the UI and Unit Info when a property has changed
+        void UpdateMeterProbeInformation() {
+            // remove handlers to prevent recusion
+            txtCircuitName.TextChanged -= txtCircuitName_TextChanged;
+            txtBadgeNumber.TextChanged -= txtBadgeNumber_TextChanged;
+            txtDeliveredDial.TextChanged -= txtDeliveredDial_TextChanged;
+            txtReceivedDial.TextChanged -= txtReceivedDial_TextChanged;
+            cbMeterEnabled.CheckedChanged -= cbMeterEnabled_CheckedChanged;
+            txtProbeCurrent.TextChanged -= txtProbeCurrent_TextChanged;
+            cbProbePhase.SelectedIndexChanged -= cbProbePhase_SelectedIndexChanged;
+
+            Meter meter = null;
+
+            if (MetersTreeView.SelectedNode.Parent == null) {
+                UpdateCircuit(MetersTreeView.SelectedNode, ref meter);
+            } else {
+                // A probe is updated only after its parent meter passes validation.
+                if (UpdateCircuit(MetersTreeView.SelectedNode.Parent, ref meter)) {
+                    Update6320Probe(MetersTreeView.SelectedNode, meter);
+                }
+            }
+
+            // The tree is repainted so renamed node texts show immediately.
+            MetersTreeView.Refresh();
+
+            // reinsert the handlers
+            txtCircuitName.TextChanged += txtCircuitName_TextChanged;
+            txtBadgeNumber.TextChanged += txtBadgeNumber_TextChanged;
+            txtDeliveredDial.TextChanged += txtDeliveredDial_TextChanged;
+            txtReceivedDial.TextChanged += txtReceivedDial_TextChanged;
+            cbMeterEnabled.CheckedChanged += cbMeterEnabled_CheckedChanged;
+            txtProbeCurrent.TextChanged += txtProbeCurrent_TextChanged;
+            cbProbePhase.SelectedIndexChanged += cbProbePhase_SelectedIndexChanged;
+        }
+        #endregion Meter Configuration Related Methods
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && components != null) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

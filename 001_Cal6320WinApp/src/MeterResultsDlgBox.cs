@@ -1,0 +1,180 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data.Odbc;
+using log4net;
+using Cal6320Data;
+using TFTPClient;
+using System.Data;
+
+
+namespace Cal6320WinApp
+{
+	/// <summary>
+	/// Summary description for MeterResultsDlgBox.
+	/// </summary>
+	public class MeterResultsDlgBox : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.DataGrid ResultsDataGrid;
+		private string sqlMeterDisplay;
+
+		private System.ComponentModel.Container components = null;
+
+		public MeterResultsDlgBox(string meterDisplay)
+		{
+			sqlMeterDisplay = meterDisplay;
+			InitializeComponent();
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+
+		private void InitializeComponent()
+		{
+			this.ResultsDataGrid = new System.Windows.Forms.DataGrid();
+			((System.ComponentModel.ISupportInitialize)(this.ResultsDataGrid)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// ResultsDataGrid
+			// 
+			this.ResultsDataGrid.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+				| System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right;
+			this.ResultsDataGrid.DataMember = "";
+			this.ResultsDataGrid.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.ResultsDataGrid.Location = new System.Drawing.Point(8, 8);
+			this.ResultsDataGrid.Name = "ResultsDataGrid";
+			this.ResultsDataGrid.Size = new System.Drawing.Size(392, 248);
+			this.ResultsDataGrid.TabIndex = 0;
+			
+			// 
+			// MeterResultsDlgBox
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.ClientSize = new System.Drawing.Size(408, 266);
+			this.Controls.Add(this.ResultsDataGrid);
+			this.Name = "MeterResultsDlgBox";
+			this.Text = "Display Stat Results Per Meter";
+			this.Load += new System.EventHandler(this.MeterResultsDlgBox_Load);
+			((System.ComponentModel.ISupportInitialize)(this.ResultsDataGrid)).EndInit();
+			this.ResumeLayout(false);
+		
+		}
+
+		/// <summary>
+		/// Builds one text column style per result column; the quoted case labels match columns
+		/// whose names arrive with the quotes still in them.
+		/// </summary>
+		private static void FormatColumns(DataSet ds,DataGrid dg)
+		{
+			DataGridTableStyle ds1 = new DataGridTableStyle();
+			DataGridTextBoxColumn dg2;
+			
+			//create formatting for each of the columns
+			foreach(DataColumn dc in ds.Tables[0].Columns)
+			{
+				dg2 = new DataGridTextBoxColumn();
+				dg2.MappingName = dc.ColumnName;
+
+				switch (dc.ColumnName.ToString())
+				{
+					case "MeterConstant":
+						dg2.HeaderText = "Meter Constant";
+						dg2.Width = 90;
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+					case "PowerFactor":
+						dg2.HeaderText = "Power Factor";
+						dg2.Width = 90;
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+					case "MeterNumber":
+						dg2.HeaderText = "Meter Number";
+						dg2.Width = 90;
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+					// The four statistic columns get a fixed three-decimal format, so 1.5 shows as
+					// 1.500 and 1234.5678 as 1,234.568.
+					case "'MIN PercentageError'":
+						dg2.HeaderText = "Min Percentage Error";
+						dg2.Width = 150;
+						dg2.Format = "###,##0.000";
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+					case "'MAX PercentageError'":
+						dg2.HeaderText = "Max Percentage Error";
+						dg2.Width = 150;
+						dg2.Format = "###,##0.000";
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+					case "'AVG PercentageError'":
+						dg2.HeaderText = "Avg Percentage Error";
+						dg2.Width = 150;
+						dg2.Format = "###,##0.000";
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+					case "'STDEV PercentageError'":
+						dg2.HeaderText = "StDev Percentage Error";
+						dg2.Width = 150;
+						dg2.Format = "###,##0.000";
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+
+					default:
+						dg2.HeaderText = dc.Caption;
+						dg2.Width = 120;
+						ds1.GridColumnStyles.Add(dg2);
+						break;
+				}
+			}
+
+			// The style applies only while its mapping name equals the bound table's name, so it
+			// must be taken from the same table.
+			ds1.MappingName = ds.Tables[0].TableName;
+
+			//add the tablestyle to the datagrid
+			dg.TableStyles.Add(ds1);
+		}
+
+
+		/// <summary>
+		/// The query text is run as given, and only the first result table is shown and styled.
+		/// </summary>
+		private void DisplayResults(string sqlMeterDisplay)
+		{
+			DBConnection db = new DBConnection();
+			OdbcDataAdapter dataAdapter; 
+			DataSet ds = new DataSet();
+			
+			dataAdapter = new OdbcDataAdapter( sqlMeterDisplay, db.ConnectionString);
+			dataAdapter.Fill(ds);
+			DataView dataView = new DataView(ds.Tables[0]);
+
+			ResultsDataGrid.DataSource = dataView;
+			//clear the styles that were there before
+			ResultsDataGrid.TableStyles.Clear();
+			FormatColumns(ds,ResultsDataGrid);
+		}
+		
+		private void MeterResultsDlgBox_Load(object sender, System.EventArgs e)
+		{
+			// The wait cursor stays up only while the query runs on the UI thread.
+			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+
+			DisplayResults(sqlMeterDisplay);
+
+			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+		}
+	}
+}

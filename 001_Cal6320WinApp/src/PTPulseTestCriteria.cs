@@ -1,0 +1,9 @@
+namespace Cal6320WinApp
+{
+	public class PTPulseTestCriteria
+	{
+		public PTPulseTestCriteria()
+		{
+		}
+	}
+}

@@ -1,0 +1,137 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data;
+
+namespace Cal6320WinApp
+{
+	public partial class ResultsDlgBox : System.Windows.Forms.Form
+	{
+        private ResultsType ResultsBoxType;
+
+		public ResultsDlgBox(ResultsType type)
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+            ResultsBoxType = type;
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if ( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+        private void FormatColumns(DataSet ds, string table, bool parent)
+        {
+            DataGridTableStyle gridStyle = new DataGridTableStyle();
+            DataGridTextBoxColumn columnStyle;
+            DataColumn column;
+            // Looking up the table by a name the DataSet lacks returns null, so reading Columns
+            // then throws.
+            foreach (DataColumn column_loopVariable in ds.Tables[table].Columns)
+            {
+                column = column_loopVariable;
+                columnStyle = new DataGridTextBoxColumn();
+                columnStyle.MappingName = column.ColumnName;
+
+                //
+                //  Modify the column attributes, if necessary, to make our results
+                //  grid look better.
+                //
+                switch (column.ColumnName.ToString())
+                {
+                    // Serial number, last-updated and passed columns get a style only on the
+                    // parent table. A grid with a table style shows only styled columns, so they
+                    // are hidden on child tables.
+                    case "UnitSerialNumber":                
+                        if (parent)
+                        {
+                            columnStyle.HeaderText = "Unit Serial Number";
+                            columnStyle.Width = 110;
+                            gridStyle.GridColumnStyles.Add(columnStyle);
+                        }
+                        break;
+
+                    case "LastUpdated":
+                        if (parent)
+                        {
+                            columnStyle.HeaderText = "Last Updated";
+                            columnStyle.Format = string.Format("dd-MMM-yyyy hh:mm", columnStyle.TextBox);
+                            columnStyle.Width = 100;
+                            gridStyle.GridColumnStyles.Add(columnStyle);
+                        }
+                        break;
+
+                    case "Passed":
+                        if (parent)
+                        {
+                            columnStyle.HeaderText = "Passed";
+                            columnStyle.Width = 60;
+                            gridStyle.GridColumnStyles.Add(columnStyle);
+                        }
+                        break;
+
+                    // Meter number and percentage error are styled on both parent and child
+                    // tables.
+                    case "MeterNumber":
+                        columnStyle.HeaderText = "Meter Number";
+                        columnStyle.Width = 80;
+                        gridStyle.GridColumnStyles.Add(columnStyle);
+                        break;
+
+                    case "PercentageError":
+                        columnStyle.HeaderText = "% Error";
+                        columnStyle.Width = 70;
+                        gridStyle.GridColumnStyles.Add(columnStyle);
+                        break;
+
+                    // Any other column keeps its caption, which is its column name unless set, and
+                    // the default width.
+                    default:
+                        columnStyle.HeaderText = column.Caption;
+                        gridStyle.GridColumnStyles.Add(columnStyle);
+                        break;
+
+                } //  switch: column
+            }
+            // The style takes effect only when its MappingName matches the table name the grid is
+            // showing.
+            gridStyle.MappingName = ds.Tables[table].TableName;
+            ResultsDataGrid.TableStyles.Add(gridStyle);
+        }
+
+        private void DisplayResults(string parentTable, string childTable)
+        {
+        }
+
+        private void FormLoad(object sender, EventArgs e)
+        {
+            // The wait cursor covers loading the results. A type other than Calibration or
+            // PulseTesting loads nothing and leaves the grid empty.
+            Cursor.Current = Cursors.WaitCursor;
+            switch (ResultsBoxType)
+            {
+                case ResultsType.Calibration:
+                    DisplayResults("CalibrationParameters", "CalibrationResults");
+                    break;
+
+                case ResultsType.PulseTesting:
+                    DisplayResults("PulseTestParameters", "PulseTestResults");
+                    break;
+            }
+            Cursor.Current = Cursors.Default;
+        }
+    }
+}
