@@ -1,12 +1,6 @@
 namespace Cal6320WinApp
 {
     //====================================================================
-    // Declares the different unit types
-    //====================================================================
-    public enum UnitType { Unknown = -1, Unit_6320, Unit_6420, Unit_3350, Unit_6212, Unit_6312, Unit_6412 };
-
-
-    //====================================================================
     // Declares the different skins that can be used
     //====================================================================
     public enum UnitSkinEnum { Dorsaro, Zallanex, Zallanex240V };

@@ -12,9 +12,6 @@ using System.Linq;
 using System.Text;
 using System.Web.UI;
 using System.Windows.Forms;
-using Cal6320WinApp.ExtantObjects;
-using Dorsaro.Scada.Meterloader;
-using Dorsaro.Scada.Cal6320Winapp.Meterloader;
 using HtmlAgilityPack;
 
 namespace Cal6320WinApp

@@ -17,11 +17,9 @@ namespace Cal6320WinApp
     using System.Xml.Serialization;
     using Dorsaro.Net.TFtp;
     using System.Configuration.Install;
-    using Cal6320WinApp.AdmsDB;
     using System.Data.SqlClient;
     using HtmlAgilityPack;
     using System.Collections.Generic;
-    using Cal6320WinApp.Engineering.Testproc;
 
     public partial class Cal6320WinApp : Form
     {

@@ -23,7 +23,6 @@ using Dorsaro.Net.TFtp;
 using System.Security;
 using HtmlAgilityPack;
 using NationalInstruments.NI4882;
-using Cal6320WinApp.DAL;
 
 namespace Cal6320WinApp
 {

@@ -17,6 +17,140 @@ namespace Cal6320WinApp {
     public partial class Cal6320WinApp : Form
 
     {
+        public const int MAX_BADGENUMBER_LENGTH = 13;
+
+        /// <summary>
+        /// The unit the window shows until one is opened or connected.
+        /// </summary>
+        private const string DefaultModelNumber = "6412-120V-3P-08";
+
+        private static readonly ILog log = LogManager.GetLogger(typeof(Cal6320WinApp));
+
+        /// <summary>
+        /// The main window; other classes use it as the owner of their dialogs.
+        /// </summary>
+        public static Cal6320WinApp App { get; set; }
+
+        /// <summary>
+        /// The unit shown in the window.
+        /// </summary>
+        public Unit UnitInfo { get; set; }
+
+        /// <summary>
+        /// The command channel to the connected unit.
+        /// </summary>
+        public Transaction Xaction { get; set; }
+
+        private UserLogin LoginInfo;
+        private IUIInterfaceRules UiRules;
+
+        private Products MarketingProducts { get; set; }
+
+        /// <summary>
+        /// The phase letters in the order of the unit's phase numbers.
+        /// </summary>
+        private string PhaseSequence { get; set; }
+
+        /// <summary>
+        /// Per meter configuration of a 6X20 unit: for each circuit, 3 when it is a three-phase meter.
+        /// </summary>
+        private Dictionary<string, int[]> _pH6x20 = new Dictionary<string, int[]>();
+
+        private int multiProbeCurrent;
+
+        /// <summary>
+        /// Set while a control is changed by code, so that its change handler leaves the model alone.
+        /// </summary>
+        private bool triggeringSuppressed;
+
+        public Cal6320WinApp(UserLogin userLogin, IUIInterfaceRules uiRules) {
+            InitializeComponent();
+            App = this;
+            LoginInfo = userLogin;
+            UiRules = uiRules;
+            PhaseSequence = "ABC";
+            UnitInfo = new Unit(FenreriaUnitManager.getUnitSpecBasedOnModelNumber(DefaultModelNumber));
+        }
+
+        private void FormLoad(object sender, EventArgs e) {
+            Text = UiRules.ProgramName;
+
+            foreach (string timeZone in PhTimeZone.GetTimeZoneIdsAndDisplayStrings().Values) {
+                cbReportingTimeZone.Items.Add(timeZone);
+            }
+            foreach (int minutes in new int[] { 1, 5, 10, 15, 30, 60 }) {
+                cbInterval.Items.Add(minutes.ToString());
+            }
+            foreach (int minutes in new int[] { 5, 10, 15, 30, 60 }) {
+                cbDemandInterval.Items.Add(minutes.ToString());
+            }
+            foreach (Entity.MsrmtType type in Enum.GetValues(typeof(Entity.MsrmtType))) {
+                cbMsrmtType.Items.Add(type.ToString());
+            }
+
+            TextBoxDBLocation.Text = new DBConnection().getDBLocation();
+
+            FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            spec.populateModelNumberComboBox(cbModelNumber);
+            UnitInfo.ConfigurationInfo.ModelNumber = spec.getDefaultMeterConfig().getNameWithModel();
+            spec.setSelectedModelNumberIndex(UnitInfo, cbModelNumber);
+
+            SFGSpec.PopulateAvailableModels(FWComboBoxSFG, spec.getSfgSpec().ID, (sfg) => false);
+            FlashUtil.PopulateLoadComboBoxes(FWComboBoxBootload, FWComboBoxFirmware, FWComboBoxBackupFirmware, PrimerComboBoxFirmware);
+
+            IList<SkinVendorInfo> vendors = UnitSkin.GetVendorInfo();
+            if (vendors != null && vendors.Count > 0) {
+                foreach (SkinVendorInfo vendor in vendors) {
+                    SkinCombo.Items.Add(vendor);
+                }
+                SkinCombo.SelectedIndex = 0;
+                UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, SFGSpec.GetSFGIDForMeter(spec.getSfgSpec().ID), vendors[0].OemId);
+                if (FWComboBoxSkin.Items.Count > 0) {
+                    FWComboBoxSkin.SelectedIndex = 0;
+                }
+            }
+
+            DisplayUnitCircuitsInfo();
+        }
+
+        // query a field of the unit (or of its selected circuit) and return the reply's value
+        private string GetXactionResult(string tag) {
+            string[] fields = Xaction.Execute(string.Format("<{0}>?</{0}>", tag)).Split(',');
+            return fields.Length > 3 ? fields[3].Trim() : string.Empty;
+        }
+
+        private bool GetBoolXactionResult(string tag) {
+            return GetXactionResult(tag) == "1";
+        }
+
+        // sets a control's value without its change handler acting on it
+        private void SetWithoutTriggering(Control control, Action<Control> setter) {
+            triggeringSuppressed = true;
+            try {
+                setter(control);
+            } finally {
+                triggeringSuppressed = false;
+            }
+        }
+
+        // shows whether the text box holds an accepted value
+        private void SetTextBoxErrorColors(bool ok, TextBox textBox) {
+            textBox.BackColor = ok ? System.Drawing.SystemColors.Window : System.Drawing.Color.Red;
+            textBox.ForeColor = ok ? System.Drawing.SystemColors.WindowText : System.Drawing.Color.White;
+        }
+
+        private void SetupNetworkMeters(MarketingProductDescription product, ArrayList list) {
+        }
+
+        private void SetupSinglePhaseMeters(MarketingProductDescription product, ArrayList list) {
+        }
+
+        private void SetupMeterConstant(Meter meter) {
+        }
+
+        private void SetupProbeNode(TreeNode meterNode, Meter meter, int probeNumber, int probeIndex) {
+        }
+
         #region Meter Configuration Related Methods
 
         // setup the three phase meters
@@ -580,6 +714,307 @@ namespace Cal6320WinApp {
             cbProbePhase.SelectedIndexChanged += cbProbePhase_SelectedIndexChanged;
         }
         #endregion Meter Configuration Related Methods
+
+        #region Event Handlers
+
+        private void AboutMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void AdjustDialReadingsBtn_Click(object sender, EventArgs e) {
+        }
+
+        private void BACnetIDText_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void BadgeNumPadding_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void BlockDemandRadio_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void ButtonBNAssignNumbers_Click(object sender, EventArgs e) {
+        }
+
+        private void ButtonChangeAllProbes_Click(object sender, EventArgs e) {
+        }
+
+        private void ButtonChangeProbesCurrent_Click(object sender, EventArgs e) {
+        }
+
+        private void buttonDownloadFirmware_Click(object sender, EventArgs e) {
+        }
+
+        private void ButtonLoadShippingTemplate_Click(object sender, EventArgs e) {
+        }
+
+        private void ButtonResetDialReadings_Click(object sender, EventArgs e) {
+        }
+
+        private void ButtonSendPCTime_Click(object sender, EventArgs e) {
+        }
+
+        private void cb3350ProbePhase_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbATString_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbDemandInterval_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbDemandSubInterval_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbDisableFTPAndNTP_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbDisableNtpTimeCorrection_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbIntegratorUsed_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbInterval_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbMarketingPartNumber_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbMeterEnabled_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbMsrmtType_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbPeakDemand_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbPeakVaDemand_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbPresentDemand_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbPresentVaDemand_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbProbePhase_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void cbRegisterReporting_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbRegistersAndIntervalReporting_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbReportingTimeZone_KeyUp(object sender, KeyEventArgs e) {
+        }
+
+        private void cbResetCounters_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbSendTime_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbWaitForDialTone_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void cbWHDelivered_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void ChangePasswordBtn_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void CommOptionList_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void DemandResetDayBox_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void DemandResetEnabled_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void DemandResetPinBox_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void DemandResetTime_ValueChanged(object sender, EventArgs e) {
+        }
+
+        private void dtEndTime_ValueChanged(object sender, EventArgs e) {
+        }
+
+        private void dtStartTime_ValueChanged(object sender, EventArgs e) {
+        }
+
+        private void ExitMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void FullFlashEraseChk_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void FWButtonIncrementMAC_Click(object sender, EventArgs e) {
+        }
+
+        private void FWButtonSendBackupLoad_Click(object sender, EventArgs e) {
+        }
+
+        private void FWButtonSkinIt_Click(object sender, EventArgs e) {
+        }
+
+        private void FWComboBoxBootload_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void FWComboBoxCOMPort_DropDown(object sender, EventArgs e) {
+        }
+
+        private void FWComboBoxFirmware_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void FWComboBoxHardware_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void FWComboBoxSFG_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void FWComboBoxSkin_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void FWTextBoxMAC04_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void FWTextBoxMAC05_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void FWTextBoxMAC06_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void GetCurrentDemandResetCodeBtn_Click(object sender, EventArgs e) {
+        }
+
+        private void IntegratorOffBtn_Click(object sender, EventArgs e) {
+        }
+
+        private void IntegratorOnBtn_Click(object sender, EventArgs e) {
+        }
+
+        private void ListMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void LoadMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void MenuItemCalibrate_Click(object sender, EventArgs e) {
+        }
+
+        private void MenuItemConnect_Click(object sender, EventArgs e) {
+        }
+
+        private void menuItemPulseTest_Click(object sender, EventArgs e) {
+        }
+
+        private void NewUtilityPasswordBox1_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void NewUtilityPasswordBox2_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void nudRealInterval_ValueChanged(object sender, EventArgs e) {
+        }
+
+        private void OpenTemplate_Click(object sender, EventArgs e) {
+        }
+
+        private void PhaseCompCombo_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void PrimerComboBoxFirmware_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void ProbesTreeView_AfterSelect(object sender, TreeViewEventArgs e) {
+        }
+
+        private void RadioButtonBNIncrement_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void rbRealIntervalDaily_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void ResetDemandRdsBtn_Click(object sender, EventArgs e) {
+        }
+
+        private void RTUBaseAddress_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void SaveAsMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void SaveAsTemplate_Click(object sender, EventArgs e) {
+        }
+
+        private void SaveMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void SendMenuItem_Click(object sender, EventArgs e) {
+        }
+
+        private void SkinCombo_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        private void SlidingWindowDemandRadio_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        private void TextBoxBNBadgeNumber_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void TextBoxBNPrefix_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void TextBoxMultiProbeCurrent_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void TextBoxNTPHost_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txt3350ProbeCurrent_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txt3350ProbeName_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtBadgeNumber_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtCircuitName_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtDeliveredDial_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtDeliveredVARh_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtProbeCurrent_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtReceivedDial_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtReceivedVARh_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtScaleFactor_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void txtVAh_TextChanged(object sender, EventArgs e) {
+        }
+
+        private void UnitInformationTabControl_Selecting(object sender, TabControlCancelEventArgs e) {
+        }
+
+        private void UpdateMeterDefaultsBtn_Click(object sender, EventArgs e) {
+        }
+
+        #endregion Event Handlers
 
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) {

@@ -1,5 +1,3 @@
-using ExtensionMethods;
-
 namespace Cal6320WinApp
 {
     public enum SFGFW
@@ -23,6 +21,14 @@ namespace Cal6320WinApp
         Undefined,
         F50HZ,
         F60HZ
+    }
+
+    public enum SFGCT
+    {
+        Undefined,
+        CT333MV,
+        CT5A,
+        CT80M
     }
 
 

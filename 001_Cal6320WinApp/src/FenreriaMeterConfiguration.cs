@@ -69,7 +69,7 @@ namespace Cal6320WinApp
 
 
 
-        public void populateCircuitInfo(Model.Unit unit)
+        public void populateCircuitInfo(Unit unit)
         {
             // Circuits are cleared first so repeated calls do not duplicate meters; groups only
             // append.

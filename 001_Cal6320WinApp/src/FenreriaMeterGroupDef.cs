@@ -58,7 +58,7 @@ namespace Cal6320WinApp
         /// Appends meters to unit.CircuitsInfo; Number is zero-based while Name keeps the one-based
         /// number.
         /// </summary>
-        public void populateCircuitInfo(Model.Unit unit)
+        public void populateCircuitInfo(Unit unit)
         {
 	        Meter m = null;
 	        Probe p = null;

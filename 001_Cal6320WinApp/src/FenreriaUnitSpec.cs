@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using Cal6320WinApp.Util;
 using Cal6320WinApp.Model;
 using Cal6320WinApp.Properties;
 using System.Windows.Forms;
@@ -346,7 +345,7 @@ namespace Cal6320WinApp
         ///
         /// User selected model number in the form, so get various settings for the unit
         ///
-        public void setSelectedModelNumber(ComboBox cb, global::Cal6320WinApp.Model.Unit unit)
+        public void setSelectedModelNumber(ComboBox cb, Unit unit)
         {
             // A selection must exist. SelectedIndex -1 makes GetByIndex throw.
             FenreriaMeterConfiguration tmc = (FenreriaMeterConfiguration)MeterConfigs.GetByIndex(cb.SelectedIndex);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Cal6320WinApp
 {
@@ -21,7 +22,7 @@ namespace Cal6320WinApp
         private int myConstant;
         private int myCounter;
         private bool myEnabled;
-        private ProbeTable myProbes;
+        private List<Probe> myProbes;
 		private int myWattHoursDelivered;
 		private int myWattHoursReceived;
 		private int myVARHoursDelivered;
@@ -41,7 +42,7 @@ namespace Cal6320WinApp
             myVoltAmpHours = -1;
             myEnabled = true;
             myBadgeNumber = null;
-            myProbes = new ProbeTable();
+            myProbes = new List<Probe>();
         }
 
         public Meter(int num, String name, int counter, bool enabled, MeterType type, String badge)
@@ -70,12 +71,12 @@ namespace Cal6320WinApp
                     break;
             }
 
-            myProbes = new ProbeTable();
+            myProbes = new List<Probe>();
 
 
         }
 
-        public Meter(int num, String name, int counter, bool enabled, MeterType type, ProbeTable probes)
+        public Meter(int num, String name, int counter, bool enabled, MeterType type, List<Probe> probes)
         {
             myNumber = num;
             myName = name;
@@ -141,8 +142,13 @@ namespace Cal6320WinApp
             set { myEnabled = value; }
         }
 
+        /// <summary>
+        /// The meter's probes are Rogowski coils whose integrator is on.
+        /// </summary>
+        public bool IntegratorUsed { get; set; }
+
         //Added this accessor/mutator for the ProbeTable.
-        public ProbeTable Probes
+        public List<Probe> Probes
         {
             get { return myProbes; }
             set { myProbes = value; }

@@ -6,14 +6,14 @@ namespace Cal6320WinApp
     /// <summary>
     /// Probe class, representing a probe on a specific Channel of an AXRS65, secured or otherwise
     /// </summary>
-    public class Probe
+    public class Probe : System.IComparable<Probe>
     {
         #region --- Fields ---
 
         private int myNumber;
         private string myName;
         private ProbeType myType;
-        private char myPhase;
+        private string myPhase;
         private int myCurrent;
         private Entity.MsrmtType myMsrmtTypeId;
         private int myEngUnitId;
@@ -44,7 +44,7 @@ namespace Cal6320WinApp
             set { myType = value; }
         }
 
-        public char Phase
+        public string Phase
         {
             get { return myPhase; }
             set { myPhase = value; }
@@ -88,7 +88,7 @@ namespace Cal6320WinApp
             // Only this constructor sets defaults: phase 'A', measurement type Unknown, unit 0 and
             // scale factor 1. Number and Current stay 0.
             myType = type;
-            myPhase = 'A';
+            myPhase = "A";
             myMsrmtTypeId = Entity.MsrmtType.Unknown;
             myEngUnitId = 0;
             myScaleFactor = 1;
@@ -97,7 +97,7 @@ namespace Cal6320WinApp
         /// <summary>
         /// Constructor for main Probe
         /// </summary>
-        public Probe(int num, char phase, int current)
+        public Probe(int num, string phase, int current)
         {
             // Main probe. Measurement type, unit id and ScaleFactor keep their type defaults, so
             // ScaleFactor is 0 here rather than 1.
@@ -105,6 +105,16 @@ namespace Cal6320WinApp
             myPhase = phase;
             myCurrent = current;
             myType = ProbeType.Main;
+        }
+
+        /// <summary>
+        /// Constructor for a probe of the given type on the given phase
+        /// </summary>
+        public Probe(ProbeType type, string phase, int current)
+            : this(type)
+        {
+            myPhase = phase;
+            myCurrent = current;
         }
 
         /// <summary>
@@ -121,5 +131,12 @@ namespace Cal6320WinApp
         }
         #endregion
 
+        /// <summary>
+        /// Probes sort by their number.
+        /// </summary>
+        public int CompareTo(Probe other)
+        {
+            return myNumber.CompareTo(other.myNumber);
+        }
     }
 }

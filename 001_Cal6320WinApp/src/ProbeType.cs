@@ -8,6 +8,7 @@ namespace Cal6320WinApp
         Unknown = 0,
         Main = 1,
         Branch = 2,    
-        Pulse = 3
+        Pulse = 3,
+        Alt = 4
     }
 }

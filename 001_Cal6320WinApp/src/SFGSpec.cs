@@ -551,6 +551,14 @@ namespace Cal6320WinApp
         }
 
         /// <summary>
+        /// The firmware SFG code of this model, which the unit reports as its SFG1.
+        /// </summary>
+        public int getIDInt()
+        {
+            return GetSFGIDForMeter(ID);
+        }
+
+        /// <summary>
         /// Gets the name of the model.
         /// </summary>
         /// <value>

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Collections;
-using TFTPClient;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Collections.Specialized;
@@ -63,9 +63,9 @@ namespace Cal6320WinApp
         private bool myLoadUnitConfiguration;
         private UnitConfiguration myConfigurationInfo;
         private UnitManufacturing myManufacturingInfo;
-        private ArrayList myCircuitsInfo;
-        private ArrayList myProbesInfo;
-        private ArrayList myPulseProbesInfo;
+        private List<Meter> myCircuitsInfo;
+        private List<Probe> myProbesInfo;
+        private List<Probe> myPulseProbesInfo;
         private int myNumberOfPulseInputs;
         private bool myResetMeterCounters;
         private bool mySendTime;
@@ -342,6 +342,40 @@ namespace Cal6320WinApp
 
         #region Class Properties.
 
+        public FenreriaUnitSpec UnitSpec
+        {
+            get
+            {
+                return unitSpec;
+            }
+            set
+            {
+                unitSpec = value;
+            }
+        }
+
+        /// <summary>
+        /// Units that run the 6X12 firmware (the 6X12, 6X03 and 4.x families).
+        /// </summary>
+        public bool Is6XFamily
+        {
+            get
+            {
+                return unitSpec != null && unitSpec.getSfgSpec() != null && unitSpec.getSfgSpec().Firmware == SFGFW.FW6X12;
+            }
+        }
+
+        /// <summary>
+        /// Units whose current sensors are 333 mV CTs; their meters may use Rogowski coil integrators.
+        /// </summary>
+        public bool Is333mVctUnit
+        {
+            get
+            {
+                return unitSpec != null && unitSpec.getSfgSpec() != null && unitSpec.getSfgSpec().CT == SFGCT.CT333MV;
+            }
+        }
+
         public UnitType Type
         {
             get
@@ -402,7 +436,7 @@ namespace Cal6320WinApp
             }
         }
 
-        public ArrayList CircuitsInfo
+        public List<Meter> CircuitsInfo
         {
             get
             {
@@ -414,7 +448,7 @@ namespace Cal6320WinApp
             }
         }
 
-        public ArrayList ProbesInfo
+        public List<Probe> ProbesInfo
         {
             get
             {
@@ -426,7 +460,7 @@ namespace Cal6320WinApp
             }
         }
 
-        public ArrayList PulseProbesInfo
+        public List<Probe> PulseProbesInfo
         {
             get
             {
@@ -489,9 +523,9 @@ namespace Cal6320WinApp
             // type.
             myConfigurationInfo = new UnitConfiguration(myType);
             myManufacturingInfo = new UnitManufacturing();
-            myCircuitsInfo = new ArrayList();
-            myProbesInfo = new ArrayList();
-            myPulseProbesInfo = new ArrayList();
+            myCircuitsInfo = new List<Meter>();
+            myProbesInfo = new List<Probe>();
+            myPulseProbesInfo = new List<Probe>();
 
             if (s != null) myNumberOfPulseInputs = unitSpec.getExternalPulseProbes();
         }

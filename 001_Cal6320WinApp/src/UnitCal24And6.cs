@@ -237,7 +237,7 @@ namespace Cal6320WinApp
             return sb.ToString();
         }
 
-        public string getOifFormat(global::Cal6320WinApp.Model.Unit unitInfo, string date)
+        public string getOifFormat(Unit unitInfo, string date)
         {
             StringBuilder sb = new StringBuilder();
 

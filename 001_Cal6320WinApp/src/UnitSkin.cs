@@ -252,7 +252,7 @@ namespace Cal6320WinApp
         /// Resolved against the executable's folder rather than the working directory. The value is
         /// computed once, when the type is first used.
         /// </summary>
-        protected static readonly String DataFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), @"Templates\Skins.dat");
+        protected static readonly String DataFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Templates", "Skins.dat");
     }
 
     #endregion

@@ -142,11 +142,11 @@ namespace Cal6320WinApp
                     probe.Current = 200;
 
                     // use modded index to rotate phases
-                    probe.Phase = (char) phases[phaseIndex % phaseModulus];
+                    probe.Phase = phases[phaseIndex % phaseModulus].ToString();
                 
                     // Probes are keyed by their one-based number, so numbers must stay unique
                     // within one meter.
-                    meter.Probes.List.Add(probe.Number,probe);
+                    meter.Probes.Add(probe);
                     phaseIndex += 1;
                 }
 

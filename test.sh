@@ -1,0 +1,25 @@
+#!/bin/bash
+# Builds the solution and runs all tests under Mono (under Xvfb when there is no display).
+# Ends with a line "N passed, N failed"; exits 0 only when all pass.
+set -e
+cd "$(dirname "$0")"
+dotnet build Cal6320.sln -nologo -v q
+
+out=tests/Cal6320WinApp.Tests/bin/Debug
+# The runner sits beside the tests, so that the program's files (Templates/, the config) are found
+# beside the entry assembly as they are beside Cal6320WinApp.exe.
+cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
+
+run=(mono --debug xunit.console.exe Cal6320WinApp.Tests.dll -parallel none -xml TestResults.xml)
+[ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
+set +e
+(cd "$out" && "${run[@]}" | grep -v '^DEBUG')
+set -e
+
+python3 - "$out/TestResults.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+a = ET.parse(sys.argv[1]).getroot().find('assembly')
+passed, failed = int(a.get('passed')), int(a.get('failed')) + int(a.get('errors', 0))
+print("%d passed, %d failed" % (passed, failed))
+sys.exit(1 if failed or passed == 0 else 0)
+PY

@@ -1,0 +1,58 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Cal6320WinApp.Tests
+{
+    /// <summary>
+    /// Reaches a form's private controls and handlers, and answers the message boxes it shows.
+    /// </summary>
+    static class FormAccess
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any);
+                if (f != null) return (T)f.GetValue(owner);
+                PropertyInfo p = t.GetProperty(name, Any);
+                if (p != null) return (T)p.GetValue(owner, null);
+            }
+            throw new MissingMemberException(owner.GetType().Name, name);
+        }
+
+        public static void Invoke(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, Any).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs the action; every message box it opens is closed at once, and its texts are returned.
+        /// </summary>
+        public static string AnsweringMessageBoxes(Action action)
+        {
+            string shown = "";
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        // Mono draws the message itself; it keeps the text in a field.
+                        foreach (FieldInfo field in f.GetType().GetFields(Any))
+                            if (field.FieldType == typeof(string)) shown += field.GetValue(f) + "\n";
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return shown;
+        }
+    }
+}
