@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Configuration;
+using System.Text.RegularExpressions;
 using System.Xml;
 
 namespace Cal6320WinApp
@@ -15,6 +16,39 @@ namespace Cal6320WinApp
         }
 
         public Dictionary<string, Dictionary<string, string>> ManufacturingInfoFields { get; private set; }
+    }
+
+    /// <summary>
+    /// Rules that turn a model number a unit reports into one the program knows: the
+    /// "unitMatchingRules" section, &lt;rule name="..." pattern="regex" result="replacement" /&gt;.
+    /// </summary>
+    public class UnitMatchingRules
+    {
+        private readonly XmlNode section;
+
+        public UnitMatchingRules(XmlNode section)
+        {
+            this.section = section;
+        }
+
+        /// <summary>
+        /// The model number made by the first rule of that name whose pattern matches, or null.
+        /// </summary>
+        public string FindMatchFor(string ruleName, string modelNumber)
+        {
+            if (section != null)
+            {
+                foreach (XmlNode rule in section.SelectNodes("rule"))
+                {
+                    if (rule.Attributes["name"].Value != ruleName)
+                        continue;
+                    Regex pattern = new Regex(rule.Attributes["pattern"].Value);
+                    if (pattern.IsMatch(modelNumber))
+                        return pattern.Replace(modelNumber, rule.Attributes["result"].Value);
+                }
+            }
+            return null;
+        }
     }
 
     /// <summary>
@@ -55,6 +89,11 @@ namespace Cal6320WinApp
                 }
             }
             return config;
+        }
+
+        public static UnitMatchingRules GetUnitMatchingRules()
+        {
+            return new UnitMatchingRules((XmlNode)ConfigurationManager.GetSection("unitMatchingRules"));
         }
     }
 }

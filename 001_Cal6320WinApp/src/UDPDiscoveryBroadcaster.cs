@@ -20,7 +20,7 @@ namespace Cal6320WinApp
 		public static int DISCOVERYPORT = 2000;
 		public static int RESPONSEPORT = 49094;
 		public static int STOPMSGPORT = 49095;
-		public static string BROADCAST = "255.255.255.255";
+		public static string BROADCAST = System.Configuration.ConfigurationManager.AppSettings["DiscoveryBroadcast"] ?? "255.255.255.255";
 		public static string LOCALHOST = "127.0.0.1";
 
 		System.Net.IPEndPoint RemoteIpEndPoint;

@@ -305,6 +305,16 @@ namespace Cal6320WinApp
 			}
 		}
 
+		/// <summary>Called by a UnitInfoGrabber, from its thread, when it has finished with the unit.</summary>
+		public void infoGrabComplete()
+		{
+			this.BeginInvoke((MethodInvoker)delegate ()
+				{
+					this.DialogResult = DialogResult.OK;
+					this.Hide();
+				});
+		}
+
 		/// <summary>Button Cancel Click event.</summary>
 		/// <param name="sender">The source object</param>
 		/// <param name="e">Event arguments</param>

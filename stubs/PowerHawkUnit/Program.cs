@@ -1,0 +1,60 @@
+// Stand-in for the PowerHawk units (devices) on this machine: loads the units from a data file
+// (units.xml), then answers UDP 2000 discovery and TCP 23 commands for each unit from its own
+// loopback address until the process is killed.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace PowerHawkUnit
+{
+    public static class Program
+    {
+        private static readonly object logLock = new object();
+
+        /// <summary>One line per request to stdout, flushed at once.</summary>
+        public static void Log(string text)
+        {
+            lock (logLock)
+            {
+                Console.Out.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + text);
+                Console.Out.Flush();
+            }
+        }
+
+        public static int Main(string[] args)
+        {
+            if (args.Length != 1)
+            {
+                Console.Error.WriteLine("usage: mono PowerHawkUnit.exe units.xml");
+                return 2;
+            }
+            List<Unit> units;
+            try
+            {
+                units = Unit.LoadAll(args[0]);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("cannot read " + args[0] + ": " + e.Message);
+                return 2;
+            }
+
+            try
+            {
+                new DiscoveryResponder(units).Start();
+                foreach (Unit unit in units)
+                    new TelnetServer(unit).Start();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("cannot open the units' ports: " + e.Message);
+                return 1;
+            }
+
+            foreach (Unit unit in units)
+                Log(unit.Ip + ": \"" + unit.Discovery + "\", " + unit.Circuits.Count + " circuits, listening on UDP 2000 and TCP 23");
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+}
