@@ -104,7 +104,7 @@ namespace Cal6320WinApp {
                     SkinCombo.Items.Add(vendor);
                 }
                 SkinCombo.SelectedIndex = 0;
-                UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, SFGSpec.GetSFGIDForMeter(spec.getSfgSpec().ID), vendors[0].OemId);
+                UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, spec.getSfgSpec().getIDInt(), vendors[0].OemId);
                 if (FWComboBoxSkin.Items.Count > 0) {
                     FWComboBoxSkin.SelectedIndex = 0;
                 }
