@@ -1,5 +1,7 @@
 #!/bin/bash
-# Builds if needed and starts the PowerHawk Configuration Tool (under Xvfb when there is no display).
+# Builds if needed, starts the unit stand-in (stubs/PowerHawkUnit: a 6X12 unit on 127.0.0.2 and a
+# PH6320 unit on 127.0.0.3) and then the PowerHawk Configuration Tool (under Xvfb when there is no
+# display). Stops the stand-in when the program exits.
 set -e
 cd "$(dirname "$0")"
 exe=001_Cal6320WinApp/bin/Debug/Cal6320WinApp.exe
@@ -7,8 +9,16 @@ if [ ! -f "$exe" ] || [ -n "$(find 00* stubs -newer "$exe" -name '*.cs*' -o -new
     dotnet build Cal6320.sln -nologo -v q
 fi
 
+# Discovery requests go to the stand-in instead of the broadcast address.
+sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value="127.0.0.1"|' "$exe.config"
+
+mono stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe stubs/PowerHawkUnit/units.xml > PowerHawkUnit.log 2>&1 &
+standin=$!
+trap 'kill $standin 2>/dev/null' EXIT
+
 cd "$(dirname "$exe")"
 if [ -z "$DISPLAY" ]; then
-    exec xvfb-run -a -s "-screen 0 1280x1024x24" mono Cal6320WinApp.exe
+    xvfb-run -a -s "-screen 0 1280x1024x24" mono Cal6320WinApp.exe
+else
+    mono Cal6320WinApp.exe
 fi
-exec mono Cal6320WinApp.exe

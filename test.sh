@@ -10,10 +10,13 @@ out=tests/Cal6320WinApp.Tests/bin/Debug
 # beside the entry assembly as they are beside Cal6320WinApp.exe.
 cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
 
+# Discovery requests go to the unit stand-in that the tests start.
+sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value="127.0.0.1"|' "$out/Cal6320WinApp.Tests.dll.config"
+
 run=(mono --debug xunit.console.exe Cal6320WinApp.Tests.dll -parallel none -xml TestResults.xml)
 [ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
 set +e
-(cd "$out" && "${run[@]}" | grep -v '^DEBUG')
+(cd "$out" && "${run[@]}" | grep -av '^DEBUG')
 set -e
 
 python3 - "$out/TestResults.xml" <<'PY'

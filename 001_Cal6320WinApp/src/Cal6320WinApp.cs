@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using System.Collections;
@@ -10,6 +11,7 @@ using System.Configuration.Install;
 
 using Cal6320WinApp.Model;
 using Cal6320WinApp.Utility;
+using UnitDiscovery;
 
 using log4net;
 
@@ -59,6 +61,11 @@ namespace Cal6320WinApp {
         private int multiProbeCurrent;
 
         /// <summary>
+        /// The List... window, kept with the units it found.
+        /// </summary>
+        private DisplayUnitsForm unitsForm;
+
+        /// <summary>
         /// Set while a control is changed by code, so that its change handler leaves the model alone.
         /// </summary>
         private bool triggeringSuppressed;
@@ -69,6 +76,14 @@ namespace Cal6320WinApp {
             LoginInfo = userLogin;
             UiRules = uiRules;
             PhaseSequence = "ABC";
+            _pH6x20["1P-20"] = Enumerable.Repeat(1, 20).ToArray();
+            _pH6x20["2P-20"] = Enumerable.Repeat(2, 20).ToArray();
+            for (int n = 1; n < 10; n++) {
+                _pH6x20["3P-0" + n] = Enumerable.Range(0, 20).Select(i => i < n ? 3 : 2).ToArray();
+            }
+            // 3P-10: meters 1-5 and 11-15 are three-phase, the others network meters
+            _pH6x20["3P-10"] = Enumerable.Range(0, 20).Select(i => i % 10 < 5 ? 3 : 2).ToArray();
+            _pH6x20["UNKNOWN"] = Enumerable.Repeat(3, 20).ToArray();
             UnitInfo = new Unit(FenreriaUnitManager.getUnitSpecBasedOnModelNumber(DefaultModelNumber));
         }
 
@@ -898,6 +913,19 @@ namespace Cal6320WinApp {
         }
 
         private void ListMenuItem_Click(object sender, EventArgs e) {
+            // The form is kept, so the units found stay listed until its Refresh.
+            if (unitsForm == null) {
+                unitsForm = new DisplayUnitsForm(true);
+            }
+            if (unitsForm.ShowDialog(this) != DialogResult.OK) {
+                return;
+            }
+            DiscoveredUnitInfo unit = unitsForm.getSelectedUnit();
+            if (unit.unitSpec == null || unit.errors.Length > 0) {
+                SysDialog.Error(this, unit.errors);
+                return;
+            }
+            TakeUnit(unit, unitsForm.loadUnitSelected());
         }
 
         private void LoadMenuItem_Click(object sender, EventArgs e) {
@@ -907,6 +935,79 @@ namespace Cal6320WinApp {
         }
 
         private void MenuItemConnect_Click(object sender, EventArgs e) {
+            UnitConnectForm connectForm = new UnitConnectForm();
+            if (connectForm.ShowDialog(this) != DialogResult.OK) {
+                return;
+            }
+            UnitInfoQuery query = connectForm.UnitInfo;
+            if (query.NetworkError || query.ConnectionsExceeded) {
+                SysDialog.Error(this, "Could not connect to the unit at " + query.IP + ".");
+                return;
+            }
+            if (query.HasErrorMessages) {
+                SysDialog.Warn(this, "The unit at " + query.IP + " answered a query with an error.");
+            }
+            FenreriaUnitSpec spec = query.ModelNum == null ? null : FenreriaUnitManager.getUnitSpecBasedOnModelNumber(query.ModelNum);
+            if (spec == null) {
+                SysDialog.Error(this, "Couldn't determine unit type based on ModelNum: " + query.ModelNum);
+                return;
+            }
+            DiscoveredUnitInfo unit = new DiscoveredUnitInfo(spec.getModelName(), query.IP.ToString(), spec);
+            unit.modelNum = spec.getCurrentMeterConfig().getName();
+            unit.macAddress = query.Mac;
+            unit.firmware = query.FwId;
+            unit.buildID = Var.Nval<int>(query.BuildId);
+            unit.serial = query.SerialNo;
+            unit.progSwitch = query.ProgSwitch == "Prog On";
+            TakeUnit(unit, true);
+        }
+
+        // makes the chosen unit the window's unit; with loadConfig its circuits are read from it
+        private void TakeUnit(DiscoveredUnitInfo unit, bool loadConfig) {
+            FenreriaUnitSpec spec = unit.unitSpec;
+            UnitInfo = new Unit(spec);
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            cfg.IPAddress = unit.ipAddress;
+            cfg.MacAddress = unit.macAddress;
+            cfg.FirmwareVersion = unit.firmware;
+            cfg.BuildNumber = unit.buildID;
+            cfg.SerialNumber = unit.serial;
+            cfg.ProgSwitchStatus = unit.progSwitch;
+            cfg.ModelNumber = unit.unitType + "-" + unit.modelNum;
+            spec.initUnitInfo(UnitInfo);
+            SetWithoutTriggering(cbModelNumber, (con) => {
+                spec.populateModelNumberComboBox(cbModelNumber);
+                spec.setSelectedModelNumberIndex(UnitInfo, cbModelNumber);
+            });
+            if (cbModelNumber.SelectedIndex == -1 && spec.isStartTagMatch(spec.getLastMatchedXMLStartTag())) {
+                // a configuration the model doesn't know: its circuits are read as they are
+                spec.setMayBeCorrupt(true);
+            }
+
+            txtUnitIPAddress.Text = cfg.IPAddress;
+            txtUnitMACAddress.Text = cfg.MacAddress;
+            txtMarketSerial.Text = cfg.SerialNumber;
+            StatusBarModelInfo.Text = string.Format("{0}  Serial: {1}  Firmware: {2}  Build: {3}", cfg.ModelNumber, cfg.SerialNumber, cfg.FirmwareVersion, cfg.BuildNumber);
+            LabelProgSwitchWarning.Visible = !cfg.ProgSwitchStatus;
+
+            // A 6X family unit's circuits are those of its model's configuration.
+            if (loadConfig && !UnitInfo.Is6XFamily) {
+                Communications communication = new Communications(cfg.IPAddress, UnitInfoGrabber.TELNET_PORT);
+                if (!communication.Open()) {
+                    SysDialog.Error(this, "Could not connect to the unit at " + cfg.IPAddress + ".");
+                } else {
+                    try {
+                        Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                        ReadUnitCircuitsInfo();
+                    } catch (Exception ex) {
+                        log.Error("Reading the circuits of " + cfg.IPAddress, ex);
+                        SysDialog.Error(this, "Could not read the unit's circuits: " + ex.Message);
+                    } finally {
+                        communication.Close();
+                    }
+                }
+            }
+            DisplayUnitCircuitsInfo();
         }
 
         private void menuItemPulseTest_Click(object sender, EventArgs e) {

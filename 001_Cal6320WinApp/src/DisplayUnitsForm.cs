@@ -401,6 +401,9 @@ public class DisplayUnitsForm : System.Windows.Forms.Form
 		addColumn(dataTable, tableStyle, "Build", typeof(string), 80);
 		
 		dataView = new System.Data.DataView(dataTable);
+		// Under Mono a read-only grid that starts empty throws when it takes the focus and never
+		// moves its current row off the first.
+		UnitsDataGrid.ReadOnly = false;
 
 		UnitsDataGrid.DataSource = dataView;
 		UnitsDataGrid.TableStyles.Add(tableStyle);

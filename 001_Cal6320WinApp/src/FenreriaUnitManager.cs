@@ -15,39 +15,32 @@ namespace Cal6320WinApp
         /// </summary>
         static readonly Regex ConfigRx = new Regex(@"[1-3]P1?-\d{2}", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
-        private static List<FenreriaUnitSpec> specs;
-
         /// <summary>
-        /// The specs of every model: the 9320, the 3350, the 6X20 family, and a 6X12 or 6X03 spec
-        /// for each model of the skin catalogue.
+        /// A new spec of every model: the 9320, the 3350, the 6X20 family, and a 6X12 or 6X03 spec
+        /// for each model of the skin catalogue. A spec keeps the state of one unit (its current
+        /// meter configuration), so each unit gets its own.
         /// </summary>
-        public static List<FenreriaUnitSpec> Specs
+        public static List<FenreriaUnitSpec> CreateSpecs()
         {
-            get
+            List<FenreriaUnitSpec> specs = new List<FenreriaUnitSpec>();
+            specs.Add(new FenreriaUnitSpec9320());
+            specs.Add(new FenreriaUnitSpec3350());
+            specs.Add(new FenreriaUnitSpec6X20(SFGEnum.PH6220, UnitType.Unit_6220));
+            specs.Add(new FenreriaUnitSpec6X20(SFGEnum.PH6320, UnitType.Unit_6320));
+            specs.Add(new FenreriaUnitSpec6X20(SFGEnum.PH6420, UnitType.Unit_6420));
+            UnitSkin.GetValidModels(delegate(string modelName)
             {
-                if (specs == null)
-                {
-                    specs = new List<FenreriaUnitSpec>();
-                    specs.Add(new FenreriaUnitSpec9320());
-                    specs.Add(new FenreriaUnitSpec3350());
-                    specs.Add(new FenreriaUnitSpec6X20(SFGEnum.PH6220, UnitType.Unit_6220));
-                    specs.Add(new FenreriaUnitSpec6X20(SFGEnum.PH6320, UnitType.Unit_6320));
-                    specs.Add(new FenreriaUnitSpec6X20(SFGEnum.PH6420, UnitType.Unit_6420));
-                    UnitSkin.GetValidModels(delegate(string modelName)
-                    {
-                        UnitSkin skin = UnitSkin.GetUnitSkinForModel(modelName);
-                        if (skin == null)
-                            return false;
-                        UnitType type = SFGSpec.GetUnitTypeFromSpec(skin.SfgModel);
-                        if (SFGSpec.GetNumberOfMetersForSfg(skin.SfgModel) == 6)
-                            specs.Add(new FenreriaUnitSpec6X03(skin.SfgModel, type, skin, skin.Sfg2));
-                        else
-                            specs.Add(new FenreriaUnitSpec6X12(skin.SfgModel, type, skin, skin.Sfg2));
-                        return false;
-                    });
-                }
-                return specs;
-            }
+                UnitSkin skin = UnitSkin.GetUnitSkinForModel(modelName);
+                if (skin == null)
+                    return false;
+                UnitType type = SFGSpec.GetUnitTypeFromSpec(skin.SfgModel);
+                if (SFGSpec.GetNumberOfMetersForSfg(skin.SfgModel) == 6)
+                    specs.Add(new FenreriaUnitSpec6X03(skin.SfgModel, type, skin, skin.Sfg2));
+                else
+                    specs.Add(new FenreriaUnitSpec6X12(skin.SfgModel, type, skin, skin.Sfg2));
+                return false;
+            });
+            return specs;
         }
 
         /// <summary>
@@ -65,7 +58,7 @@ namespace Cal6320WinApp
         /// </summary>
         public static FenreriaUnitSpec getDiscoveredUnitSpec(string discoveryString)
         {
-            return Specs.Find(s => s.isDiscoveryMatch(discoveryString));
+            return CreateSpecs().Find(s => s.isDiscoveryMatch(discoveryString));
         }
 
         /// <summary>
@@ -74,7 +67,7 @@ namespace Cal6320WinApp
         /// </summary>
         public static FenreriaUnitSpec getUnitSpecBasedOnModelNumber(string modelNumber)
         {
-            return Specs.Find(s => s.isModelNumberMatch(modelNumber));
+            return CreateSpecs().Find(s => s.isModelNumberMatch(modelNumber));
         }
     }
 }

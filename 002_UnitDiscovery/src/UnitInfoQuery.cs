@@ -322,7 +322,9 @@ namespace UnitDiscovery
                                 // skipped, and a connection-limit or error reply sets its flag and
                                 // skips. Any other partial data falls through and is still parsed
                                 // below.
-                                if ((iex.InnerException is SocketException) && ((SocketException)iex.InnerException).SocketErrorCode == SocketError.TimedOut)
+                                // Mono reports a receive timeout as WouldBlock.
+                                SocketException sex = iex.InnerException as SocketException;
+                                if (sex != null && (sex.SocketErrorCode == SocketError.TimedOut || sex.SocketErrorCode == SocketError.WouldBlock))
                                 {
                                     if (string.IsNullOrEmpty(data))
                                         continue;

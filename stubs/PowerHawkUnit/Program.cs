@@ -1,5 +1,5 @@
-// Stand-in for the PowerHawk units (devices) on this machine: loads the units from a data file
-// (units.xml), then answers UDP 2000 discovery and TCP 23 commands for each unit from its own
+// Stand-in for the PowerHawk units (devices) on this machine: loads the units from one or more
+// data files (units.xml), then answers UDP 2000 discovery and TCP 23 commands for each unit from its own
 // loopback address until the process is killed.
 using System;
 using System.Collections.Generic;
@@ -23,20 +23,23 @@ namespace PowerHawkUnit
 
         public static int Main(string[] args)
         {
-            if (args.Length != 1)
+            if (args.Length == 0)
             {
-                Console.Error.WriteLine("usage: mono PowerHawkUnit.exe units.xml");
+                Console.Error.WriteLine("usage: mono PowerHawkUnit.exe units.xml [more-units.xml ...]");
                 return 2;
             }
-            List<Unit> units;
-            try
+            List<Unit> units = new List<Unit>();
+            foreach (string file in args)
             {
-                units = Unit.LoadAll(args[0]);
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine("cannot read " + args[0] + ": " + e.Message);
-                return 2;
+                try
+                {
+                    units.AddRange(Unit.LoadAll(file));
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("cannot read " + file + ": " + e.Message);
+                    return 2;
+                }
             }
 
             try

@@ -30,8 +30,9 @@ namespace Cal6320WinApp.Tests
 
         /// <summary>
         /// Runs the action; every message box it opens is closed at once, and its texts are returned.
+        /// Every other dialog it shows is handed to `dialog` until the dialog closes or hides.
         /// </summary>
-        public static string AnsweringMessageBoxes(Action action)
+        public static string AnsweringMessageBoxes(Action action, Action<Form> dialog = null)
         {
             string shown = "";
             Timer timer = new Timer { Interval = 200 };
@@ -45,6 +46,14 @@ namespace Cal6320WinApp.Tests
                         foreach (FieldInfo field in f.GetType().GetFields(Any))
                             if (field.FieldType == typeof(string)) shown += field.GetValue(f) + "\n";
                         f.Close();
+                        return;
+                    }
+                }
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal && f.Visible && dialog != null)
+                    {
+                        dialog(f);
                         return;
                     }
                 }

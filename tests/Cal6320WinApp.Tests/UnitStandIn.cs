@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Cal6320WinApp.Tests
+{
+    /// <summary>
+    /// Runs stubs/PowerHawkUnit with its own units (a 6X12 unit on 127.0.0.2, a PH6320 unit on
+    /// 127.0.0.3) and the tests' units.xml (127.0.0.4 and 127.0.0.5) while a test class runs.
+    /// </summary>
+    public class UnitStandIn : IDisposable
+    {
+        readonly Process process;
+
+        public UnitStandIn()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+            process = Process.Start(new ProcessStartInfo("mono",
+                string.Format("\"{0}/stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe\" \"{0}/stubs/PowerHawkUnit/units.xml\" \"{0}/tests/Cal6320WinApp.Tests/units.xml\"", root))
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            process.OutputDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.5", 23).Close(); return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            throw new Exception("the unit stand-in did not start");
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
+    }
+}
