@@ -739,12 +739,15 @@ namespace Cal6320WinApp {
         }
 
         private void BACnetIDText_TextChanged(object sender, EventArgs e) {
+            int id;
+            SetTextBoxErrorColors(int.TryParse(BACnetIDText.Text, out id), BACnetIDText);
         }
 
         private void BadgeNumPadding_TextChanged(object sender, EventArgs e) {
         }
 
         private void BlockDemandRadio_CheckedChanged(object sender, EventArgs e) {
+            SlidingWindowDemandRadio_CheckedChanged(sender, e);
         }
 
         private void ButtonBNAssignNumbers_Click(object sender, EventArgs e) {
@@ -772,6 +775,7 @@ namespace Cal6320WinApp {
         }
 
         private void cbATString_SelectedIndexChanged(object sender, EventArgs e) {
+            txtATString.Text = cbATString.Text;
         }
 
         private void cbDemandInterval_SelectedIndexChanged(object sender, EventArgs e) {
@@ -838,18 +842,24 @@ namespace Cal6320WinApp {
         }
 
         private void ChangePasswordBtn_CheckedChanged(object sender, EventArgs e) {
+            NewUtilityPasswordBox1.Enabled = NewUtilityPasswordBox2.Enabled = ChangePasswordBtn.Checked;
         }
 
         private void CommOptionList_SelectedIndexChanged(object sender, EventArgs e) {
+            RtuCommsPanel.Visible = CommOptionList.SelectedIndex == 2; // RTU adapter
         }
 
         private void DemandResetDayBox_TextChanged(object sender, EventArgs e) {
+            int day = Var.Nval<int>(DemandResetDayBox.Text);
+            SetTextBoxErrorColors(day >= 1 && day <= 28, DemandResetDayBox);
         }
 
         private void DemandResetEnabled_CheckedChanged(object sender, EventArgs e) {
+            DemandResetPinBox.Enabled = DemandResetEnabledChk.Checked;
         }
 
         private void DemandResetPinBox_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(System.Text.RegularExpressions.Regex.IsMatch(DemandResetPinBox.Text, @"^\d{4}$"), DemandResetPinBox);
         }
 
         private void DemandResetTime_ValueChanged(object sender, EventArgs e) {
@@ -904,6 +914,17 @@ namespace Cal6320WinApp {
         }
 
         private void GetCurrentDemandResetCodeBtn_Click(object sender, EventArgs e) {
+            Communications communication = new Communications(UnitInfo.ConfigurationInfo.IPAddress, UnitInfoGrabber.TELNET_PORT);
+            if (string.IsNullOrEmpty(UnitInfo.ConfigurationInfo.IPAddress) || !communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + UnitInfo.ConfigurationInfo.IPAddress + ".");
+                return;
+            }
+            try {
+                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                DemandResetPinBox.Text = GetXactionResult("Demand_Reset_Code");
+            } finally {
+                communication.Close();
+            }
         }
 
         private void IntegratorOffBtn_Click(object sender, EventArgs e) {
@@ -929,6 +950,11 @@ namespace Cal6320WinApp {
         }
 
         private void LoadMenuItem_Click(object sender, EventArgs e) {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Unit configuration (*.xml)|*.xml|All files (*.*)|*.*" }) {
+                if (dialog.ShowDialog(this) == DialogResult.OK) {
+                    OpenConfiguration(dialog.FileName, false);
+                }
+            }
         }
 
         private void MenuItemCalibrate_Click(object sender, EventArgs e) {
@@ -990,39 +1016,321 @@ namespace Cal6320WinApp {
             StatusBarModelInfo.Text = string.Format("{0}  Serial: {1}  Firmware: {2}  Build: {3}", cfg.ModelNumber, cfg.SerialNumber, cfg.FirmwareVersion, cfg.BuildNumber);
             LabelProgSwitchWarning.Visible = !cfg.ProgSwitchStatus;
 
-            // A 6X family unit's circuits are those of its model's configuration.
-            if (loadConfig && !UnitInfo.Is6XFamily) {
+            if (loadConfig) {
                 Communications communication = new Communications(cfg.IPAddress, UnitInfoGrabber.TELNET_PORT);
                 if (!communication.Open()) {
                     SysDialog.Error(this, "Could not connect to the unit at " + cfg.IPAddress + ".");
                 } else {
                     try {
                         Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
-                        ReadUnitCircuitsInfo();
+                        ReadUnitConfiguration();
+                        // A 6X family unit's circuits are those of its model's configuration.
+                        if (!UnitInfo.Is6XFamily) {
+                            ReadUnitCircuitsInfo();
+                        }
                     } catch (Exception ex) {
-                        log.Error("Reading the circuits of " + cfg.IPAddress, ex);
-                        SysDialog.Error(this, "Could not read the unit's circuits: " + ex.Message);
+                        log.Error("Reading the configuration of " + cfg.IPAddress, ex);
+                        SysDialog.Error(this, "Could not read the unit's configuration: " + ex.Message);
                     } finally {
                         communication.Close();
                     }
                 }
             }
+            DisplayUnitConfiguration();
             DisplayUnitCircuitsInfo();
+        }
+
+        // reads the unit's settings, those it answers, through the configuration reader
+        private void ReadUnitConfiguration() {
+            var doc = new System.Xml.XmlDocument();
+            System.Xml.XmlElement root = doc.CreateElement("UNIT");
+            doc.AppendChild(root);
+            foreach (string tag in UnitConfigWriter.GetSettings(UnitInfo).Select(t => t.Key).Distinct()) {
+                string reply = Xaction.Execute(string.Format("<{0}>?</{0}>", tag));
+                string[] fields = reply.Split(',');
+                if (!UnitCommand.IsErrorRepy(reply) && fields.Length > 3) {
+                    root.AppendChild(doc.CreateElement(tag)).InnerText = string.Join(",", fields.Skip(3)).Trim();
+                }
+            }
+            UnitConfigReader.ReadXmlAndSetUnitProperties(doc, UnitInfo);
+        }
+
+        // shows the unit's settings on the "Unit Field Configuration" tab
+        private void DisplayUnitConfiguration() {
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            txtUnitIPAddress.Text = cfg.IPAddress;
+            txtUnitMACAddress.Text = cfg.MacAddress;
+            txtUnitConfigRevision.Text = cfg.ConfigRevision;
+            txtDefaultIPAddress.Text = cfg.DefaultConfig.IPAddress;
+            txtDefaultNetmask.Text = cfg.DefaultConfig.NetMask;
+            txtDefaultGateway.Text = cfg.DefaultConfig.Gateway;
+            CheckBoxDHCP.Checked = cfg.getDHCPEnable();
+            TextBoxDNSPrimary.Text = cfg.getDefaultDNS1();
+            TextBoxDNSSecondary.Text = cfg.getDefaultDNS2();
+            TextBoxNTPHost.Text = cfg.getTimeHost();
+            txtPTRatio.Text = cfg.MainCircuitInfo.PTRatio.ToString();
+            PhaseCompCombo.SelectedIndex = Math.Max(0, PhaseCompCombo.Items.IndexOf(cfg.PhaseCompensation.ToString()));
+            cbInterval.SelectedIndex = cbInterval.Items.IndexOf(cfg.ReportPeriodInfo.Interval.ToString());
+            foreach (var flag in ReportTypeBoxes()) {
+                flag.Value.Checked = (cfg.ReportTypesBitmap & (int)flag.Key) != 0;
+            }
+            EventRadios()[Math.Min(3, Math.Max(0, Var.Nval<int>(cfg.getEventsFlag())))].Checked = true;
+            rbRealIntervalDaily.Checked = cfg.RealInterval == 0;
+            rbRealIntervalMinutes.Checked = cfg.RealInterval != 0;
+            nudRealInterval.Value = Math.Min(nudRealInterval.Maximum, Math.Max(nudRealInterval.Minimum, cfg.RealInterval));
+            dtStartTime.Value = DateTime.Today.AddSeconds(cfg.ReportPeriodInfo.StartUtcTime);
+            dtEndTime.Value = DateTime.Today.AddSeconds(cfg.ReportPeriodInfo.EndUtcTime);
+            VectorPwrFacRadio.Checked = UnitInfo.PWCalcType == Unit.PowerFactorCalculation.Vector;
+            ArithmeticPwrFacRadio.Checked = !VectorPwrFacRadio.Checked;
+            IECPwrFacFrmtRadio.Checked = UnitInfo.PWFactorFormat == Unit.PowerFactorFormat.IEC;
+            IEEEPwrFacFrmtRadio.Checked = !IECPwrFacFrmtRadio.Checked;
+            // a unit that has no BACnet settings yet keeps the tab's defaults
+            if (cfg.BACnetDevice != 0) {
+                BACnetIDText.Text = cfg.BACnetDevice.ToString();
+                BACnetBBMDAddrText.Text = cfg.BACnetBbmdAddr;
+                BACnetBBMDTtlText.Text = cfg.BACnetBbmdTtl.ToString();
+                BACnetDescText.Text = cfg.BACnetDescription;
+                BACnetPortText.Text = cfg.BACnetPort.ToString();
+                BACnetVendIdText.Text = cfg.BACnetVendorId.ToString();
+                BACnetVendorNameText.Text = cfg.BACNetVendorName;
+                BACnetObjNameText.Text = cfg.BACnetObjName;
+                BACnetUTCOffsetText.Text = cfg.BACnetUtcOffset.ToString();
+                BACnetSoftVerText.Text = cfg.BACnetAppSwVer;
+                BACnetLocationText.Text = cfg.BACnetLocation;
+            }
+            CommOptionList.SelectedIndex = cfg.RTUCommsOption;
+            if (cfg.RTUBaseAddress != 0) {
+                RTUBaseAddress.Text = cfg.RTUBaseAddress.ToString();
+                RTUCommsConfig.Text = cfg.RTUCommsConfig;
+            }
+            cbDemandInterval.SelectedIndex = cbDemandInterval.Items.IndexOf(cfg.DemandInterval.ToString());
+            SlidingWindowDemandRadio.Checked = cfg.DemandSubIntervals > 1;
+            BlockDemandRadio.Checked = !SlidingWindowDemandRadio.Checked;
+            cbDemandSubInterval.SelectedIndex = cbDemandSubInterval.Items.IndexOf(cfg.DemandSubIntervals.ToString());
+            txtPhoneNo.Text = cfg.ModemInfo.PhoneNumber;
+            txtAltPhoneNo.Text = cfg.ModemInfo.AltPhoneNumber;
+            txtATString.Text = cfg.ModemInfo.ATString;
+            txtServerIPAddress.Text = cfg.HostServerInfo.IPAddress;
+            txtUploadDirPath.Text = cfg.HostServerInfo.UploadDirPath;
+            txtDownloadDirPath.Text = cfg.HostServerInfo.DownloadDirPath;
+            txtFtpUserName.Text = cfg.HostServerInfo.FTPLoginInfo.UserName;
+            txtFtpPassword.Text = cfg.HostServerInfo.FTPLoginInfo.Password;
+            txtPppUserName.Text = cfg.HostServerInfo.PPPLoginInfo.UserName;
+            txtPppPassword.Text = cfg.HostServerInfo.PPPLoginInfo.Password;
+        }
+
+        // takes the "Unit Field Configuration" tab back into the unit's settings
+        private void GetUnitConfiguration() {
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            cfg.ConfigRevision = txtUnitConfigRevision.Text;
+            cfg.DefaultConfig.IPAddress = txtDefaultIPAddress.Text;
+            cfg.DefaultConfig.NetMask = txtDefaultNetmask.Text;
+            cfg.DefaultConfig.Gateway = txtDefaultGateway.Text;
+            cfg.setDHCPEnable(CheckBoxDHCP.Checked);
+            cfg.setDefaultDNS1(TextBoxDNSPrimary.Text);
+            cfg.setDefaultDNS2(TextBoxDNSSecondary.Text);
+            cfg.setTimeHost(TextBoxNTPHost.Text);
+            cfg.MainCircuitInfo.PTRatio = Var.Nval<float>(txtPTRatio.Text, cfg.MainCircuitInfo.PTRatio);
+            cfg.PhaseCompensation = Var.Nval<int>(PhaseCompCombo.Text); // "Disabled" is 0
+            cfg.ReportPeriodInfo.Interval = Var.Nval<int>(cbInterval.Text);
+            foreach (var flag in ReportTypeBoxes()) {
+                cfg.ReportTypesBitmap = flag.Value.Checked ? cfg.ReportTypesBitmap | (int)flag.Key : cfg.ReportTypesBitmap & ~(int)flag.Key;
+            }
+            cfg.setEventsFlag(Array.FindIndex(EventRadios(), r => r.Checked).ToString());
+            cfg.RealInterval = rbRealIntervalDaily.Checked ? 0 : (int)nudRealInterval.Value;
+            cfg.ReportPeriodInfo.StartUtcTime = (int)dtStartTime.Value.TimeOfDay.TotalSeconds;
+            cfg.ReportPeriodInfo.EndUtcTime = (int)dtEndTime.Value.TimeOfDay.TotalSeconds;
+            UnitInfo.PWCalcType = VectorPwrFacRadio.Checked ? Unit.PowerFactorCalculation.Vector : Unit.PowerFactorCalculation.Arithmethic;
+            UnitInfo.PWFactorFormat = IECPwrFacFrmtRadio.Checked ? Unit.PowerFactorFormat.IEC : Unit.PowerFactorFormat.IEEE;
+            cfg.BACnetDevice = Var.Nval<int>(BACnetIDText.Text);
+            cfg.BACnetBbmdAddr = BACnetBBMDAddrText.Text;
+            cfg.BACnetBbmdTtl = Var.Nval<int>(BACnetBBMDTtlText.Text);
+            cfg.BACnetDescription = BACnetDescText.Text;
+            cfg.BACnetPort = Var.Nval<int>(BACnetPortText.Text);
+            cfg.BACnetVendorId = Var.Nval<int>(BACnetVendIdText.Text);
+            cfg.BACNetVendorName = BACnetVendorNameText.Text;
+            cfg.BACnetObjName = BACnetObjNameText.Text;
+            cfg.BACnetUtcOffset = Var.Nval<int>(BACnetUTCOffsetText.Text);
+            cfg.BACnetAppSwVer = BACnetSoftVerText.Text;
+            cfg.BACnetLocation = BACnetLocationText.Text;
+            cfg.RTUCommsOption = CommOptionList.SelectedIndex;
+            cfg.RTUBaseAddress = Var.Nval<int>(RTUBaseAddress.Text, 1);
+            cfg.RTUCommsConfig = RTUCommsConfig.Text;
+            cfg.DemandInterval = Var.Nval<int>(cbDemandInterval.Text);
+            cfg.DemandSubIntervals = SlidingWindowDemandRadio.Checked ? Var.Nval<int>(cbDemandSubInterval.Text) : 1;
+            if (ChangePasswordBtn.Checked && NewUtilityPasswordBox1.Text == NewUtilityPasswordBox2.Text) {
+                cfg.Password = NewUtilityPasswordBox1.Text;
+            }
+            cfg.ModemInfo.PhoneNumber = txtPhoneNo.Text;
+            cfg.ModemInfo.AltPhoneNumber = txtAltPhoneNo.Text;
+            cfg.ModemInfo.ATString = txtATString.Text;
+            cfg.HostServerInfo.IPAddress = txtServerIPAddress.Text;
+            cfg.HostServerInfo.UploadDirPath = txtUploadDirPath.Text;
+            cfg.HostServerInfo.DownloadDirPath = txtDownloadDirPath.Text;
+            cfg.HostServerInfo.FTPLoginInfo.UserName = txtFtpUserName.Text;
+            cfg.HostServerInfo.FTPLoginInfo.Password = txtFtpPassword.Text;
+            cfg.HostServerInfo.PPPLoginInfo.UserName = txtPppUserName.Text;
+            cfg.HostServerInfo.PPPLoginInfo.Password = txtPppPassword.Text;
+        }
+
+        // the report type check boxes with the bit each sets in the report types bitmap
+        private Dictionary<UnitConfiguration.UnitReportBitmap, CheckBox> ReportTypeBoxes() {
+            return new Dictionary<UnitConfiguration.UnitReportBitmap, CheckBox> {
+                { UnitConfiguration.UnitReportBitmap.VOLTAGE, cbVoltage },
+                { UnitConfiguration.UnitReportBitmap.CURRENT, cbCurrent },
+                { UnitConfiguration.UnitReportBitmap.VAH, cbVAHours },
+                { UnitConfiguration.UnitReportBitmap.VARH_DELIVERED, cbVARHoursDelivered },
+                { UnitConfiguration.UnitReportBitmap.PULSE, cbPulses },
+                { UnitConfiguration.UnitReportBitmap.WH_RECEIVED, cbWHReceived },
+                { UnitConfiguration.UnitReportBitmap.VARH_RECEIVED, cbVARHoursReceived },
+            };
+        }
+
+        // the event reporting radios in the order of the events flag: none, error, error and warning, all
+        private RadioButton[] EventRadios() {
+            return new[] { radioNoEvents, radioErrorEvents, radioWarningEvents, radioAllEvents };
+        }
+
+        // the configuration in the window as a document, after the validation rules pass
+        private System.Xml.XmlDocument GetCheckedConfiguration(bool template) {
+            GetUnitConfiguration();
+            GetUnitCircuitsInfo();
+            string rootTag = template
+                ? "POWERHAWK_" + UnitInfo.Type.ToString().Replace("Unit_", "") + "_TEMPLATE"
+                : UnitInfo.UnitSpec.getLastMatchedXMLStartTag();
+            System.Xml.XmlDocument doc = UnitConfigWriter.CreateDocument(UnitInfo, rootTag, template);
+            ValidatorState state = RulesLibrary.RunRulesLibrary(doc: doc);
+            if (state != ValidatorState.Success) {
+                SysDialog.Error(this, "The configuration breaks a validation rule (" + state + "): check the demand interval and the report types.");
+                return null;
+            }
+            return doc;
+        }
+
+        // saves the configuration to the file
+        private void SaveConfiguration(string fileName, bool template) {
+            System.Xml.XmlDocument doc = GetCheckedConfiguration(template);
+            if (doc != null) {
+                doc.Save(fileName);
+                if (!template) {
+                    UnitInfo.FileName = fileName;
+                }
+            }
+        }
+
+        // opens a configuration file, or applies a template to the window's unit
+        private void OpenConfiguration(string fileName, bool template) {
+            var doc = new System.Xml.XmlDocument();
+            doc.Load(fileName);
+            string rootTag = doc.DocumentElement.Name;
+            Unit unit = UnitInfo;
+            if (template) {
+                if (!rootTag.EndsWith("_TEMPLATE")) {
+                    SysDialog.Error(this, "The file is not a configuration template: " + rootTag);
+                    return;
+                }
+            } else {
+                FenreriaUnitSpec spec = FenreriaUnitManager.CreateSpecs().Find(s => s.isStartTagMatch(rootTag));
+                if (spec == null) {
+                    SysDialog.Error(this, "No unit model has the start tag " + rootTag + ".");
+                    return;
+                }
+                unit = new Unit(spec);
+                spec.initUnitInfo(unit);
+                unit.FileName = fileName;
+            }
+            try {
+                UnitConfigReader.ReadXmlAndSetUnitProperties(doc, unit);
+            } catch (UnitConfigReaderExeption ex) {
+                SysDialog.Error(this, ex.Message);
+                return;
+            }
+            UnitInfo = unit;
+            SetWithoutTriggering(cbModelNumber, (con) => {
+                unit.UnitSpec.populateModelNumberComboBox(cbModelNumber);
+                unit.UnitSpec.setSelectedModelNumberIndex(unit, cbModelNumber);
+            });
+            DisplayUnitConfiguration();
+            DisplayUnitCircuitsInfo();
+        }
+
+        // sends the window's configuration to the connected unit, one setting a command
+        private void SendConfiguration() {
+            if (CurrentUtilityPasswordBox.Text.Length == 0) {
+                SysDialog.Error(this, "Enter the current utility password to configure the unit.");
+                return;
+            }
+            if (GetCheckedConfiguration(false) == null) {
+                return;
+            }
+            string ip = UnitInfo.ConfigurationInfo.IPAddress;
+            Communications communication = new Communications(ip, UnitInfoGrabber.TELNET_PORT);
+            if (string.IsNullOrEmpty(ip) || !communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + ip + ".");
+                return;
+            }
+            var errors = new List<string>();
+            try {
+                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                if (GetXactionResult("Read_Prog_Switch") != "Prog On") {
+                    SysDialog.Error(this, LabelProgSwitchWarning.Text);
+                    return;
+                }
+                string reply = Xaction.Execute("<Util_PW>" + CurrentUtilityPasswordBox.Text + "</Util_PW>");
+                if (UnitCommand.IsErrorRepy(reply)) {
+                    SysDialog.Error(this, "The unit refused the utility password: " + reply);
+                    return;
+                }
+                Action<string> send = (command) => {
+                    string answer = Xaction.Execute(command);
+                    if (UnitCommand.IsErrorRepy(answer) || answer.Length == 0) {
+                        errors.Add(command + " -> " + answer);
+                    }
+                };
+                // An empty value would read as the old query form "<T></T>", so it isn't sent.
+                foreach (var setting in UnitConfigWriter.GetSettings(UnitInfo).Where(t => !UnitConfigWriter.IdentityTags.Contains(t.Key) && t.Value.Length > 0)) {
+                    send(string.Format("<{0}>{1}</{0}>", setting.Key, setting.Value));
+                }
+                foreach (Meter meter in UnitInfo.CircuitsInfo) {
+                    send("<Circuit><Number>" + meter.Number + "</Number></Circuit>");
+                    send("<Name>" + meter.Name + "</Name>");
+                    send("<Enabled>" + (meter.Enabled ? 1 : 0) + "</Enabled>");
+                    for (int number = 1; number <= 3; number++) {
+                        Probe probe = meter.Probes.Find(pr => pr.Number == number);
+                        send("<P" + number + "_Phase>" + Math.Max(0, PhaseSequence.IndexOf(probe == null ? "A" : probe.Phase)) + "</P" + number + "_Phase>");
+                        send("<P" + number + "_Current>" + (probe == null ? 0 : probe.Current) + "</P" + number + "_Current>");
+                    }
+                }
+            } finally {
+                communication.Close();
+            }
+            if (errors.Count > 0) {
+                SysDialog.Error(this, "The unit at " + ip + " refused:\n" + string.Join("\n", errors));
+            } else {
+                SysDialog.Info(this, "The configuration was sent to the unit at " + ip + ".");
+            }
         }
 
         private void menuItemPulseTest_Click(object sender, EventArgs e) {
         }
 
         private void NewUtilityPasswordBox1_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(NewUtilityPasswordBox1.Text == NewUtilityPasswordBox2.Text, NewUtilityPasswordBox2);
         }
 
         private void NewUtilityPasswordBox2_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(NewUtilityPasswordBox1.Text == NewUtilityPasswordBox2.Text, NewUtilityPasswordBox2);
         }
 
         private void nudRealInterval_ValueChanged(object sender, EventArgs e) {
         }
 
         private void OpenTemplate_Click(object sender, EventArgs e) {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Configuration template (*.xml)|*.xml|All files (*.*)|*.*", InitialDirectory = System.IO.Path.Combine(Application.StartupPath, "Templates") }) {
+                if (dialog.ShowDialog(this) == DialogResult.OK) {
+                    OpenConfiguration(dialog.FileName, true);
+                }
+            }
         }
 
         private void PhaseCompCombo_TextChanged(object sender, EventArgs e) {
@@ -1038,30 +1346,51 @@ namespace Cal6320WinApp {
         }
 
         private void rbRealIntervalDaily_CheckedChanged(object sender, EventArgs e) {
+            dtStartTime.Visible = dtEndTime.Visible = lblStartTime.Visible = lblEndTime.Visible = rbRealIntervalDaily.Checked;
+            nudRealInterval.Enabled = !rbRealIntervalDaily.Checked;
         }
 
         private void ResetDemandRdsBtn_Click(object sender, EventArgs e) {
         }
 
         private void RTUBaseAddress_TextChanged(object sender, EventArgs e) {
+            int address = Var.Nval<int>(RTUBaseAddress.Text);
+            SetTextBoxErrorColors(address >= 1 && address <= 247, RTUBaseAddress);
         }
 
         private void SaveAsMenuItem_Click(object sender, EventArgs e) {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Unit configuration (*.xml)|*.xml", FileName = UnitInfo.ConfigurationInfo.SerialNumber }) {
+                if (dialog.ShowDialog(this) == DialogResult.OK) {
+                    SaveConfiguration(dialog.FileName, false);
+                }
+            }
         }
 
         private void SaveAsTemplate_Click(object sender, EventArgs e) {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Configuration template (*.xml)|*.xml" }) {
+                if (dialog.ShowDialog(this) == DialogResult.OK) {
+                    SaveConfiguration(dialog.FileName, true);
+                }
+            }
         }
 
         private void SaveMenuItem_Click(object sender, EventArgs e) {
+            if (string.IsNullOrEmpty(UnitInfo.FileName)) {
+                SaveAsMenuItem_Click(sender, e);
+            } else {
+                SaveConfiguration(UnitInfo.FileName, false);
+            }
         }
 
         private void SendMenuItem_Click(object sender, EventArgs e) {
+            SendConfiguration();
         }
 
         private void SkinCombo_SelectedIndexChanged(object sender, EventArgs e) {
         }
 
         private void SlidingWindowDemandRadio_CheckedChanged(object sender, EventArgs e) {
+            cbDemandSubInterval.Visible = cbDemandSubInterval.Enabled = SubIntervalLabel.Visible = SlidingWindowDemandRadio.Checked;
         }
 
         private void TextBoxBNBadgeNumber_TextChanged(object sender, EventArgs e) {
@@ -1074,6 +1403,7 @@ namespace Cal6320WinApp {
         }
 
         private void TextBoxNTPHost_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Uri.CheckHostName(TextBoxNTPHost.Text) != UriHostNameType.Unknown, TextBoxNTPHost);
         }
 
         private void txt3350ProbeCurrent_TextChanged(object sender, EventArgs e) {

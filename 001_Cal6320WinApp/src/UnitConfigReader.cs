@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using Cal6320WinApp.Model;
-using Cal6320WinApp.Model.Entity;
+using static Cal6320WinApp.Entity;
 using Cal6320WinApp.Utility;
 
 namespace Cal6320WinApp
@@ -95,10 +95,10 @@ namespace Cal6320WinApp
             doIfNodeExists("//Remote_Host", s => cfg.HostServerInfo.IPAddress = s);
             doIfNodeExists("//UL_DirPath", s => cfg.HostServerInfo.UploadDirPath = s);
             doIfNodeExists("//DL_DirPath", s => cfg.HostServerInfo.DownloadDirPath = s);
-            doIfNodeExists("//PPP_UserName", s => cfg.HostServerInfo.PPPUserName = s);
-            doIfNodeExists("//PPP_Password", s => cfg.HostServerInfo.PPPPassword = s);
-            doIfNodeExists("//FTP_UserName", s => cfg.HostServerInfo.FTPUserName = s);
-            doIfNodeExists("//FTP_Password", s => cfg.HostServerInfo.FTPPassword = s);
+            doIfNodeExists("//PPP_UserName", s => cfg.HostServerInfo.PPPLoginInfo.UserName = s);
+            doIfNodeExists("//PPP_Password", s => cfg.HostServerInfo.PPPLoginInfo.Password = s);
+            doIfNodeExists("//FTP_UserName", s => cfg.HostServerInfo.FTPLoginInfo.UserName = s);
+            doIfNodeExists("//FTP_Password", s => cfg.HostServerInfo.FTPLoginInfo.Password = s);
 
             doIfNodeExists("//Phone_Number", s => cfg.ModemInfo.PhoneNumber = s);
             doIfNodeExists("//Alt_Number", s => cfg.ModemInfo.AltPhoneNumber = s);
@@ -118,17 +118,17 @@ namespace Cal6320WinApp
             doIfNodeExists("//PT_Ratio", s => cfg.MainCircuitInfo.PTRatio = Var.Nval<float>(s));
 
             doIfNodeExists("//IEC_IEEE", s => unit.PWFactorFormat = Var.Nval<int>(s) == 1? Unit.PowerFactorFormat.IEC : Unit.PowerFactorFormat.IEEE);
-            doIfNodeExists("//PF_Method", s => unit.PWCalcType = Var.Nval<int>(s) == 1 ? Unit.PowerFactorCalculation.ByVector : Unit.PowerFactorCalculation.ByTime);
+            doIfNodeExists("//PF_Method", s => unit.PWCalcType = Var.Nval<int>(s) == 1 ? Unit.PowerFactorCalculation.Vector : Unit.PowerFactorCalculation.Arithmethic);
 
-            doIfNodeExists("//ModelPrefix", s => cfg.ModelPrefix = s);
-            doIfNodeExists("//ModelSuffix", s => cfg.ModelSuffix = s);
-            doIfNodeExists("//Reserved1", s => cfg.Reserved1 = s);
-            doIfNodeExists("//Reserved2", s => cfg.Reserved2 = s);
-            doIfNodeExists("//Time_Host", s => cfg.TimeHost = s);
-            doIfNodeExists("//Default_DNS1", s => cfg.DefaultDns1 = s);
-            doIfNodeExists("//Default_DNS2", s => cfg.DefaultDns2 = s);
-            doIfNodeExists("//DHCP_Enable", s => cfg.DhcpEnable = Var.Nval<int>(s) != 0);
-            doIfNodeExists("//Events", s => cfg.EventsFlag = s);
+            doIfNodeExists("//ModelPrefix", s => cfg.setModelPrefix(s));
+            doIfNodeExists("//ModelSuffix", s => cfg.setModelSuffix(s));
+            doIfNodeExists("//Reserved1", s => cfg.setReserved1(s));
+            doIfNodeExists("//Reserved2", s => cfg.setReserved2(s));
+            doIfNodeExists("//Time_Host", s => cfg.setTimeHost(s));
+            doIfNodeExists("//Default_DNS1", s => cfg.setDefaultDNS1(s));
+            doIfNodeExists("//Default_DNS2", s => cfg.setDefaultDNS2(s));
+            doIfNodeExists("//DHCP_Enable", s => cfg.setDHCPEnable(Var.Nval<int>(s) != 0));
+            doIfNodeExists("//Events", s => cfg.setEventsFlag(s));
 
             // The current value is passed as the fallback, so a value that does not parse leaves
             // the existing setting in place.
@@ -159,7 +159,7 @@ namespace Cal6320WinApp
             doIfNodeExists("//MAC_Address", s => cfg.MacAddress = s.Replace(":", string.Empty).Replace("-", string.Empty));
             doIfNodeExists("//UnitSerial", s => 
                 { 
-                    unit.SerialNumber = s;
+                    cfg.SerialNumber = s;
                     unit.ManufacturingInfo.MainAssembly.UnitSerialNumber = s; 
                     unit.ManufacturingInfo.MechanicalAssembly.UnitSerialNumber = s; 
                     unit.ManufacturingInfo.DaughterAssembly.UnitSerialNumber = s;
@@ -316,6 +316,9 @@ namespace Cal6320WinApp
                     meter.Probes.AddRange(Enumerable.Range(0, (int)meterConfig - 1).Select(i => new Probe(ProbeType.Main) { Number = i }));
                 }
             }
+
+            // A configuration without circuits leaves the unit with none.
+            if (unit.CircuitsInfo == null) unit.CircuitsInfo = new List<Meter>();
         }
     }
 }

@@ -565,6 +565,25 @@ namespace Cal6320WinApp
         private String defaultDNS1;
         private String defaultDNS2;
         private String eventsFlag;
+        public int BACnetDevice { get; set; }
+        public string BACnetBbmdAddr { get; set; }
+        public int BACnetBbmdTtl { get; set; }
+        public string BACnetDescription { get; set; }
+        public int BACnetPort { get; set; }
+        public int BACnetVendorId { get; set; }
+        public string BACNetVendorName { get; set; }
+        public string BACnetObjName { get; set; }
+        public int BACnetUtcOffset { get; set; }
+        public string BACnetAppSwVer { get; set; }
+        public string BACnetLocation { get; set; }
+        public string RTUCommsConfig { get; set; }
+        public int RTUCommsOption { get; set; }
+        public int RTUBaseAddress { get; set; }
+        public int DemandInterval { get; set; }
+        public int DemandSubIntervals { get; set; }
+        public int PhaseCompensation { get; set; }
+        public int IntegratorBitmask { get; set; }
+
         public int getSFG1()
         {
             return SFG1;

@@ -28,6 +28,12 @@ namespace PowerHawkUnit
         /// <summary>Circuit i's fields: field name -> value (Name, Enabled, P1_Phase, ...).</summary>
         public List<Dictionary<string, string>> Circuits = new List<Dictionary<string, string>>();
 
+        /// <summary>The utility password: the Set_Util_PW tag, "password" until set.</summary>
+        private string Password
+        {
+            get { return Tags.ContainsKey("Set_Util_PW") ? Tags["Set_Util_PW"] : "password"; }
+        }
+
         /// <summary>Fields every circuit has, with the value of a circuit the file doesn't list.</summary>
         private static readonly string[,] CircuitDefaults = {
             { "Name", "" }, { "Enabled", "0" },
@@ -76,7 +82,9 @@ namespace PowerHawkUnit
         /// Answers one command line. `selected` is the connection's selected circuit (-1: none);
         /// the circuit select command changes it. Returns the reply line without its CRLF.
         ///   <T>?</T> or <T></T>   query:  "T,0,1,value"
-        ///   <T>value</T>           set:    "T,0,1,value" (the value is stored)
+        ///   <T>value</T>           set:    "T,0,1,value" (the value is stored; a new tag is added),
+        ///                          only with the switch "Prog On"
+        ///   <Util_PW>password</Util_PW>   "Util_PW,0,1,OK", or the error form for a wrong password
         ///   <Circuit><Number>i</Number></Circuit>   select circuit i: "Circuit,0,1,i"
         ///   unknown tag: "T,1,Unknown Tag,Error";  not a tag line: "Got Unknown command"
         /// A field of the selected circuit takes precedence over a unit tag of the same name.
@@ -103,14 +111,25 @@ namespace PowerHawkUnit
                 if (tag == "Circuit")
                     return selected < 0 ? "Circuit,1,No Circuit Selected,Error" : "Circuit,0,1," + selected;
 
+                if (tag == "Util_PW")
+                {
+                    bool right = inner == Password || inner == "FACTORY_PASSWORD";
+                    return right ? "Util_PW,0,1,OK" : "Util_PW,1,Password Incorrect,Error";
+                }
+                bool set = inner != "?" && inner != "";
                 Dictionary<string, string> state =
                     selected >= 0 && Circuits[selected].ContainsKey(tag) ? Circuits[selected]
-                    : Tags.ContainsKey(tag) ? Tags
+                    : Tags.ContainsKey(tag) || set ? Tags
                     : null;
                 if (state == null)
                     return tag + ",1,Unknown Tag,Error";
-                if (inner != "?" && inner != "")
+                if (set)
+                {
+                    // Settings change only with the programming switch on.
+                    if (Tags.ContainsKey("Read_Prog_Switch") && Tags["Read_Prog_Switch"] != "Prog On")
+                        return tag + ",1,Prog Switch Off,Error";
                     state[tag] = inner;
+                }
                 return tag + ",0,1," + state[tag];
             }
         }

@@ -23,6 +23,11 @@ namespace Cal6320WinApp.Tests
             throw new MissingMemberException(owner.GetType().Name, name);
         }
 
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, Any).Invoke(owner, args);
+        }
+
         public static void Invoke(object owner, string handler)
         {
             owner.GetType().GetMethod(handler, Any).Invoke(owner, new object[] { owner, EventArgs.Empty });
