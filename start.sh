@@ -1,7 +1,8 @@
 #!/bin/bash
 # Builds if needed, starts the unit stand-in (stubs/PowerHawkUnit: a 6X12 unit on 127.0.0.2 and a
-# PH6320 unit on 127.0.0.3) and then the PowerHawk Configuration Tool (under Xvfb when there is no
-# display). Stops the stand-in when the program exits.
+# PH6320 unit on 127.0.0.3) and the manufacturing database (001_Cal6320WinApp/db-setup.sh), then
+# the PowerHawk Configuration Tool (under Xvfb when there is no display). Stops both when the
+# program exits.
 set -e
 cd "$(dirname "$0")"
 exe=001_Cal6320WinApp/bin/Debug/Cal6320WinApp.exe
@@ -14,7 +15,9 @@ sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value=
 
 mono stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe stubs/PowerHawkUnit/units.xml > PowerHawkUnit.log 2>&1 &
 standin=$!
-trap 'kill $standin 2>/dev/null' EXIT
+db=$PWD/001_Cal6320WinApp/db-setup.sh
+trap 'kill $standin 2>/dev/null; "$db" stop' EXIT
+"$db"
 
 cd "$(dirname "$exe")"
 if [ -z "$DISPLAY" ]; then

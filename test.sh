@@ -13,6 +13,10 @@ cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/n
 # Discovery requests go to the unit stand-in that the tests start.
 sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value="127.0.0.1"|' "$out/Cal6320WinApp.Tests.dll.config"
 
+# The manufacturing database the tests save to and read from.
+001_Cal6320WinApp/db-setup.sh
+trap '001_Cal6320WinApp/db-setup.sh stop' EXIT
+
 run=(mono --debug xunit.console.exe Cal6320WinApp.Tests.dll -parallel none -xml TestResults.xml)
 [ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
 set +e
