@@ -889,6 +889,18 @@ namespace Cal6320WinApp
             this.Manufacturing.Controls.Add(this.MarketingGroupBox);
             this.Manufacturing.Controls.Add(this.PictureBoxClientManufacturingTab);
             this.Manufacturing.Controls.Add(this.PictureBoxDorsaroManufacturingTab);
+            // The supplemental manufacturing fields of each product (Unit.PopulateManufacturingGrid).
+            this.ManufacturingProductCombo = new System.Windows.Forms.ComboBox();
+            this.ManufacturingProductCombo.Location = new System.Drawing.Point(845, 187);
+            this.ManufacturingProductCombo.Name = "ManufacturingProductCombo";
+            this.ManufacturingProductCombo.Size = new System.Drawing.Size(220, 21);
+            this.ManufacturingProductCombo.SelectedIndexChanged += new System.EventHandler(this.ManufacturingProductCombo_SelectedIndexChanged);
+            this.ManufacturingInfoGrid = new System.Windows.Forms.DataGridView();
+            this.ManufacturingInfoGrid.Location = new System.Drawing.Point(845, 214);
+            this.ManufacturingInfoGrid.Name = "ManufacturingInfoGrid";
+            this.ManufacturingInfoGrid.Size = new System.Drawing.Size(220, 371);
+            this.Manufacturing.Controls.Add(this.ManufacturingProductCombo);
+            this.Manufacturing.Controls.Add(this.ManufacturingInfoGrid);
             this.Manufacturing.Location = new System.Drawing.Point(4, 22);
             this.Manufacturing.Margin = new System.Windows.Forms.Padding(2);
             this.Manufacturing.Name = "Manufacturing";

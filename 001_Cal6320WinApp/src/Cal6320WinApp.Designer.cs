@@ -1363,6 +1363,8 @@ namespace Cal6320WinApp
         private System.Windows.Forms.MenuItem MainUnitMenu;
         private System.Windows.Forms.Label ManualDemandResetLabel;
         private System.Windows.Forms.TabPage Manufacturing;
+        private System.Windows.Forms.DataGridView ManufacturingInfoGrid;
+        private System.Windows.Forms.ComboBox ManufacturingProductCombo;
         private System.Windows.Forms.GroupBox MarketingGroupBox;
         private System.Windows.Forms.GroupBox MechanicalAssemblyGroupBox;
         private System.Windows.Forms.MenuItem menuDBConnection;

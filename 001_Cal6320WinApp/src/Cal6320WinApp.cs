@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -104,6 +106,10 @@ namespace Cal6320WinApp {
             }
 
             TextBoxDBLocation.Text = new DBConnection().getDBLocation();
+            CheckDatabase();
+            // the skins the manufacturing defaults name
+            new UnitSkinPresets();
+            mmiManufacturingInfo = new MmiManufacturingInfoManager();
 
             FenreriaUnitSpec spec = UnitInfo.UnitSpec;
             spec.populateModelNumberComboBox(cbModelNumber);
@@ -126,6 +132,7 @@ namespace Cal6320WinApp {
             }
 
             DisplayUnitCircuitsInfo();
+            DisplayManufacturingInfo();
         }
 
         // query a field of the unit (or of its selected circuit) and return the reply's value
@@ -730,6 +737,104 @@ namespace Cal6320WinApp {
         }
         #endregion Meter Configuration Related Methods
 
+        #region Manufacturing
+
+        /// <summary>
+        /// The default marketing and assembly numbers of each SFG and skin.
+        /// </summary>
+        private MmiManufacturingInfoManager mmiManufacturingInfo;
+
+        // whether the manufacturing database answers; the tab's warning shows when it doesn't
+        private bool CheckDatabase() {
+            bool reached = true;
+            using (OdbcConnection connection = new OdbcConnection(new DBConnection().ConnectionString)) {
+                try {
+                    connection.Open();
+                } catch (Exception ex) {
+                    log.Warn("Could not connect to the manufacturing database.", ex);
+                    reached = false;
+                }
+            }
+            DatabaseWarningLbl.Visible = !reached;
+            return reached;
+        }
+
+        // where a unit's manufacturing data is kept while the database can't be reached
+        private static string ManufacturingFile(string serial) {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manufacturing", serial + ".xml");
+        }
+
+        // a number as shown: the unit's own, else the default (an assembly starts as UNKNOWN)
+        private static string Shown(string value, string fallback) {
+            return string.IsNullOrEmpty(value) || value == "UNKNOWN" ? fallback : value;
+        }
+
+        private static void ShowNumbers(TextBox part, TextBox revision, TextBox serial, string partNumber, string revisionNumber, string serialNumber, MmiInfo defaults) {
+            part.Text = Shown(partNumber, defaults?.getPartNumber());
+            revision.Text = Shown(revisionNumber, defaults?.getRevisionNumber());
+            serial.Text = Shown(serialNumber, defaults?.getSerialNumber());
+        }
+
+        // shows the unit's marketing and assembly numbers; those it hasn't got show its SFG's and skin's defaults
+        private void DisplayManufacturingInfo() {
+            MmiUnitSpec mmi = mmiManufacturingInfo.getDefaultInfo(UnitInfo.UnitSpec);
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            UnitManufacturing mfg = UnitInfo.ManufacturingInfo;
+            ShowNumbers(txtMarketPart, txtMarketRevision, txtMarketSerial, cfg.PartNumber, cfg.RevisionNumber, cfg.SerialNumber, mmi?.getMarketingInfo());
+            ShowNumbers(txtMechanicalPart, txtMechanicalRevision, txtMechanicalSerial, mfg.MechanicalAssembly.PartNumber, mfg.MechanicalAssembly.RevisionNumber, mfg.MechanicalAssembly.SerialNumber, mmi?.getMechanicalInfo());
+            ShowNumbers(txtMainPart, txtMainRevision, txtMainSerial, mfg.MainAssembly.PartNumber, mfg.MainAssembly.RevisionNumber, mfg.MainAssembly.SerialNumber, mmi?.getMainAssemblyInfo());
+            ShowNumbers(txtDaughterPart, txtDaughterRevision, txtDaughterSerial, mfg.DaughterAssembly.PartNumber, mfg.DaughterAssembly.RevisionNumber, mfg.DaughterAssembly.SerialNumber, mmi?.getDaughterAssemblyInfo());
+            // The unit's records have no adapter card: its defaults only.
+            ShowNumbers(AdapterCardPartTxt, AdapterCardRevTxt, AdapterCardSerialNumTxt, null, null, null, mmi?.getAdapterAssemblyInfo());
+            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, false);
+        }
+
+        private void TakeAssembly(UnitManufacturing.Assembly assembly, TextBox part, TextBox revision, TextBox serial) {
+            assembly.UnitSerialNumber = txtMarketSerial.Text;
+            assembly.PartNumber = part.Text;
+            assembly.RevisionNumber = revision.Text;
+            assembly.SerialNumber = serial.Text;
+        }
+
+        // takes the tab's numbers into the unit; the assemblies are kept under the unit's serial
+        private void GetManufacturingInfo() {
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            cfg.PartNumber = txtMarketPart.Text;
+            cfg.RevisionNumber = txtMarketRevision.Text;
+            cfg.SerialNumber = txtMarketSerial.Text;
+            TakeAssembly(UnitInfo.ManufacturingInfo.MechanicalAssembly, txtMechanicalPart, txtMechanicalRevision, txtMechanicalSerial);
+            TakeAssembly(UnitInfo.ManufacturingInfo.MainAssembly, txtMainPart, txtMainRevision, txtMainSerial);
+            TakeAssembly(UnitInfo.ManufacturingInfo.DaughterAssembly, txtDaughterPart, txtDaughterRevision, txtDaughterSerial);
+        }
+
+        /// <summary>
+        /// Saves the tab's numbers with the unit (Save and Send): to the manufacturing database, or,
+        /// when it can't be reached, to the unit's file on disk.
+        /// </summary>
+        public void SaveManufacturingInfo() {
+            GetManufacturingInfo();
+            if (CheckDatabase()) {
+                UnitInfo.Save();
+            } else {
+                UnitInfo.SaveManufacturingInfoToFile(ManufacturingFile(UnitInfo.ConfigurationInfo.SerialNumber));
+            }
+        }
+
+        // the unit's saved manufacturing data, from the database or, without it, from the unit's file
+        private bool LoadManufacturingInfo(string serial) {
+            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, true);
+            if (CheckDatabase()) {
+                return UnitInfo.Load(serial);
+            }
+            return File.Exists(ManufacturingFile(serial)) && UnitInfo.LoadManufacturingInfoFromAFile(ManufacturingFile(serial));
+        }
+
+        private void ManufacturingProductCombo_SelectedIndexChanged(object sender, EventArgs e) {
+            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, false);
+        }
+
+        #endregion Manufacturing
+
         #region Event Handlers
 
         private void AboutMenuItem_Click(object sender, EventArgs e) {
@@ -966,6 +1071,7 @@ namespace Cal6320WinApp {
         private void TakeUnit(DiscoveredUnitInfo unit, bool loadConfig) {
             FenreriaUnitSpec spec = unit.unitSpec;
             UnitInfo = new Unit(spec);
+            LoadManufacturingInfo(unit.serial);
             UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
             cfg.IPAddress = unit.ipAddress;
             cfg.MacAddress = unit.macAddress;
@@ -1008,6 +1114,7 @@ namespace Cal6320WinApp {
                 }
             }
             DisplayUnitCircuitsInfo();
+            DisplayManufacturingInfo();
         }
 
         private void menuItemPulseTest_Click(object sender, EventArgs e) {

@@ -24,7 +24,9 @@ namespace Cal6320WinApp
                 XmlDocument xDoc = new XmlDocument ();
                 XmlNode tDBNode = null;
 
-                string filepath = AppDomain.CurrentDomain.BaseDirectory + "Configuration.xml";
+                // Path.Combine: a base directory need not end with a separator (under a test
+                // runner's application domain it doesn't).
+                string filepath = System.IO.Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "Configuration.xml");
                 xDoc.Load (filepath);
                 // Only the first matching node anywhere in the file is used.
                 tDBNode = xDoc.SelectSingleNode ("//DorsaroPowerDB");

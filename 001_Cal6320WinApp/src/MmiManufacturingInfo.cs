@@ -533,9 +533,9 @@ namespace Cal6320WinApp
         {
             // Uses the SFG alone when the spec has no skin, matching the one-argument MmiUnitSpec
             // constructor.
-            string key = spec.getSfgSpec().getIDInt() + "";
+            string key = spec.getSfgSpec().IntID + "";
             if (spec.getSkin() != null)
-                key = spec.getSfgSpec().getIDInt() + "" + spec.getSkin().getIDInt();
+                key = spec.getSfgSpec().IntID + "" + spec.getSkin().getIDInt();
 
             return (MmiUnitSpec)mmiList[key];
         }

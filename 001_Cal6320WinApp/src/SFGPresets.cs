@@ -19,6 +19,11 @@ namespace Cal6320WinApp
             SFGSpec u = unitSettings.GetSFGSpec(model, sfg2);
             return u;
         }
+
+        public static SFGSpec getSFGSpec(SFGEnum model)
+        {
+            return GetSfgSpec(model, 0);
+        }
         /// <summary>
         /// Gets the voltage.
         /// </summary>

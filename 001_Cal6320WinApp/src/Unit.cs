@@ -272,9 +272,9 @@ namespace Cal6320WinApp
 
 
         /// <summary>
-        /// Reads back a file written by SaveManufacturingInfoToFile. The mechanical assembly block
-        /// and mac_address are not read back. It returns false if a required node is missing,
-        /// because the resulting null reference is caught and logged.
+        /// Reads back a file written by SaveManufacturingInfoToFile; mac_address is not read back.
+        /// It returns false if a required node is missing, because the resulting null reference is
+        /// caught and logged.
         /// </summary>
         public bool LoadManufacturingInfoFromAFile(string fileName)
         {
@@ -292,6 +292,10 @@ namespace Cal6320WinApp
                 ConfigurationInfo.PartNumber = rootNode.SelectSingleNode("marketing_info/part_number").InnerText;
                 ConfigurationInfo.RevisionNumber = rootNode.SelectSingleNode("marketing_info/revision_number").InnerText;
                 ConfigurationInfo.SerialNumber = rootNode.SelectSingleNode("marketing_info/serial_number").InnerText;
+
+                ManufacturingInfo.MechanicalAssembly.PartNumber = rootNode.SelectSingleNode("mechanical_assembly_info/part_number").InnerText;
+                ManufacturingInfo.MechanicalAssembly.RevisionNumber = rootNode.SelectSingleNode("mechanical_assembly_info/revision_number").InnerText;
+                ManufacturingInfo.MechanicalAssembly.SerialNumber = rootNode.SelectSingleNode("mechanical_assembly_info/serial_number").InnerText;
 
                 ManufacturingInfo.MainAssembly.PartNumber = rootNode.SelectSingleNode("main_assembly_info/part_number").InnerText;
                 ManufacturingInfo.MainAssembly.RevisionNumber = rootNode.SelectSingleNode("main_assembly_info/revision_number").InnerText;

@@ -36,9 +36,36 @@ namespace Cal6320WinApp
             ModelNamePrefix = prefix;
         }
 
+        /// <summary>
+        /// A vendor skin as UnitSkinPresets lists it: its name, id and model-name prefix, with the
+        /// model names it gives each SFG (addModelMapping).
+        /// </summary>
+        public UnitSkin(string name, UnitSkinEnum id, string prefix)
+        {
+            VendorName = name;
+            SkinId = (int)id;
+            ModelNamePrefix = prefix;
+            ModelMappings = new Dictionary<SFGEnum, string[]>();
+        }
+
         #endregion
 
         #region Getter/Setters
+
+        public string VendorName { get; protected set; }
+        public Dictionary<SFGEnum, string[]> ModelMappings { get; protected set; }
+
+        public UnitSkinEnum getID() { return (UnitSkinEnum)SkinId; }
+        public int getIDInt() { return SkinId; }
+        public string getName() { return VendorName; }
+
+        /// <summary>
+        /// The skin's model name for the SFG, and the older bare model number where there is one.
+        /// </summary>
+        public void addModelMapping(SFGSpec sfg, params string[] modelNames)
+        {
+            ModelMappings[sfg.ID] = modelNames;
+        }
 
         public string ModelName { get; protected set; }
         public SFGEnum SfgModel { get; protected set; }
