@@ -14,7 +14,15 @@ sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value=
 
 mono stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe stubs/PowerHawkUnit/units.xml > PowerHawkUnit.log 2>&1 &
 standin=$!
-trap 'kill $standin 2>/dev/null' EXIT
+# The 6X12 Production tab's serial port: a pseudo-terminal that the COM port list shows as
+# /dev/ttyUSB-standin, which Mono opens through stubs/SerialPort's library; the Flash Magic
+# stand-in (stubs/FlashMagic/FMPS) on PATH.
+stubs/SerialPort/serialport.sh /dev/ttyUSB-standin &
+socat=$!
+for i in $(seq 50); do [ -e /dev/ttyUSB-standin ] && break; sleep 0.1; done
+trap 'kill $standin $socat 2>/dev/null' EXIT
+export PATH="$PWD/stubs/FlashMagic:$PATH"
+export LD_PRELOAD="$PWD/stubs/SerialPort/bin/ptyserial.so"
 
 cd "$(dirname "$exe")"
 if [ -z "$DISPLAY" ]; then

@@ -13,7 +13,15 @@ cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/n
 # Discovery requests go to the unit stand-in that the tests start.
 sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value="127.0.0.1"|' "$out/Cal6320WinApp.Tests.dll.config"
 
-run=(mono --debug xunit.console.exe Cal6320WinApp.Tests.dll -parallel none -xml TestResults.xml)
+# Download's serial port: a pseudo-terminal that the port list shows as /dev/ttyUSB-test, which Mono
+# opens through stubs/SerialPort's library; the Flash Magic stand-in (stubs/FlashMagic/FMPS) on PATH.
+stubs/SerialPort/serialport.sh /dev/ttyUSB-test &
+socat=$!
+for i in $(seq 50); do [ -e /dev/ttyUSB-test ] && break; sleep 0.1; done
+trap 'kill $socat 2>/dev/null' EXIT
+export PATH="$PWD/stubs/FlashMagic:$PATH"
+
+run=(env LD_PRELOAD="$PWD/stubs/SerialPort/bin/ptyserial.so" mono --debug xunit.console.exe Cal6320WinApp.Tests.dll -parallel none -xml TestResults.xml)
 [ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
 set +e
 (cd "$out" && "${run[@]}" | grep -av '^DEBUG')

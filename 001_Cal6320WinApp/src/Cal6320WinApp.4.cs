@@ -736,6 +736,7 @@ namespace Cal6320WinApp
             this.FWButtonCancel.Size = new System.Drawing.Size(92, 26);
             this.FWButtonCancel.TabIndex = 13;
             this.FWButtonCancel.Text = "Cancel";
+            this.FWButtonCancel.Click += new System.EventHandler(this.FWButtonCancel_Click);
             // 
             // groupBox4
             // 

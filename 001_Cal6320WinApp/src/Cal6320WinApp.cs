@@ -6,6 +6,10 @@ using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
+using System.IO;
+using System.IO.Ports;
+using System.Text;
+using System.Text.RegularExpressions;
 
 
 
@@ -70,6 +74,11 @@ namespace Cal6320WinApp {
         /// </summary>
         private bool triggeringSuppressed;
 
+        /// <summary>
+        /// The 6X12 Production tab's firmware download while it runs (its Cancel button stops it).
+        /// </summary>
+        private FlashLoader flashLoader;
+
         public Cal6320WinApp(UserLogin userLogin, IUIInterfaceRules uiRules) {
             InitializeComponent();
             App = this;
@@ -118,11 +127,8 @@ namespace Cal6320WinApp {
                 foreach (SkinVendorInfo vendor in vendors) {
                     SkinCombo.Items.Add(vendor);
                 }
+                // fills the vendor's models (SkinCombo_SelectedIndexChanged)
                 SkinCombo.SelectedIndex = 0;
-                UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, spec.getSfgSpec().getIDInt(), vendors[0].OemId);
-                if (FWComboBoxSkin.Items.Count > 0) {
-                    FWComboBoxSkin.SelectedIndex = 0;
-                }
             }
 
             DisplayUnitCircuitsInfo();
@@ -757,6 +763,34 @@ namespace Cal6320WinApp {
         }
 
         private void buttonDownloadFirmware_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            string mac = TypedMacAddress();
+            if (mac == null) {
+                SysDialog.Error(this, "Each MAC address box must hold two hex digits.");
+                return;
+            }
+            FlashLoader loader;
+            try {
+                // the port as the loader takes it: the number of "COM 3", or a device path (a port under Mono)
+                string port = FWComboBoxCOMPort.Text.Replace("COM", "").Trim();
+                int sfg1 = SFGSpec.GetSFGIDForMeter((SFGEnum)Enum.Parse(typeof(SFGEnum), FWComboBoxSFG.Text));
+                loader = new FlashLoader(port, FWComboBoxBaudRate.Text, FWComboBoxHardware.Text, FWComboBoxFirmware.Text + ".hex", mac, sfg1, 0, FWComboBoxBootload.Text + ".hex");
+            } catch (ArgumentException ex) {
+                FWTextBoxResults.AppendText(ex.Message + Environment.NewLine);
+                return;
+            }
+
+            flashLoader = loader;
+            FWButtonDownload.Enabled = false;
+            FWButtonCancel.Enabled = true;
+            try {
+                bool done = loader.DownloadFirmware(FullFlashEraseChk.Checked, (text) => FWTextBoxResults.AppendText(text + Environment.NewLine));
+                FWTextBoxResults.AppendText(done ? "Download complete." : "Download did not complete.");
+            } finally {
+                flashLoader = null;
+                FWButtonCancel.Enabled = false;
+                FWButtonDownload.Enabled = true;
+            }
         }
 
         private void ButtonLoadShippingTemplate_Click(object sender, EventArgs e) {
@@ -867,19 +901,116 @@ namespace Cal6320WinApp {
         private void FullFlashEraseChk_CheckedChanged(object sender, EventArgs e) {
         }
 
+        private void FWButtonCancel_Click(object sender, EventArgs e) {
+            if (flashLoader != null) {
+                flashLoader.Cancel();
+            }
+        }
+
+        // adds one to the MAC address's last three bytes, across the three boxes
         private void FWButtonIncrementMAC_Click(object sender, EventArgs e) {
+            string mac = TypedMacAddress();
+            if (mac == null) {
+                SysDialog.Error(this, "Each MAC address box must hold two hex digits.");
+                return;
+            }
+            int next = (Convert.ToInt32(mac.Substring(6), 16) + 1) & 0xFFFFFF;
+            FWTextBoxMAC04.Text = (next >> 16).ToString("X2");
+            FWTextBoxMAC05.Text = (next >> 8 & 0xFF).ToString("X2");
+            FWTextBoxMAC06.Text = (next & 0xFF).ToString("X2");
         }
 
+        // the MAC address of the 6X12 Production tab's boxes (12 hex digits), or null when a box doesn't hold two
+        private string TypedMacAddress() {
+            TextBox[] boxes = { textBox1, textBox2, textBox3, FWTextBoxMAC04, FWTextBoxMAC05, FWTextBoxMAC06 };
+            if (!boxes.All((box) => Regex.IsMatch(box.Text, "^[0-9A-Fa-f]{2}$"))) {
+                return null;
+            }
+            return string.Concat(boxes.Select((box) => box.Text.ToUpper()));
+        }
+
+        // puts the chosen firmware to the connected unit as its backup load (bkimage)
         private void FWButtonSendBackupLoad_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            string ip = UnitInfo.ConfigurationInfo.IPAddress;
+            FlashMagicFirmwareLoader loader;
+            try {
+                loader = new FlashMagicFirmwareLoader(this, FWComboBoxBackupFirmware.Text, string.IsNullOrEmpty(ip) ? null : ip);
+            } catch (IOException ex) {
+                FWTextBoxResults.AppendText(ex.Message + Environment.NewLine);
+                return;
+            }
+            loader.FWEventHandler += (response) => {
+                FWTextBoxResults.AppendText(response.getMessage());
+                if (response.getEventType() == FirmwareEventType.COMPLETE) {
+                    FWButtonSendBackupLoad.Enabled = true;
+                }
+            };
+            FWButtonSendBackupLoad.Enabled = false;
+            loader.Start();
         }
 
+        // sends the chosen vendor's skin of the chosen model to the connected unit
         private void FWButtonSkinIt_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            SkinVendorInfo vendor = (SkinVendorInfo)SkinCombo.SelectedItem;
+            UnitSkin skin = vendor == null ? null : UnitSkin.GetOEMUnitSkinForModel(Convert.ToString(FWComboBoxSkin.SelectedItem), 0, vendor.OemId);
+            if (skin == null) {
+                SysDialog.Error(this, string.Format("{0} has no skin model for {1}.", SkinCombo.Text, FWComboBoxSFG.Text));
+                return;
+            }
+            // the skin command file: the unit's model number under the skin, its web banner prefix, then the model's own commands
+            FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            MemoryStream file = new MemoryStream();
+            using (StreamWriter skinFile = new StreamWriter(file)) {
+                skinFile.WriteLine("<ModelNum>{0}-{1}</ModelNum>", skin.ModelName, spec.getCurrentMeterConfig().getName());
+                skinFile.WriteLine("<ModelPrefix>{0}</ModelPrefix>", skin.ModelNamePrefix);
+                spec.addSkinningCommands(skinFile);
+            }
+            SendToUnit("Skin It", Encoding.ASCII.GetString(file.ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        // sends the command lines to the connected unit, each reply shown in the results box;
+        // false when the unit can't be reached or refuses one
+        private bool SendToUnit(string step, IEnumerable<string> commands) {
+            string ip = UnitInfo.ConfigurationInfo.IPAddress;
+            if (string.IsNullOrEmpty(ip)) {
+                SysDialog.Error(this, step + ": no unit is connected (Unit > List... or Unit > Connect...).");
+                return false;
+            }
+            Communications communication = new Communications(ip, UnitInfoGrabber.TELNET_PORT);
+            if (!communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + ip + ".");
+                return false;
+            }
+            try {
+                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                foreach (string command in commands) {
+                    string reply = Xaction.Execute(command);
+                    FWTextBoxResults.AppendText(command + " -> " + reply + Environment.NewLine);
+                    string[] fields = reply.Split(',');
+                    if (fields.Length < 2 || fields[1] != "0") {
+                        FWTextBoxResults.AppendText(step + " failed: the unit refused " + command + Environment.NewLine);
+                        return false;
+                    }
+                }
+            } catch (IOException ex) {
+                FWTextBoxResults.AppendText(step + " failed: " + ex.Message + Environment.NewLine);
+                return false;
+            } finally {
+                communication.Close();
+            }
+            FWTextBoxResults.AppendText(step + " complete." + Environment.NewLine);
+            return true;
         }
 
         private void FWComboBoxBootload_SelectedIndexChanged(object sender, EventArgs e) {
         }
 
+        // the machine's serial ports
         private void FWComboBoxCOMPort_DropDown(object sender, EventArgs e) {
+            FWComboBoxCOMPort.Items.Clear();
+            FWComboBoxCOMPort.Items.AddRange(SerialPort.GetPortNames());
         }
 
         private void FWComboBoxFirmware_SelectedIndexChanged(object sender, EventArgs e) {
@@ -889,18 +1020,38 @@ namespace Cal6320WinApp {
         }
 
         private void FWComboBoxSFG_SelectedIndexChanged(object sender, EventArgs e) {
+            FillSkinModels();
+        }
+
+        // the models the chosen skin vendor has for the chosen SFG's firmware code (V240 models
+        // included), and the vendor's web banner prefix
+        private void FillSkinModels() {
+            FWComboBoxSkin.Items.Clear();
+            SkinVendorInfo vendor = (SkinVendorInfo)SkinCombo.SelectedItem;
+            FWTextBoxWebBannerPrefix.Text = vendor == null ? string.Empty : vendor.Prefix;
+            SFGEnum sfg;
+            if (vendor == null || !Enum.TryParse(Convert.ToString(FWComboBoxSFG.SelectedItem), out sfg)) {
+                return;
+            }
+            UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, SFGSpec.GetSFGIDForMeter(sfg), vendor.OemId);
+            if (FWComboBoxSkin.Items.Count > 0) {
+                FWComboBoxSkin.SelectedIndex = 0;
+            }
         }
 
         private void FWComboBoxSkin_SelectedIndexChanged(object sender, EventArgs e) {
         }
 
         private void FWTextBoxMAC04_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Regex.IsMatch(FWTextBoxMAC04.Text, "^[0-9A-Fa-f]{2}$"), FWTextBoxMAC04);
         }
 
         private void FWTextBoxMAC05_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Regex.IsMatch(FWTextBoxMAC05.Text, "^[0-9A-Fa-f]{2}$"), FWTextBoxMAC05);
         }
 
         private void FWTextBoxMAC06_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Regex.IsMatch(FWTextBoxMAC06.Text, "^[0-9A-Fa-f]{2}$"), FWTextBoxMAC06);
         }
 
         private void GetCurrentDemandResetCodeBtn_Click(object sender, EventArgs e) {
@@ -1059,6 +1210,7 @@ namespace Cal6320WinApp {
         }
 
         private void SkinCombo_SelectedIndexChanged(object sender, EventArgs e) {
+            FillSkinModels();
         }
 
         private void SlidingWindowDemandRadio_CheckedChanged(object sender, EventArgs e) {
@@ -1112,7 +1264,15 @@ namespace Cal6320WinApp {
         private void UnitInformationTabControl_Selecting(object sender, TabControlCancelEventArgs e) {
         }
 
+        // sets the connected unit's meter configuration to its model's default
         private void UpdateMeterDefaultsBtn_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            FenreriaMeterConfiguration config = spec.SetConfigurationWithString(spec.getDefaultMeterConfig().getName());
+            if (SendToUnit("Update Defaults", new[] { "<ModelNum>" + config.getNameWithModel() + "</ModelNum>" })) {
+                UnitInfo.ConfigurationInfo.ModelNumber = config.getNameWithModel();
+                SetWithoutTriggering(cbModelNumber, (con) => spec.setSelectedModelNumberIndex(UnitInfo, cbModelNumber));
+            }
         }
 
         #endregion Event Handlers

@@ -104,8 +104,8 @@ namespace Cal6320WinApp
         public FlashMagicFirmwareLoader(ISynchronizeInvoke isi, string firmware, string ip)
             : base(isi)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            dir = dir + "firmware\\";
+            // the firmware folder that ships with the program (FlashLoader's), as a path Mono takes too
+            string dir = FlashLoader.FirmwarePath + Path.DirectorySeparatorChar;
 
             bkimageFNG = dir + BKIMAGE_FILE;
             firmwareG = dir + firmware + ".hex";

@@ -1,6 +1,6 @@
 // Stand-in for the PowerHawk units (devices) on this machine: loads the units from one or more
-// data files (units.xml), then answers UDP 2000 discovery and TCP 23 commands for each unit from its own
-// loopback address until the process is killed.
+// data files (units.xml), then answers UDP 2000 discovery, TCP 23 commands and TFTP (UDP 69) for each
+// unit from its own loopback address until the process is killed.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -46,7 +46,10 @@ namespace PowerHawkUnit
             {
                 new DiscoveryResponder(units).Start();
                 foreach (Unit unit in units)
+                {
                     new TelnetServer(unit).Start();
+                    new TftpServer(unit).Start();
+                }
             }
             catch (Exception e)
             {
@@ -55,7 +58,7 @@ namespace PowerHawkUnit
             }
 
             foreach (Unit unit in units)
-                Log(unit.Ip + ": \"" + unit.Discovery + "\", " + unit.Circuits.Count + " circuits, listening on UDP 2000 and TCP 23");
+                Log(unit.Ip + ": \"" + unit.Discovery + "\", " + unit.Circuits.Count + " circuits, listening on UDP 2000, TCP 23 and UDP 69");
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

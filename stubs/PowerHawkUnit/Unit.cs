@@ -102,6 +102,9 @@ namespace PowerHawkUnit
                 }
                 if (tag == "Circuit")
                     return selected < 0 ? "Circuit,1,No Circuit Selected,Error" : "Circuit,0,1," + selected;
+                string production = Production.Execute(this, tag, inner);
+                if (production != null)
+                    return production;
 
                 Dictionary<string, string> state =
                     selected >= 0 && Circuits[selected].ContainsKey(tag) ? Circuits[selected]

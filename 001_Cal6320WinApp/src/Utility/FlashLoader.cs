@@ -101,7 +101,8 @@ namespace Cal6320WinApp.Utility {
           if (answer == DialogResult.No) { return false; }
         }
         //make sure com port is available before executing flashmagic
-        using (var testSerialPort = new SerialPort("COM" + Comport)) {
+        // Under Mono on Linux a port is named by its device path.
+        using (var testSerialPort = new SerialPort(Comport.StartsWith("/") ? Comport : "COM" + Comport)) {
           // The port is only opened and closed here to prove it is free before the flash utility
           // is started. It is not held open.
           try {
