@@ -1,7 +1,7 @@
 #!/bin/bash
 # Builds if needed, starts the unit stand-in (stubs/PowerHawkUnit: a 6X12 unit on 127.0.0.2 and a
-# PH6320 unit on 127.0.0.3) and then the PowerHawk Configuration Tool (under Xvfb when there is no
-# display). Stops the stand-in when the program exits.
+# PH6320 unit on 127.0.0.3) and the stand-in serial port (stubs/SerialPort), then the PowerHawk
+# Configuration Tool (under Xvfb when there is no display). Stops the stand-ins when the program exits.
 set -e
 cd "$(dirname "$0")"
 exe=001_Cal6320WinApp/bin/Debug/Cal6320WinApp.exe
