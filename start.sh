@@ -1,8 +1,8 @@
 #!/bin/bash
 # Builds if needed, starts the unit stand-in (stubs/PowerHawkUnit: a 6X12 unit on 127.0.0.2 and a
-# PH6320 unit on 127.0.0.3) and the manufacturing database (001_Cal6320WinApp/db-setup.sh), then
-# the PowerHawk Configuration Tool (under Xvfb when there is no display). Stops both when the
-# program exits.
+# PH6320 unit on 127.0.0.3), the manufacturing database (001_Cal6320WinApp/db-setup.sh) and the
+# stand-in serial port (stubs/SerialPort), then the PowerHawk Configuration Tool (under Xvfb when
+# there is no display). Stops them when the program exits.
 set -e
 cd "$(dirname "$0")"
 exe=001_Cal6320WinApp/bin/Debug/Cal6320WinApp.exe
@@ -15,9 +15,17 @@ sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value=
 
 mono stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe stubs/PowerHawkUnit/units.xml > PowerHawkUnit.log 2>&1 &
 standin=$!
+# The 6X12 Production tab's serial port: a pseudo-terminal that the COM port list shows as
+# /dev/ttyUSB-standin, which Mono opens through stubs/SerialPort's library; the Flash Magic
+# stand-in (stubs/FlashMagic/FMPS) on PATH.
+stubs/SerialPort/serialport.sh /dev/ttyUSB-standin &
+socat=$!
+for i in $(seq 50); do [ -e /dev/ttyUSB-standin ] && break; sleep 0.1; done
 db=$PWD/001_Cal6320WinApp/db-setup.sh
-trap 'kill $standin 2>/dev/null; "$db" stop' EXIT
+trap 'kill $standin $socat 2>/dev/null; "$db" stop' EXIT
 "$db"
+export PATH="$PWD/stubs/FlashMagic:$PATH"
+export LD_PRELOAD="$PWD/stubs/SerialPort/bin/ptyserial.so"
 
 cd "$(dirname "$exe")"
 if [ -z "$DISPLAY" ]; then
