@@ -56,7 +56,8 @@ namespace Cal6320WinApp
 		public UDPDiscoveryBroadcaster broadcaster;
 		UDPResponseListener listener;
 		private bool powerHawkMode;
-		private int currentState;
+		// Set by the worker threads and polled by coordinate(), so every read must see the latest value.
+		private volatile int currentState;
 		private int pingResponses;
 
 		public UDPDiscoverer(ISynchronizeInvoke isi, bool p): base(isi)
