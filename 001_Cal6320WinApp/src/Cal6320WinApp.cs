@@ -733,6 +733,9 @@ namespace Cal6320WinApp {
         #region Event Handlers
 
         private void AboutMenuItem_Click(object sender, EventArgs e) {
+            using (AboutDlgBox about = new AboutDlgBox(UiRules)) {
+                about.ShowDialog(this);
+            }
         }
 
         private void AdjustDialReadingsBtn_Click(object sender, EventArgs e) {
@@ -862,6 +865,7 @@ namespace Cal6320WinApp {
         }
 
         private void ExitMenuItem_Click(object sender, EventArgs e) {
+            Close();
         }
 
         private void FullFlashEraseChk_CheckedChanged(object sender, EventArgs e) {
@@ -1110,6 +1114,18 @@ namespace Cal6320WinApp {
         }
 
         private void UnitInformationTabControl_Selecting(object sender, TabControlCancelEventArgs e) {
+            // The Meter Web Pages tab shows the pages the unit serves at its address.
+            if (e.TabPage == MeterWebPagesTab) {
+                string ip = UnitInfo.ConfigurationInfo.IPAddress;
+                if (string.IsNullOrEmpty(ip)) {
+                    AppStatusLabel.Text = "No unit connected: there are no meter web pages to show.";
+                    MeterBrowser.Navigate("about:blank");
+                } else {
+                    string address = "http://" + ip + "/";
+                    AppStatusLabel.Text = "Meter Web Pages: " + address;
+                    MeterBrowser.Navigate(address);
+                }
+            }
         }
 
         private void UpdateMeterDefaultsBtn_Click(object sender, EventArgs e) {

@@ -47,6 +47,8 @@ namespace PowerHawkUnit
                 new DiscoveryResponder(units).Start();
                 foreach (Unit unit in units)
                     new TelnetServer(unit).Start();
+                foreach (Unit unit in units)
+                    new WebServer(unit).Start();
             }
             catch (Exception e)
             {
