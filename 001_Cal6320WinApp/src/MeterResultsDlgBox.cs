@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.Odbc;
 using log4net;
-using Cal6320Data;
-using TFTPClient;
 using System.Data;
 
 

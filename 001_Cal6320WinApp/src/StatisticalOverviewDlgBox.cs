@@ -5,9 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
-using Crypto;
-using DataAccessLayer;
-using Lorsatix.ProdAPI.Win32.DataLayer;
 
 
 namespace Cal6320WinApp
@@ -941,10 +938,11 @@ namespace Cal6320WinApp
 			}
 			cbStartWeek.Items.AddRange(weeks);
 			cbEndWeek.Items.AddRange(weeks);
-			string[] years = new string[6];
+			// Years run from "05" to the current year, the default below; a list that stopped at
+			// "10" left the default unselected, and every date check threw.
+			string[] years = new string[DateTime.Now.Year-2004];
 			for(int m=0;m<years.Length;m++)
 			{
-				// Years run from "05" to "10".
 				years[m] = string.Format("{0:0#}",(m+5));
 			}
 			cbStartYear.Items.AddRange(years);
