@@ -49,6 +49,7 @@ namespace PowerHawkUnit
                 {
                     new TelnetServer(unit).Start();
                     new TftpServer(unit).Start();
+                    new WebServer(unit).Start();
                 }
             }
             catch (Exception e)
