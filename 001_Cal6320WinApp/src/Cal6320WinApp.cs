@@ -811,7 +811,7 @@ namespace Cal6320WinApp {
         /// Saves the tab's numbers with the unit (Save and Send): to the manufacturing database, or,
         /// when it can't be reached, to the unit's file on disk.
         /// </summary>
-        public void SaveManufacturingInfo() {
+        private void SaveManufacturingInfo() {
             GetManufacturingInfo();
             if (CheckDatabase()) {
                 UnitInfo.Save();
@@ -821,12 +821,13 @@ namespace Cal6320WinApp {
         }
 
         // the unit's saved manufacturing data, from the database or, without it, from the unit's file
-        private bool LoadManufacturingInfo(Unit unit, string serial) {
+        private void LoadManufacturingInfo(Unit unit, string serial) {
             unit.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, true);
             if (CheckDatabase()) {
-                return unit.Load(serial);
+                unit.Load(serial);
+            } else if (File.Exists(ManufacturingFile(serial))) {
+                unit.LoadManufacturingInfoFromAFile(ManufacturingFile(serial));
             }
-            return File.Exists(ManufacturingFile(serial)) && unit.LoadManufacturingInfoFromAFile(ManufacturingFile(serial));
         }
 
         private void ManufacturingProductCombo_SelectedIndexChanged(object sender, EventArgs e) {
