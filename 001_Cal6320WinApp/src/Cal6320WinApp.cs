@@ -6,9 +6,11 @@ using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
+using System.Globalization;
 
 
 
+using Cal6320WinApp.Dialogs;
 using Cal6320WinApp.Model;
 using Cal6320WinApp.Utility;
 using UnitDiscovery;
@@ -58,7 +60,9 @@ namespace Cal6320WinApp {
         /// </summary>
         private Dictionary<string, int[]> _pH6x20 = new Dictionary<string, int[]>();
 
-        private int multiProbeCurrent;
+        private const int DefaultProbeCurrent = 200;
+
+        private int multiProbeCurrent = DefaultProbeCurrent; // as TextBoxMultiProbeCurrent shows at the start
 
         /// <summary>
         /// The List... window, kept with the units it found.
@@ -76,13 +80,10 @@ namespace Cal6320WinApp {
             LoginInfo = userLogin;
             UiRules = uiRules;
             PhaseSequence = "ABC";
-            _pH6x20["1P-20"] = Enumerable.Repeat(1, 20).ToArray();
-            _pH6x20["2P-20"] = Enumerable.Repeat(2, 20).ToArray();
-            for (int n = 1; n < 10; n++) {
-                _pH6x20["3P-0" + n] = Enumerable.Range(0, 20).Select(i => i < n ? 3 : 2).ToArray();
+            // 1 single-phase, 2 network, 3 three-phase meter, as in the marketing products
+            foreach (MarketingProductDescription product in new Products().List) {
+                _pH6x20[product.Number] = product.Meters.Values.Select(m => (int)m.Type + 1).ToArray();
             }
-            // 3P-10: meters 1-5 and 11-15 are three-phase, the others network meters
-            _pH6x20["3P-10"] = Enumerable.Range(0, 20).Select(i => i % 10 < 5 ? 3 : 2).ToArray();
             _pH6x20["UNKNOWN"] = Enumerable.Repeat(3, 20).ToArray();
             UnitInfo = new Unit(FenreriaUnitManager.getUnitSpecBasedOnModelNumber(DefaultModelNumber));
         }
@@ -99,8 +100,8 @@ namespace Cal6320WinApp {
             foreach (int minutes in new int[] { 5, 10, 15, 30, 60 }) {
                 cbDemandInterval.Items.Add(minutes.ToString());
             }
-            foreach (Entity.MsrmtType type in Enum.GetValues(typeof(Entity.MsrmtType))) {
-                cbMsrmtType.Items.Add(type.ToString());
+            foreach (EngineeringUnit unit in EngineeringUnits()) {
+                cbMsrmtType.Items.Add(string.Format("{0} ({1})", unit.Name, unit.Abbreviation));
             }
 
             TextBoxDBLocation.Text = new DBConnection().getDBLocation();
@@ -154,16 +155,51 @@ namespace Cal6320WinApp {
             textBox.ForeColor = ok ? System.Drawing.SystemColors.WindowText : System.Drawing.Color.White;
         }
 
+        // a node for every meter of the product, as a network meter: probes 1 and 3 on phases A and C
         private void SetupNetworkMeters(MarketingProductDescription product, ArrayList list) {
+            SetupTwoProbeMeters(product, list, 2);
         }
 
+        // a node for every meter of the product, as a single-phase meter: probes 1 and 3 on phases A and B
         private void SetupSinglePhaseMeters(MarketingProductDescription product, ArrayList list) {
+            SetupTwoProbeMeters(product, list, 1);
+        }
+
+        private void SetupTwoProbeMeters(MarketingProductDescription product, ArrayList list, int secondPhaseIndex) {
+            foreach (int key in list) {
+                Meter meter = product.Meters[key];
+                SetupMeterConstant(meter);
+                UnitInfo.CircuitsInfo.Add(meter);
+                meter.Probes.Clear();
+
+                TreeNode meterNode = new TreeNode(MeterNodeText(meter));
+                meterNode.Tag = meter;
+                meterNode.ImageIndex = meterNode.SelectedImageIndex = 2;
+                MetersTreeView.Nodes.Add(meterNode);
+
+                SetupProbeNode(meterNode, meter, 1, 0);
+                SetupProbeNode(meterNode, meter, 3, secondPhaseIndex);
+            }
         }
 
         private void SetupMeterConstant(Meter meter) {
+            meter.Constant = meter.Type == MeterType.Three ? 3 : 2;
         }
 
+        // adds probe probeNumber to the meter and its node, on the phase at probeIndex of PhaseSequence
         private void SetupProbeNode(TreeNode meterNode, Meter meter, int probeNumber, int probeIndex) {
+            Probe probe = new Probe(probeNumber, PhaseSequence[probeIndex].ToString(), DefaultProbeCurrent);
+            meter.Probes.Add(probe);
+            TreeNode probeNode = new TreeNode(string.Format("Probe {0}-{1} - {2} - {3} A", meter.Number + 1, probe.Number, probe.Phase, probe.Current));
+            probeNode.Tag = probe;
+            meterNode.Nodes.Add(probeNode);
+        }
+
+        private string MeterNodeText(Meter meter) {
+            if (UnitInfo.Is333mVctUnit && meter.IntegratorUsed) {
+                return string.Format("MP{0} - {1} - Ro Coil", meter.Number + 1, meter.Name);
+            }
+            return string.Format("MP{0} - {1}", meter.Number + 1, meter.Name);
         }
 
         #region Meter Configuration Related Methods
@@ -218,6 +254,7 @@ namespace Cal6320WinApp {
 
         // Display discovered items in the UI
         void DisplayUnitCircuitsInfo() {
+            DisplayProbesInfo();
             MetersTreeView.Nodes.Clear();
 
             if (UnitInfo.CircuitsInfo.Count > 0) {
@@ -645,10 +682,10 @@ namespace Cal6320WinApp {
 
                 var m = meter;
                 if (!string.IsNullOrEmpty(txtDeliveredDial.Text)) {
-                    // Dial input must be 0 to 99999999.999 and is stored times 1000 as an integer.
-                    // For example, 12.345 is stored as 12345. The text box colour reports whether
-                    // the value was accepted.
-                    this.SetTextBoxErrorColors(Var.AssignToIntegerDial(txtDeliveredDial.Text, (val) => { m.WattHoursDelivered = val; }, (d) => d >= 0 && d <= 99999999.999m, (d) => d * 1000), txtDeliveredDial);
+                    // Dial input must be 0 to 99999999.999 and is stored times 1000 as an integer,
+                    // where UpdateMeterInfo shows it from. For example, 12.345 is stored as 12345.
+                    // The text box colour reports whether the value was accepted.
+                    this.SetTextBoxErrorColors(Var.AssignToIntegerDial(txtDeliveredDial.Text, (val) => { if (UnitInfo.Is6XFamily) m.WattHoursDelivered = val; else m.Counter = val; }, (d) => d >= 0 && d <= 99999999.999m, (d) => d * 1000), txtDeliveredDial);
                 }
                 if (UnitInfo.Is6XFamily && !string.IsNullOrEmpty(txtReceivedDial.Text)) {
                     this.SetTextBoxErrorColors(Var.AssignToIntegerDial(txtReceivedDial.Text, (val) => { m.WattHoursReceived = val; }, (d) => d >= 0 && d <= 99999999.999m, (d) => d * 1000), txtReceivedDial);
@@ -728,6 +765,147 @@ namespace Cal6320WinApp {
             txtProbeCurrent.TextChanged += txtProbeCurrent_TextChanged;
             cbProbePhase.SelectedIndexChanged += cbProbePhase_SelectedIndexChanged;
         }
+
+        // a detail field of the selected meter or probe changed: the node's object takes it
+        void MeterFieldChanged() {
+            if (!triggeringSuppressed && MetersTreeView.SelectedNode != null) {
+                UpdateMeterProbeInformation();
+            }
+        }
+
+        // a dial that UpdateCircuit doesn't take (kVARh, kVAh): the selected meter takes it the same way
+        void UpdateHiddenDial(TextBox dial, Action<Meter, int> setDial) {
+            if (triggeringSuppressed || MetersTreeView.SelectedNode == null || dial.Text.Length == 0) {
+                return;
+            }
+            Meter meter = getCurrentMeter();
+            SetTextBoxErrorColors(Var.AssignToIntegerDial(dial.Text, (val) => setDial(meter, val), (d) => d >= 0 && d <= 99999999.999m, (d) => d * 1000), dial);
+        }
+
+        // sets the dial readings (thousandths of kWh) of every meter and of the connected unit's
+        // circuits; without a connected unit they go to it with the configuration
+        void SetDialReadings(int delivered, int received) {
+            List<string> commands = new List<string>();
+            foreach (TreeNode node in MetersTreeView.Nodes) {
+                Meter meter = (Meter)node.Tag;
+                if (UnitInfo.Is6XFamily) {
+                    meter.WattHoursDelivered = delivered;
+                    meter.WattHoursReceived = received;
+                } else {
+                    meter.Counter = delivered;
+                }
+                commands.Add("<Circuit><Number>" + meter.Number + "</Number></Circuit>");
+                commands.Add("<Counter>" + delivered + "</Counter>");
+            }
+            UpdateMeterInfo(getCurrentMeter());
+            if (!string.IsNullOrEmpty(UnitInfo.ConfigurationInfo.IPAddress)) {
+                ReportUnitReplies(ExecuteOnUnit(commands), "The unit's dial readings were set.");
+            }
+        }
+
+        // runs the commands on the connected unit over its port-23 channel and returns its replies;
+        // null, once the operator is told why, when there is no unit to reach
+        List<string> ExecuteOnUnit(IEnumerable<string> commands) {
+            string address = UnitInfo.ConfigurationInfo.IPAddress;
+            if (string.IsNullOrEmpty(address)) {
+                SysDialog.Error(this, "No unit is connected.");
+                return null;
+            }
+            Communications communication = new Communications(address, UnitInfoGrabber.TELNET_PORT);
+            if (!communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + address + ".");
+                return null;
+            }
+            try {
+                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                return commands.Select(command => Xaction.Execute(command)).ToList();
+            } catch (Exception ex) {
+                log.Error("Commands to " + address, ex);
+                SysDialog.Error(this, "The unit at " + address + " did not answer: " + ex.Message);
+                return null;
+            } finally {
+                communication.Close();
+            }
+        }
+
+        // tells the operator whether the unit did what it was asked: each reply must be "Tag,0,..."
+        void ReportUnitReplies(List<string> replies, string done) {
+            if (replies == null) {
+                return;
+            }
+            string refused = replies.FirstOrDefault(reply => reply.Split(',').ElementAtOrDefault(1) != "0");
+            if (refused != null) {
+                SysDialog.Error(this, "The unit refused the command: " + (refused.Length > 0 ? refused : "no reply"));
+            } else {
+                SysDialog.Info(this, done + " The unit answered: " + replies.Last());
+            }
+        }
+
+        // turns the integrator of every meter on or off
+        void SetAllIntegrators(bool used) {
+            foreach (TreeNode node in MetersTreeView.Nodes) {
+                Meter meter = (Meter)node.Tag;
+                meter.IntegratorUsed = used;
+                node.Text = MeterNodeText(meter);
+            }
+            if (IsMeterNode(MetersTreeView.SelectedNode)) {
+                SetWithoutTriggering(cbIntegratorUsed, (con) => ((CheckBox)con).Checked = used);
+            }
+        }
+
+        // the badge numbers Assign gives the meters in tree order; null when the start number or
+        // the width is not a number (their colours tell which)
+        List<string> BadgeNumbers() {
+            long start;
+            int width;
+            bool startOk = long.TryParse(TextBoxBNBadgeNumber.Text, NumberStyles.None, CultureInfo.InvariantCulture, out start);
+            bool widthOk = int.TryParse(BadgeNumPadding.Text, NumberStyles.None, CultureInfo.InvariantCulture, out width) && width <= MAX_BADGENUMBER_LENGTH;
+            SetTextBoxErrorColors(startOk, TextBoxBNBadgeNumber);
+            SetTextBoxErrorColors(widthOk, BadgeNumPadding);
+            if (!startOk || !widthOk) {
+                return null;
+            }
+            return MetersTreeView.Nodes.Cast<TreeNode>()
+                .Select((node, i) => TextBoxBNPrefix.Text + (RadioButtonBNIncrement.Checked ? start + i : start).ToString().PadLeft(width, '0'))
+                .ToList();
+        }
+
+        // the example labels show the first and the last badge number Assign would give
+        void ShowBadgeNumberExamples() {
+            List<string> badges = BadgeNumbers();
+            bool any = badges != null && badges.Count > 0;
+            LabelBNExample1.Text = any ? badges[0] : string.Empty;
+            LabelBNExample2.Text = any ? badges[badges.Count - 1] : string.Empty;
+        }
+
+        // the engineering units a pulse input counts in, by id (the items of cbMsrmtType)
+        static List<EngineeringUnit> EngineeringUnits() {
+            return new EngineeringUnitTable().List.Values.Cast<EngineeringUnit>().OrderBy(u => u.Id).ToList();
+        }
+
+        // the unit's probes and pulse inputs on the Probes tab (a 3350's 50 probes and its pulse input)
+        void DisplayProbesInfo() {
+            ProbesTreeView.Nodes.Clear();
+            gb3350Probe.Visible = false;
+            foreach (Probe probe in UnitInfo.ProbesInfo.Concat(UnitInfo.PulseProbesInfo)) {
+                TreeNode node = new TreeNode(ProbeNodeText(probe));
+                node.Tag = probe;
+                ProbesTreeView.Nodes.Add(node);
+            }
+        }
+
+        static string ProbeNodeText(Probe probe) {
+            string name = string.IsNullOrEmpty(probe.Name) ? string.Empty : " - " + probe.Name;
+            if (probe.Type == ProbeType.Pulse) {
+                return string.Format("Pulse Input {0}{1}", probe.Number + 1, name);
+            }
+            return string.Format("Probe {0} - {1} - {2} A{3}", probe.Number + 1, probe.Phase, probe.Current, name);
+        }
+
+        // the probe selected on the Probes tab, when the operator changed one of its fields
+        Probe ChangedProbe() {
+            return triggeringSuppressed || ProbesTreeView.SelectedNode == null ? null : (Probe)ProbesTreeView.SelectedNode.Tag;
+        }
         #endregion Meter Configuration Related Methods
 
         #region Event Handlers
@@ -736,24 +914,60 @@ namespace Cal6320WinApp {
         }
 
         private void AdjustDialReadingsBtn_Click(object sender, EventArgs e) {
+            InputFrm input = new InputFrm();
+            TextBox delivered = input.AddUserPrompt("kWh Delivered:", "0");
+            TextBox received = UnitInfo.Is6XFamily ? input.AddUserPrompt("kWh Received:", "0") : null;
+            if (input.ShowDialog(this) != DialogResult.OK) {
+                return;
+            }
+            int deliveredDial = 0, receivedDial = 0;
+            Func<decimal, bool> inRange = (d) => d >= 0 && d <= 99999999.999m;
+            if (!Var.AssignToIntegerDial(delivered.Text, (val) => deliveredDial = val, inRange, (d) => d * 1000)
+                || (received != null && !Var.AssignToIntegerDial(received.Text, (val) => receivedDial = val, inRange, (d) => d * 1000))) {
+                SysDialog.Warn(this, "A dial reading must be a number from 0 to 99999999.999.");
+                return;
+            }
+            SetDialReadings(deliveredDial, receivedDial);
         }
 
         private void BACnetIDText_TextChanged(object sender, EventArgs e) {
         }
 
         private void BadgeNumPadding_TextChanged(object sender, EventArgs e) {
+            ShowBadgeNumberExamples();
         }
 
         private void BlockDemandRadio_CheckedChanged(object sender, EventArgs e) {
         }
 
         private void ButtonBNAssignNumbers_Click(object sender, EventArgs e) {
+            if (!UnitInfo.UnitSpec.supportsBadgeNumbers(UnitInfo.ConfigurationInfo.BuildNumber)) {
+                SysDialog.Warn(this, "This unit's firmware does not support badge numbers.");
+                return;
+            }
+            List<string> badges = BadgeNumbers();
+            if (badges == null) {
+                SysDialog.Warn(this, "The start number must be a number, and the badge number width a number from 0 to " + MAX_BADGENUMBER_LENGTH + ".");
+                return;
+            }
+            if (badges.Any(badge => badge.Length > MAX_BADGENUMBER_LENGTH)) {
+                SysDialog.Warn(this, "A badge number can have at most " + MAX_BADGENUMBER_LENGTH + " characters.");
+                return;
+            }
+            for (int i = 0; i < badges.Count; i++) {
+                ((Meter)MetersTreeView.Nodes[i].Tag).BadgeNumber = badges[i];
+            }
+            txtBadgeNumber.Text = getCurrentMeter().BadgeNumber;
         }
 
         private void ButtonChangeAllProbes_Click(object sender, EventArgs e) {
+            foreach (TreeNode meterNode in MetersTreeView.Nodes) {
+                updateProbesCurrent(meterNode);
+            }
         }
 
         private void ButtonChangeProbesCurrent_Click(object sender, EventArgs e) {
+            updateProbesCurrent(getCurrentMeterTreeNode());
         }
 
         private void buttonDownloadFirmware_Click(object sender, EventArgs e) {
@@ -763,12 +977,20 @@ namespace Cal6320WinApp {
         }
 
         private void ButtonResetDialReadings_Click(object sender, EventArgs e) {
+            SetDialReadings(0, 0);
         }
 
         private void ButtonSendPCTime_Click(object sender, EventArgs e) {
+            string time = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture);
+            ReportUnitReplies(ExecuteOnUnit(new[] { "<Time>" + time + "</Time>" }), "The PC time was sent to the unit.");
         }
 
         private void cb3350ProbePhase_SelectedIndexChanged(object sender, EventArgs e) {
+            Probe probe = ChangedProbe();
+            if (probe != null && cb3350ProbePhase.SelectedIndex >= 0) {
+                probe.Phase = (string)cb3350ProbePhase.SelectedItem;
+                ProbesTreeView.SelectedNode.Text = ProbeNodeText(probe);
+            }
         }
 
         private void cbATString_SelectedIndexChanged(object sender, EventArgs e) {
@@ -787,18 +1009,39 @@ namespace Cal6320WinApp {
         }
 
         private void cbIntegratorUsed_CheckedChanged(object sender, EventArgs e) {
+            if (triggeringSuppressed || MetersTreeView.SelectedNode == null) {
+                return;
+            }
+            TreeNode meterNode = getCurrentMeterTreeNode();
+            Meter meter = (Meter)meterNode.Tag;
+            meter.IntegratorUsed = cbIntegratorUsed.Checked;
+            meterNode.Text = MeterNodeText(meter);
         }
 
         private void cbInterval_SelectedIndexChanged(object sender, EventArgs e) {
         }
 
         private void cbMarketingPartNumber_SelectedIndexChanged(object sender, EventArgs e) {
+            if (triggeringSuppressed || cbModelNumber.SelectedIndex < 0) {
+                return;
+            }
+            FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            spec.setSelectedModelNumber(cbModelNumber, UnitInfo);
+            // a unit with no marketing product of its configuration gets the first one's meters
+            FillUnitCircuitsList(Math.Max(0, new Products().IndexOf(spec.getCurrentMeterConfig().getName())));
         }
 
         private void cbMeterEnabled_CheckedChanged(object sender, EventArgs e) {
+            MeterFieldChanged();
         }
 
         private void cbMsrmtType_SelectedIndexChanged(object sender, EventArgs e) {
+            Probe probe = ChangedProbe();
+            if (probe != null && cbMsrmtType.SelectedIndex >= 0) {
+                EngineeringUnit unit = EngineeringUnits()[cbMsrmtType.SelectedIndex];
+                probe.EngUnitId = unit.Id;
+                probe.MsrmtTypeId = unit.Type;
+            }
         }
 
         private void cbPeakDemand_CheckedChanged(object sender, EventArgs e) {
@@ -814,6 +1057,7 @@ namespace Cal6320WinApp {
         }
 
         private void cbProbePhase_SelectedIndexChanged(object sender, EventArgs e) {
+            MeterFieldChanged();
         }
 
         private void cbRegisterReporting_CheckedChanged(object sender, EventArgs e) {
@@ -907,9 +1151,11 @@ namespace Cal6320WinApp {
         }
 
         private void IntegratorOffBtn_Click(object sender, EventArgs e) {
+            SetAllIntegrators(false);
         }
 
         private void IntegratorOnBtn_Click(object sender, EventArgs e) {
+            SetAllIntegrators(true);
         }
 
         private void ListMenuItem_Click(object sender, EventArgs e) {
@@ -1032,15 +1278,33 @@ namespace Cal6320WinApp {
         }
 
         private void ProbesTreeView_AfterSelect(object sender, TreeViewEventArgs e) {
+            Probe probe = (Probe)e.Node.Tag;
+            bool pulse = probe.Type == ProbeType.Pulse;
+            gb3350Probe.Visible = true;
+            gb3350Probe.Text = string.Format(pulse ? "Pulse Input # {0}" : "Probe # {0}", probe.Number + 1);
+            gbPulseInfo.Visible = pulse;
+            lbl3350ProbeCurrent.Visible = txt3350ProbeCurrent.Visible = !pulse;
+            lbl3350ProbePhase.Visible = cb3350ProbePhase.Visible = !pulse;
+            SetWithoutTriggering(gb3350Probe, (con) => {
+                txt3350ProbeName.Text = probe.Name;
+                txt3350ProbeCurrent.Text = probe.Current.ToString();
+                cb3350ProbePhase.SelectedItem = probe.Phase;
+                cbMsrmtType.SelectedIndex = EngineeringUnits().FindIndex(u => u.Id == probe.EngUnitId);
+                txtScaleFactor.Text = probe.ScaleFactor.ToString(CultureInfo.InvariantCulture);
+            });
+            SetTextBoxErrorColors(true, txt3350ProbeCurrent);
+            SetTextBoxErrorColors(true, txtScaleFactor);
         }
 
         private void RadioButtonBNIncrement_CheckedChanged(object sender, EventArgs e) {
+            ShowBadgeNumberExamples();
         }
 
         private void rbRealIntervalDaily_CheckedChanged(object sender, EventArgs e) {
         }
 
         private void ResetDemandRdsBtn_Click(object sender, EventArgs e) {
+            ReportUnitReplies(ExecuteOnUnit(new[] { "<Reset_Demand>1</Reset_Demand>" }), "The unit's demand readings were reset.");
         }
 
         private void RTUBaseAddress_TextChanged(object sender, EventArgs e) {
@@ -1065,48 +1329,91 @@ namespace Cal6320WinApp {
         }
 
         private void TextBoxBNBadgeNumber_TextChanged(object sender, EventArgs e) {
+            ShowBadgeNumberExamples();
         }
 
         private void TextBoxBNPrefix_TextChanged(object sender, EventArgs e) {
+            ShowBadgeNumberExamples();
         }
 
         private void TextBoxMultiProbeCurrent_TextChanged(object sender, EventArgs e) {
+            int current;
+            bool ok = int.TryParse(TextBoxMultiProbeCurrent.Text, out current);
+            SetTextBoxErrorColors(ok, TextBoxMultiProbeCurrent);
+            ButtonChangeProbesCurrent.Enabled = ButtonChangeAllProbes.Enabled = ok;
+            if (ok) {
+                multiProbeCurrent = current;
+            }
         }
 
         private void TextBoxNTPHost_TextChanged(object sender, EventArgs e) {
         }
 
         private void txt3350ProbeCurrent_TextChanged(object sender, EventArgs e) {
+            Probe probe = ChangedProbe();
+            int current;
+            if (probe != null) {
+                bool ok = int.TryParse(txt3350ProbeCurrent.Text, out current);
+                SetTextBoxErrorColors(ok, txt3350ProbeCurrent);
+                if (ok) {
+                    probe.Current = current;
+                    ProbesTreeView.SelectedNode.Text = ProbeNodeText(probe);
+                }
+            }
         }
 
         private void txt3350ProbeName_TextChanged(object sender, EventArgs e) {
+            Probe probe = ChangedProbe();
+            if (probe != null) {
+                probe.Name = txt3350ProbeName.Text;
+                ProbesTreeView.SelectedNode.Text = ProbeNodeText(probe);
+            }
         }
 
         private void txtBadgeNumber_TextChanged(object sender, EventArgs e) {
+            if (!triggeringSuppressed && MetersTreeView.SelectedNode != null) {
+                getCurrentMeter().BadgeNumber = txtBadgeNumber.Text;
+            }
         }
 
         private void txtCircuitName_TextChanged(object sender, EventArgs e) {
+            MeterFieldChanged();
         }
 
         private void txtDeliveredDial_TextChanged(object sender, EventArgs e) {
+            MeterFieldChanged();
         }
 
         private void txtDeliveredVARh_TextChanged(object sender, EventArgs e) {
+            UpdateHiddenDial(txtDeliveredVARh, (meter, val) => meter.VARHoursDelivered = val);
         }
 
         private void txtProbeCurrent_TextChanged(object sender, EventArgs e) {
+            MeterFieldChanged();
         }
 
         private void txtReceivedDial_TextChanged(object sender, EventArgs e) {
+            MeterFieldChanged();
         }
 
         private void txtReceivedVARh_TextChanged(object sender, EventArgs e) {
+            UpdateHiddenDial(txtReceivedVARh, (meter, val) => meter.VARHoursReceived = val);
         }
 
         private void txtScaleFactor_TextChanged(object sender, EventArgs e) {
+            Probe probe = ChangedProbe();
+            float factor;
+            if (probe != null) {
+                bool ok = float.TryParse(txtScaleFactor.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out factor);
+                SetTextBoxErrorColors(ok, txtScaleFactor);
+                if (ok) {
+                    probe.ScaleFactor = factor;
+                }
+            }
         }
 
         private void txtVAh_TextChanged(object sender, EventArgs e) {
+            UpdateHiddenDial(txtVAh, (meter, val) => meter.VoltAmpHours = val);
         }
 
         private void UnitInformationTabControl_Selecting(object sender, TabControlCancelEventArgs e) {

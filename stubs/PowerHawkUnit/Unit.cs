@@ -9,9 +9,12 @@
 //   </units>
 // Every attribute of <unit> except ip, discovery and circuits is a tag the unit answers.
 // Every attribute of <circuit> is a field of that circuit (circuits numbered from 0 in file
-// order). The unit has `circuits` circuits (default 20); those not listed hold the defaults.
+// order), among them the dial reading Counter and the demand reading Demand. The unit has
+// `circuits` circuits (default 20); those not listed hold the defaults. The unit also keeps a
+// clock (Time) and resets its circuits' demand readings on Reset_Demand.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -33,7 +36,12 @@ namespace PowerHawkUnit
             { "Name", "" }, { "Enabled", "0" },
             { "P1_Phase", "0" }, { "P2_Phase", "0" }, { "P3_Phase", "0" },
             { "P1_Current", "0" }, { "P2_Current", "0" }, { "P3_Current", "0" },
+            { "Counter", "0" }, { "Demand", "0" },
         };
+
+        /// <summary>The unit's clock, as its difference from this machine's.</summary>
+        private TimeSpan clockOffset = TimeSpan.Zero;
+        private const string TimeFormat = "yyyy/MM/dd HH:mm:ss";
 
         // "<Tag>inner</Tag>", the only shape of command line the unit understands.
         private static readonly Regex TagLine = new Regex(@"^<(\w+)>(.*)</\1>$");
@@ -78,6 +86,8 @@ namespace PowerHawkUnit
         ///   <T>?</T> or <T></T>   query:  "T,0,1,value"
         ///   <T>value</T>           set:    "T,0,1,value" (the value is stored)
         ///   <Circuit><Number>i</Number></Circuit>   select circuit i: "Circuit,0,1,i"
+        ///   <Time>yyyy/MM/dd HH:mm:ss</Time>       set the unit's clock (<Time>?</Time> reads it)
+        ///   <Reset_Demand>1</Reset_Demand>         zero every circuit's Demand
         ///   unknown tag: "T,1,Unknown Tag,Error";  not a tag line: "Got Unknown command"
         /// A field of the selected circuit takes precedence over a unit tag of the same name.
         /// </summary>
@@ -102,6 +112,24 @@ namespace PowerHawkUnit
                 }
                 if (tag == "Circuit")
                     return selected < 0 ? "Circuit,1,No Circuit Selected,Error" : "Circuit,0,1," + selected;
+
+                if (tag == "Time")
+                {
+                    DateTime time;
+                    if (inner != "?" && inner != "")
+                    {
+                        if (!DateTime.TryParseExact(inner, TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
+                            return "Time,1,Invalid Time,Error";
+                        clockOffset = time - DateTime.Now;
+                    }
+                    return "Time,0,1," + (DateTime.Now + clockOffset).ToString(TimeFormat, CultureInfo.InvariantCulture);
+                }
+                if (tag == "Reset_Demand")
+                {
+                    foreach (Dictionary<string, string> circuit in Circuits)
+                        circuit["Demand"] = "0";
+                    return "Reset_Demand,0,1,Done";
+                }
 
                 Dictionary<string, string> state =
                     selected >= 0 && Circuits[selected].ContainsKey(tag) ? Circuits[selected]

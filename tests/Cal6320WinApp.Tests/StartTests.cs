@@ -27,7 +27,7 @@ namespace Cal6320WinApp.Tests
                 Assert.Equal("PowerHawk Configuration Tool", form.Text);
                 Assert.NotEmpty(FormAccess.Get<ComboBox>(form, "cbReportingTimeZone").Items);
                 Assert.Equal("60", FormAccess.Get<ComboBox>(form, "cbInterval").Items[5]);
-                Assert.Contains("Electricity", FormAccess.Get<ComboBox>(form, "cbMsrmtType").Items.Cast<object>());
+                Assert.Contains("Energy (KWH)", FormAccess.Get<ComboBox>(form, "cbMsrmtType").Items.Cast<object>());
                 Assert.Equal("6412-120V-3P-08", FormAccess.Get<ComboBox>(form, "cbModelNumber").Text);
                 Assert.Equal("PH6412_V120", FormAccess.Get<ComboBox>(form, "FWComboBoxSFG").Text);
                 Assert.Equal("Dorsaro", FormAccess.Get<ComboBox>(form, "SkinCombo").Text);

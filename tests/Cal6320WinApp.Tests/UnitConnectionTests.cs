@@ -20,9 +20,10 @@ namespace Cal6320WinApp.Tests
 
         /// <summary>
         /// Runs Unit > List...; once discovery is complete, `pick` gets the listed rows and gives
-        /// the row to take (-1: Cancel). Returns the message boxes' texts.
+        /// the row to take (-1: Cancel), with "Load Unit Configuration" set to loadConfig. Returns the
+        /// message boxes' texts.
         /// </summary>
-        internal static string List(Cal6320WinApp form, Func<DataRow[], string, int> pick)
+        internal static string List(Cal6320WinApp form, Func<DataRow[], string, int> pick, bool loadConfig = true)
         {
             return FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "ListMenuItem_Click"), dialog =>
             {
@@ -37,11 +38,12 @@ namespace Cal6320WinApp.Tests
                     return;
                 }
                 FormAccess.Get<DataGrid>(dialog, "UnitsDataGrid").CurrentRowIndex = row;
+                FormAccess.Get<CheckBox>(dialog, "CheckBoxLoadConfig").Checked = loadConfig;
                 FormAccess.Invoke(dialog, "btnOk_Click");
             });
         }
 
-        static string Connect(Cal6320WinApp form, string address)
+        internal static string Connect(Cal6320WinApp form, string address)
         {
             bool clicked = false;
             return FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "MenuItemConnect_Click"), dialog =>
