@@ -147,21 +147,29 @@ namespace Cal6320WinApp.Tests
         {
             using (var form = NewFormOn("MeterPoints"))
             {
-                UnitConnectionTests.Connect(form, "127.0.0.3");
+                UnitConnectionTests.Connect(form, "127.0.0.2");
                 string shown = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "AdjustDialReadingsBtn_Click"), dialog =>
                 {
-                    FormAccess.Get<FlowLayoutPanel>(dialog, "LayoutManager").Controls.OfType<TextBox>().Single().Text = "12.345";
+                    // a 6X12 unit: kWh delivered and received
+                    TextBox[] readings = FormAccess.Get<FlowLayoutPanel>(dialog, "LayoutManager").Controls.OfType<TextBox>().ToArray();
+                    readings[0].Text = "12.345";
+                    readings[1].Text = "2";
                     dialog.DialogResult = DialogResult.OK;
                 });
 
                 Assert.Contains("The unit's dial readings were set.", shown);
-                Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.Equal(12345, m.Counter));
+                Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.Equal(new[] { 12345, 2000 }, new[] { m.WattHoursDelivered, m.WattHoursReceived }));
                 Assert.Equal("12.345", Get<TextBox>(form, "txtDeliveredDial").Text);
-                Assert.Equal("Counter,0,1,12345", AskUnit("127.0.0.3", "<Circuit><Number>19</Number></Circuit>", "<Counter>?</Counter>")[1]);
+                Assert.Equal("Counter,0,1,12345", AskUnit("127.0.0.2", "<Circuit><Number>7</Number></Circuit>", "<Counter>?</Counter>")[1]);
 
                 FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "ButtonResetDialReadings_Click"));
-                Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.Equal(0, m.Counter));
-                Assert.Equal("Counter,0,1,0", AskUnit("127.0.0.3", "<Circuit><Number>19</Number></Circuit>", "<Counter>?</Counter>")[1]);
+                Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.Equal(0, m.WattHoursDelivered));
+                Assert.Equal("Counter,0,1,0", AskUnit("127.0.0.2", "<Circuit><Number>7</Number></Circuit>", "<Counter>?</Counter>")[1]);
+
+                // a unit whose programming switch is off refuses them
+                UnitConnectionTests.Connect(form, "127.0.0.3");
+                shown = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "ButtonResetDialReadings_Click"));
+                Assert.Contains("The unit refused the command: Counter,1,Prog Switch Off,Error", shown);
             }
         }
 
@@ -187,12 +195,12 @@ namespace Cal6320WinApp.Tests
         {
             using (var form = NewFormOn("MeterPoints"))
             {
-                AskUnit("127.0.0.3", "<Circuit><Number>3</Number></Circuit>", "<Demand>42.5</Demand>");
-                UnitConnectionTests.Connect(form, "127.0.0.3");
+                AskUnit("127.0.0.2", "<Circuit><Number>3</Number></Circuit>", "<Demand>42.5</Demand>");
+                UnitConnectionTests.Connect(form, "127.0.0.2");
                 string shown = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "ResetDemandRdsBtn_Click"));
 
                 Assert.Contains("The unit's demand readings were reset.", shown);
-                Assert.Equal("Demand,0,1,0", AskUnit("127.0.0.3", "<Circuit><Number>3</Number></Circuit>", "<Demand>?</Demand>")[1]);
+                Assert.Equal("Demand,0,1,0", AskUnit("127.0.0.2", "<Circuit><Number>3</Number></Circuit>", "<Demand>?</Demand>")[1]);
             }
         }
 
