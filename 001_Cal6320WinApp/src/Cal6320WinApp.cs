@@ -267,6 +267,7 @@ namespace Cal6320WinApp {
 
                     // add meter
                     meter = UnitInfo.CircuitsInfo[i];
+                    meter.IntegratorUsed = (UnitInfo.ConfigurationInfo.IntegratorBitmask & 1 << meter.Number) != 0;
                     meterTN.Tag = meter;
                     if (UnitInfo.Is333mVctUnit && meter.IntegratorUsed) {
                         meterTN.Text = string.Format("MP{0} - {1} - Ro Coil", meter.Number + 1, meter.Name);
@@ -357,6 +358,7 @@ namespace Cal6320WinApp {
                 UnitInfo.CircuitsInfo.Add(m);
             }
 
+            StoreIntegrators();
             UnitInfo.ResetMeterCounters = cbResetCounters.Checked;
             UnitInfo.SendTime = cbSendTime.Checked;
         }
@@ -851,6 +853,13 @@ namespace Cal6320WinApp {
             if (IsMeterNode(MetersTreeView.SelectedNode)) {
                 SetWithoutTriggering(cbIntegratorUsed, (con) => ((CheckBox)con).Checked = used);
             }
+            StoreIntegrators();
+        }
+
+        // the unit's Integrator bitmask from the meters: bit n for meter n's Rogowski coil integrator
+        void StoreIntegrators() {
+            UnitInfo.ConfigurationInfo.IntegratorBitmask = MetersTreeView.Nodes.Cast<TreeNode>().Select(node => (Meter)node.Tag)
+                .Where(meter => meter.IntegratorUsed).Aggregate(0, (mask, meter) => mask | 1 << meter.Number);
         }
 
         // the badge numbers Assign gives the meters in tree order; null when the start number or
@@ -1020,6 +1029,7 @@ namespace Cal6320WinApp {
             Meter meter = (Meter)meterNode.Tag;
             meter.IntegratorUsed = cbIntegratorUsed.Checked;
             meterNode.Text = MeterNodeText(meter);
+            StoreIntegrators();
         }
 
         private void cbInterval_SelectedIndexChanged(object sender, EventArgs e) {

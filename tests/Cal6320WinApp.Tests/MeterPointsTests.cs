@@ -1,9 +1,11 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 namespace Cal6320WinApp.Tests
@@ -205,22 +207,31 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
-        public void IntegratorsAllOnAllOffAndPerMeter()
+        public void IntegratorsAllOnAllOffAndPerMeterGoWithTheConfiguration()
         {
             using (var form = NewFormOn("MeterPoints"))
             {
+                // a PH6320 configuration of two meters
+                FormAccess.Call(form, "OpenConfiguration", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../PH6320-config.xml"), false);
                 TreeView meters = Meters(form);
                 CheckBox integrator = Get<CheckBox>(form, "cbIntegratorUsed");
                 FormAccess.Invoke(form, "IntegratorOnBtn_Click");
                 Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.True(m.IntegratorUsed));
                 Assert.True(integrator.Checked);
 
-                meters.SelectedNode = meters.Nodes[2];
+                meters.SelectedNode = meters.Nodes[1];
                 integrator.Checked = false;
-                Assert.Equal(new[] { true, true, false, true }, form.UnitInfo.CircuitsInfo.Take(4).Select(m => m.IntegratorUsed));
+                Assert.Equal(new[] { true, false }, form.UnitInfo.CircuitsInfo.Select(m => m.IntegratorUsed));
 
+                // saved as the Integrator bitmask, and opened from it
+                string file = Path.GetTempFileName();
+                FormAccess.AnsweringMessageBoxes(() => FormAccess.Call(form, "SaveConfiguration", file, false));
+                Assert.Equal("1", new XmlDocument { InnerXml = File.ReadAllText(file) }.SelectSingleNode("//Integrator").InnerText);
                 FormAccess.Invoke(form, "IntegratorOffBtn_Click");
                 Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.False(m.IntegratorUsed));
+                FormAccess.Call(form, "OpenConfiguration", file, false);
+                Assert.Equal(new[] { true, false }, form.UnitInfo.CircuitsInfo.Select(m => m.IntegratorUsed));
+                File.Delete(file);
             }
         }
 
