@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -7,6 +9,10 @@ using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
 using System.Globalization;
+using System.IO;
+using System.IO.Ports;
+using System.Text;
+using System.Text.RegularExpressions;
 
 
 
@@ -74,6 +80,11 @@ namespace Cal6320WinApp {
         /// </summary>
         private bool triggeringSuppressed;
 
+        /// <summary>
+        /// The 6X12 Production tab's firmware download while it runs (its Cancel button stops it).
+        /// </summary>
+        private FlashLoader flashLoader;
+
         public Cal6320WinApp(UserLogin userLogin, IUIInterfaceRules uiRules) {
             InitializeComponent();
             App = this;
@@ -105,6 +116,10 @@ namespace Cal6320WinApp {
             }
 
             TextBoxDBLocation.Text = new DBConnection().getDBLocation();
+            CheckDatabase();
+            // the skins the manufacturing defaults name
+            new UnitSkinPresets();
+            mmiManufacturingInfo = new MmiManufacturingInfoManager();
 
             FenreriaUnitSpec spec = UnitInfo.UnitSpec;
             spec.populateModelNumberComboBox(cbModelNumber);
@@ -119,14 +134,12 @@ namespace Cal6320WinApp {
                 foreach (SkinVendorInfo vendor in vendors) {
                     SkinCombo.Items.Add(vendor);
                 }
+                // fills the vendor's models (SkinCombo_SelectedIndexChanged)
                 SkinCombo.SelectedIndex = 0;
-                UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, spec.getSfgSpec().getIDInt(), vendors[0].OemId);
-                if (FWComboBoxSkin.Items.Count > 0) {
-                    FWComboBoxSkin.SelectedIndex = 0;
-                }
             }
 
             DisplayUnitCircuitsInfo();
+            DisplayManufacturingInfo();
         }
 
         // query a field of the unit (or of its selected circuit) and return the reply's value
@@ -917,6 +930,104 @@ namespace Cal6320WinApp {
         }
         #endregion Meter Configuration Related Methods
 
+        #region Manufacturing
+
+        /// <summary>
+        /// The default marketing and assembly numbers of each SFG and skin.
+        /// </summary>
+        private MmiManufacturingInfoManager mmiManufacturingInfo;
+
+        // whether the manufacturing database answers; the tab's warning shows when it doesn't
+        private bool CheckDatabase() {
+            bool reached = true;
+            using (OdbcConnection connection = new OdbcConnection(new DBConnection().ConnectionString)) {
+                try {
+                    connection.Open();
+                } catch (Exception ex) {
+                    log.Warn("Could not connect to the manufacturing database.", ex);
+                    reached = false;
+                }
+            }
+            DatabaseWarningLbl.Visible = !reached;
+            return reached;
+        }
+
+        // where a unit's manufacturing data is kept while the database can't be reached
+        private static string ManufacturingFile(string serial) {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manufacturing", serial + ".xml");
+        }
+
+        // a number as shown: the unit's own, else the default (an assembly starts as UNKNOWN)
+        private static string Shown(string value, string fallback) {
+            return string.IsNullOrEmpty(value) || value == "UNKNOWN" ? fallback : value;
+        }
+
+        private static void ShowNumbers(TextBox part, TextBox revision, TextBox serial, string partNumber, string revisionNumber, string serialNumber, MmiInfo defaults) {
+            part.Text = Shown(partNumber, defaults?.getPartNumber());
+            revision.Text = Shown(revisionNumber, defaults?.getRevisionNumber());
+            serial.Text = Shown(serialNumber, defaults?.getSerialNumber());
+        }
+
+        // shows the unit's marketing and assembly numbers; those it hasn't got show its SFG's and skin's defaults
+        private void DisplayManufacturingInfo() {
+            MmiUnitSpec mmi = mmiManufacturingInfo.getDefaultInfo(UnitInfo.UnitSpec);
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            UnitManufacturing mfg = UnitInfo.ManufacturingInfo;
+            ShowNumbers(txtMarketPart, txtMarketRevision, txtMarketSerial, cfg.PartNumber, cfg.RevisionNumber, cfg.SerialNumber, mmi?.getMarketingInfo());
+            ShowNumbers(txtMechanicalPart, txtMechanicalRevision, txtMechanicalSerial, mfg.MechanicalAssembly.PartNumber, mfg.MechanicalAssembly.RevisionNumber, mfg.MechanicalAssembly.SerialNumber, mmi?.getMechanicalInfo());
+            ShowNumbers(txtMainPart, txtMainRevision, txtMainSerial, mfg.MainAssembly.PartNumber, mfg.MainAssembly.RevisionNumber, mfg.MainAssembly.SerialNumber, mmi?.getMainAssemblyInfo());
+            ShowNumbers(txtDaughterPart, txtDaughterRevision, txtDaughterSerial, mfg.DaughterAssembly.PartNumber, mfg.DaughterAssembly.RevisionNumber, mfg.DaughterAssembly.SerialNumber, mmi?.getDaughterAssemblyInfo());
+            // The unit's records have no adapter card: its defaults only.
+            ShowNumbers(AdapterCardPartTxt, AdapterCardRevTxt, AdapterCardSerialNumTxt, null, null, null, mmi?.getAdapterAssemblyInfo());
+            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, false);
+        }
+
+        private void TakeAssembly(UnitManufacturing.Assembly assembly, TextBox part, TextBox revision, TextBox serial) {
+            assembly.UnitSerialNumber = txtMarketSerial.Text;
+            assembly.PartNumber = part.Text;
+            assembly.RevisionNumber = revision.Text;
+            assembly.SerialNumber = serial.Text;
+        }
+
+        // takes the tab's numbers into the unit; the assemblies are kept under the unit's serial
+        private void GetManufacturingInfo() {
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            cfg.PartNumber = txtMarketPart.Text;
+            cfg.RevisionNumber = txtMarketRevision.Text;
+            cfg.SerialNumber = txtMarketSerial.Text;
+            TakeAssembly(UnitInfo.ManufacturingInfo.MechanicalAssembly, txtMechanicalPart, txtMechanicalRevision, txtMechanicalSerial);
+            TakeAssembly(UnitInfo.ManufacturingInfo.MainAssembly, txtMainPart, txtMainRevision, txtMainSerial);
+            TakeAssembly(UnitInfo.ManufacturingInfo.DaughterAssembly, txtDaughterPart, txtDaughterRevision, txtDaughterSerial);
+        }
+
+        /// <summary>
+        /// Saves the tab's numbers with the unit (Save and Send): to the manufacturing database, or,
+        /// when it can't be reached, to the unit's file on disk.
+        /// </summary>
+        public void SaveManufacturingInfo() {
+            GetManufacturingInfo();
+            if (CheckDatabase()) {
+                UnitInfo.Save();
+            } else {
+                UnitInfo.SaveManufacturingInfoToFile(ManufacturingFile(UnitInfo.ConfigurationInfo.SerialNumber));
+            }
+        }
+
+        // the unit's saved manufacturing data, from the database or, without it, from the unit's file
+        private bool LoadManufacturingInfo(string serial) {
+            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, true);
+            if (CheckDatabase()) {
+                return UnitInfo.Load(serial);
+            }
+            return File.Exists(ManufacturingFile(serial)) && UnitInfo.LoadManufacturingInfoFromAFile(ManufacturingFile(serial));
+        }
+
+        private void ManufacturingProductCombo_SelectedIndexChanged(object sender, EventArgs e) {
+            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, false);
+        }
+
+        #endregion Manufacturing
+
         #region Event Handlers
 
         private void AboutMenuItem_Click(object sender, EventArgs e) {
@@ -983,6 +1094,34 @@ namespace Cal6320WinApp {
         }
 
         private void buttonDownloadFirmware_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            string mac = TypedMacAddress();
+            if (mac == null) {
+                SysDialog.Error(this, "Each MAC address box must hold two hex digits.");
+                return;
+            }
+            FlashLoader loader;
+            try {
+                // the port as the loader takes it: the number of "COM 3", or a device path (a port under Mono)
+                string port = FWComboBoxCOMPort.Text.Replace("COM", "").Trim();
+                int sfg1 = SFGSpec.GetSFGIDForMeter((SFGEnum)Enum.Parse(typeof(SFGEnum), FWComboBoxSFG.Text));
+                loader = new FlashLoader(port, FWComboBoxBaudRate.Text, FWComboBoxHardware.Text, FWComboBoxFirmware.Text + ".hex", mac, sfg1, 0, FWComboBoxBootload.Text + ".hex");
+            } catch (ArgumentException ex) {
+                FWTextBoxResults.AppendText(ex.Message + Environment.NewLine);
+                return;
+            }
+
+            flashLoader = loader;
+            FWButtonDownload.Enabled = false;
+            FWButtonCancel.Enabled = true;
+            try {
+                bool done = loader.DownloadFirmware(FullFlashEraseChk.Checked, (text) => FWTextBoxResults.AppendText(text + Environment.NewLine));
+                FWTextBoxResults.AppendText(done ? "Download complete." : "Download did not complete.");
+            } finally {
+                flashLoader = null;
+                FWButtonCancel.Enabled = false;
+                FWButtonDownload.Enabled = true;
+            }
         }
 
         private void ButtonLoadShippingTemplate_Click(object sender, EventArgs e) {
@@ -1131,19 +1270,116 @@ namespace Cal6320WinApp {
         private void FullFlashEraseChk_CheckedChanged(object sender, EventArgs e) {
         }
 
+        private void FWButtonCancel_Click(object sender, EventArgs e) {
+            if (flashLoader != null) {
+                flashLoader.Cancel();
+            }
+        }
+
+        // adds one to the MAC address's last three bytes, across the three boxes
         private void FWButtonIncrementMAC_Click(object sender, EventArgs e) {
+            string mac = TypedMacAddress();
+            if (mac == null) {
+                SysDialog.Error(this, "Each MAC address box must hold two hex digits.");
+                return;
+            }
+            int next = (Convert.ToInt32(mac.Substring(6), 16) + 1) & 0xFFFFFF;
+            FWTextBoxMAC04.Text = (next >> 16).ToString("X2");
+            FWTextBoxMAC05.Text = (next >> 8 & 0xFF).ToString("X2");
+            FWTextBoxMAC06.Text = (next & 0xFF).ToString("X2");
         }
 
+        // the MAC address of the 6X12 Production tab's boxes (12 hex digits), or null when a box doesn't hold two
+        private string TypedMacAddress() {
+            TextBox[] boxes = { textBox1, textBox2, textBox3, FWTextBoxMAC04, FWTextBoxMAC05, FWTextBoxMAC06 };
+            if (!boxes.All((box) => Regex.IsMatch(box.Text, "^[0-9A-Fa-f]{2}$"))) {
+                return null;
+            }
+            return string.Concat(boxes.Select((box) => box.Text.ToUpper()));
+        }
+
+        // puts the chosen firmware to the connected unit as its backup load (bkimage)
         private void FWButtonSendBackupLoad_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            string ip = UnitInfo.ConfigurationInfo.IPAddress;
+            FlashMagicFirmwareLoader loader;
+            try {
+                loader = new FlashMagicFirmwareLoader(this, FWComboBoxBackupFirmware.Text, string.IsNullOrEmpty(ip) ? null : ip);
+            } catch (IOException ex) {
+                FWTextBoxResults.AppendText(ex.Message + Environment.NewLine);
+                return;
+            }
+            loader.FWEventHandler += (response) => {
+                FWTextBoxResults.AppendText(response.getMessage());
+                if (response.getEventType() == FirmwareEventType.COMPLETE) {
+                    FWButtonSendBackupLoad.Enabled = true;
+                }
+            };
+            FWButtonSendBackupLoad.Enabled = false;
+            loader.Start();
         }
 
+        // sends the chosen vendor's skin of the chosen model to the connected unit
         private void FWButtonSkinIt_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            SkinVendorInfo vendor = (SkinVendorInfo)SkinCombo.SelectedItem;
+            UnitSkin skin = vendor == null ? null : UnitSkin.GetOEMUnitSkinForModel(Convert.ToString(FWComboBoxSkin.SelectedItem), 0, vendor.OemId);
+            if (skin == null) {
+                SysDialog.Error(this, string.Format("{0} has no skin model for {1}.", SkinCombo.Text, FWComboBoxSFG.Text));
+                return;
+            }
+            // the skin command file: the unit's model number under the skin, its web banner prefix, then the model's own commands
+            FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            MemoryStream file = new MemoryStream();
+            using (StreamWriter skinFile = new StreamWriter(file)) {
+                skinFile.WriteLine("<ModelNum>{0}-{1}</ModelNum>", skin.ModelName, spec.getCurrentMeterConfig().getName());
+                skinFile.WriteLine("<ModelPrefix>{0}</ModelPrefix>", skin.ModelNamePrefix);
+                spec.addSkinningCommands(skinFile);
+            }
+            SendToUnit("Skin It", Encoding.ASCII.GetString(file.ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        // sends the command lines to the connected unit, each reply shown in the results box;
+        // false when the unit can't be reached or refuses one
+        private bool SendToUnit(string step, IEnumerable<string> commands) {
+            string ip = UnitInfo.ConfigurationInfo.IPAddress;
+            if (string.IsNullOrEmpty(ip)) {
+                SysDialog.Error(this, step + ": no unit is connected (Unit > List... or Unit > Connect...).");
+                return false;
+            }
+            Communications communication = new Communications(ip, UnitInfoGrabber.TELNET_PORT);
+            if (!communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + ip + ".");
+                return false;
+            }
+            try {
+                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                foreach (string command in commands) {
+                    string reply = Xaction.Execute(command);
+                    FWTextBoxResults.AppendText(command + " -> " + reply + Environment.NewLine);
+                    string[] fields = reply.Split(',');
+                    if (fields.Length < 2 || fields[1] != "0") {
+                        FWTextBoxResults.AppendText(step + " failed: the unit refused " + command + Environment.NewLine);
+                        return false;
+                    }
+                }
+            } catch (IOException ex) {
+                FWTextBoxResults.AppendText(step + " failed: " + ex.Message + Environment.NewLine);
+                return false;
+            } finally {
+                communication.Close();
+            }
+            FWTextBoxResults.AppendText(step + " complete." + Environment.NewLine);
+            return true;
         }
 
         private void FWComboBoxBootload_SelectedIndexChanged(object sender, EventArgs e) {
         }
 
+        // the machine's serial ports
         private void FWComboBoxCOMPort_DropDown(object sender, EventArgs e) {
+            FWComboBoxCOMPort.Items.Clear();
+            FWComboBoxCOMPort.Items.AddRange(SerialPort.GetPortNames());
         }
 
         private void FWComboBoxFirmware_SelectedIndexChanged(object sender, EventArgs e) {
@@ -1153,18 +1389,38 @@ namespace Cal6320WinApp {
         }
 
         private void FWComboBoxSFG_SelectedIndexChanged(object sender, EventArgs e) {
+            FillSkinModels();
+        }
+
+        // the models the chosen skin vendor has for the chosen SFG's firmware code (V240 models
+        // included), and the vendor's web banner prefix
+        private void FillSkinModels() {
+            FWComboBoxSkin.Items.Clear();
+            SkinVendorInfo vendor = (SkinVendorInfo)SkinCombo.SelectedItem;
+            FWTextBoxWebBannerPrefix.Text = vendor == null ? string.Empty : vendor.Prefix;
+            SFGEnum sfg;
+            if (vendor == null || !Enum.TryParse(Convert.ToString(FWComboBoxSFG.SelectedItem), out sfg)) {
+                return;
+            }
+            UnitSkin.GetValidModelsByVendor((model) => { FWComboBoxSkin.Items.Add(model); return false; }, SFGSpec.GetSFGIDForMeter(sfg), vendor.OemId);
+            if (FWComboBoxSkin.Items.Count > 0) {
+                FWComboBoxSkin.SelectedIndex = 0;
+            }
         }
 
         private void FWComboBoxSkin_SelectedIndexChanged(object sender, EventArgs e) {
         }
 
         private void FWTextBoxMAC04_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Regex.IsMatch(FWTextBoxMAC04.Text, "^[0-9A-Fa-f]{2}$"), FWTextBoxMAC04);
         }
 
         private void FWTextBoxMAC05_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Regex.IsMatch(FWTextBoxMAC05.Text, "^[0-9A-Fa-f]{2}$"), FWTextBoxMAC05);
         }
 
         private void FWTextBoxMAC06_TextChanged(object sender, EventArgs e) {
+            SetTextBoxErrorColors(Regex.IsMatch(FWTextBoxMAC06.Text, "^[0-9A-Fa-f]{2}$"), FWTextBoxMAC06);
         }
 
         private void GetCurrentDemandResetCodeBtn_Click(object sender, EventArgs e) {
@@ -1248,6 +1504,7 @@ namespace Cal6320WinApp {
         private void TakeUnit(DiscoveredUnitInfo unit, bool loadConfig) {
             FenreriaUnitSpec spec = unit.unitSpec;
             UnitInfo = new Unit(spec);
+            LoadManufacturingInfo(unit.serial);
             UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
             cfg.IPAddress = unit.ipAddress;
             cfg.MacAddress = unit.macAddress;
@@ -1294,6 +1551,7 @@ namespace Cal6320WinApp {
             }
             DisplayUnitConfiguration();
             DisplayUnitCircuitsInfo();
+            DisplayManufacturingInfo();
         }
 
         // reads the unit's settings, those it answers, through the configuration reader
@@ -1661,6 +1919,7 @@ namespace Cal6320WinApp {
         }
 
         private void SkinCombo_SelectedIndexChanged(object sender, EventArgs e) {
+            FillSkinModels();
         }
 
         private void SlidingWindowDemandRadio_CheckedChanged(object sender, EventArgs e) {
@@ -1759,7 +2018,15 @@ namespace Cal6320WinApp {
         private void UnitInformationTabControl_Selecting(object sender, TabControlCancelEventArgs e) {
         }
 
+        // sets the connected unit's meter configuration to its model's default
         private void UpdateMeterDefaultsBtn_Click(object sender, EventArgs e) {
+            FWTextBoxResults.Clear();
+            FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            FenreriaMeterConfiguration config = spec.SetConfigurationWithString(spec.getDefaultMeterConfig().getName());
+            if (SendToUnit("Update Defaults", new[] { "<ModelNum>" + config.getNameWithModel() + "</ModelNum>" })) {
+                UnitInfo.ConfigurationInfo.ModelNumber = config.getNameWithModel();
+                SetWithoutTriggering(cbModelNumber, (con) => spec.setSelectedModelNumberIndex(UnitInfo, cbModelNumber));
+            }
         }
 
         #endregion Event Handlers
