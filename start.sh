@@ -1,6 +1,6 @@
 #!/bin/bash
 # Builds if needed, starts the unit stand-in (stubs/PowerHawkUnit: a 6X12 unit on 127.0.0.2 and a
-# PH6320 unit on 127.0.0.3) and the manufacturing database (001_Cal6320WinApp/db-setup.sh), then
+# PH6320 unit on 127.0.0.3, with the Fluke's output in Fluke.log) and the manufacturing database (001_Cal6320WinApp/db-setup.sh), then
 # the PowerHawk Configuration Tool (under Xvfb when there is no display). Stops both when the
 # program exits.
 set -e
@@ -13,6 +13,9 @@ fi
 # Discovery requests go to the stand-in instead of the broadcast address.
 sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value="127.0.0.1"|' "$exe.config"
 
+# What the program tells the Fluke (GPIB stand-in) goes to Fluke.log; the units measure it as their line.
+export NI4882_LOG=$PWD/Fluke.log
+rm -f "$NI4882_LOG"
 mono stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe stubs/PowerHawkUnit/units.xml > PowerHawkUnit.log 2>&1 &
 standin=$!
 db=$PWD/001_Cal6320WinApp/db-setup.sh

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using System.Collections;
 using System.ComponentModel;
+using System.Configuration;
 using System.Configuration.Install;
 
 
@@ -75,6 +76,11 @@ namespace Cal6320WinApp {
             App = this;
             LoginInfo = userLogin;
             UiRules = uiRules;
+            // Calibration and pulse testing are for the factory.
+            bool factory = userLogin.Type == UserLoginType.Factory;
+            MenuItemSeparatorCalibration.Visible = factory;
+            MenuItemCalibrate.Visible = MenuItemCalibrate.Enabled = factory;
+            MenuItemPulseTest.Visible = MenuItemPulseTest.Enabled = factory;
             PhaseSequence = "ABC";
             _pH6x20["1P-20"] = Enumerable.Repeat(1, 20).ToArray();
             _pH6x20["2P-20"] = Enumerable.Repeat(2, 20).ToArray();
@@ -931,7 +937,49 @@ namespace Cal6320WinApp {
         private void LoadMenuItem_Click(object sender, EventArgs e) {
         }
 
+        // calibrates the connected unit against the Fluke, stores the run and shows its results
         private void MenuItemCalibrate_Click(object sender, EventArgs e) {
+            UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
+            if (string.IsNullOrEmpty(cfg.IPAddress)) {
+                SysDialog.Error(this, "Connect to a unit first (Unit > List... or Connect...).");
+                return;
+            }
+            Communications communication = new Communications(cfg.IPAddress, UnitInfoGrabber.TELNET_PORT);
+            if (!communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + cfg.IPAddress + ".");
+                return;
+            }
+            // board, primary and secondary address of the Fluke
+            byte[] fluke = ConfigurationManager.AppSettings["FlukeGPIBAddress"].Split(',').Select(byte.Parse).ToArray();
+            CalibrationRun run;
+            Cursor.Current = Cursors.WaitCursor;
+            try {
+                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+                run = new CalibrationRun(UnitInfo, Xaction, new GPIB(fluke[0], fluke[1], fluke[2]));
+                run.Run();
+            } catch (Exception ex) {
+                log.Error("Calibrating " + cfg.IPAddress, ex);
+                SysDialog.Error(this, "The calibration stopped: " + ex.Message);
+                return;
+            } finally {
+                communication.Close();
+                Cursor.Current = Cursors.Default;
+            }
+            if (run.Error != null) {
+                SysDialog.Error(this, run.Error);
+                return;
+            }
+            if (!run.Passed) {
+                SysDialog.Warn(this, "The unit failed its calibration: a coefficient is outside its limits.");
+            }
+            if (run.Results6X12 != null) {
+                SysDialog.Info(this, run.Results6X12.getTabularResults(), "Calibration results");
+            }
+            ResultsDlgBox results = new ResultsDlgBox(ResultsType.Calibration);
+            results.UnitSerialNumber = cfg.SerialNumber;
+            results.StartDate = run.LastUpdated.Date;
+            results.EndDate = run.LastUpdated;
+            results.ShowDialog(this);
         }
 
         private void MenuItemConnect_Click(object sender, EventArgs e) {

@@ -3,7 +3,6 @@ using Npgsql;
 using NationalInstruments.NI4882;
 
 
-using Cal6320WinApp.Model.Service;
 
 
 namespace Cal6320WinApp

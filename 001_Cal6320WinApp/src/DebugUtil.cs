@@ -17,6 +17,24 @@ namespace Cal6320WinApp
             log.Info(text);
         }
 
+        /// <summary>
+        /// A detailed trace line.
+        /// </summary>
+        public static void Verbose(string text)
+        {
+            log.Debug(text);
+        }
+
+        /// <summary>
+        /// False turns off everything sent to the instruments (the Fluke, the 9320).
+        /// </summary>
+        public static bool GetSendExternal()
+        {
+            return sendExternal;
+        }
+
+        private static bool sendExternal = true;
+
         public static string getCurrentStack()
         {
             return Environment.StackTrace;

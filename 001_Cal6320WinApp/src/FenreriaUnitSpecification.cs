@@ -125,6 +125,7 @@ namespace Cal6320WinApp
         public FenreriaUnitSpec6X20(SFGEnum sfge, UnitType t)
             : base(sfge, sfge.ToString(), t, 0)
         {
+            setCalSettings(new FenreriaCalibrationSettings(SFGSpec));
             // The model name comes from sfge.ToString(), so renaming an SFGEnum member changes the
             // text that discovery expects.
             this.DiscoveryResponses.Add("Powerhawk " + this.ModelName + " downloader", "Powerhawk " + this.ModelName + " downloader");
@@ -250,6 +251,7 @@ namespace Cal6320WinApp
         public FenreriaUnitSpec6X12(SFGEnum sfge, UnitType t, UnitSkin s, int sfg)
             : base(sfge, s.ModelName, t, sfg)
         {
+            setCalSettings(new FenreriaCalibrationSettings(SFGSpec));
 
             this.Skin = s;
 
@@ -441,6 +443,7 @@ namespace Cal6320WinApp
         public FenreriaUnitSpec6X03(SFGEnum sfge, UnitType t, UnitSkin s, int sfg)
             : base(sfge, s.ModelName, t, sfg)
         {
+            setCalSettings(new FenreriaCalibrationSettings(SFGSpec));
 
             this.Skin = s;
 

@@ -89,6 +89,56 @@ namespace Cal6320WinApp
 
         }
     }
+
+    public class Voltage : FlukeMsrmtUnit
+    {
+        public Voltage(float lower, float upper, string range) : base(lower, upper, range) { }
+    }
+
+    public class Current : FlukeMsrmtUnit
+    {
+        public Current(float lower, float upper, string range) : base(lower, upper, range) { }
+    }
+
+    /// <summary>
+    /// The Fluke's voltage ranges, row 0 up, each sent as its range text.
+    /// </summary>
+    public class VoltageTable
+    {
+        public Hashtable List { get; set; }
+
+        public VoltageTable()
+        {
+            int i = 0;
+            List = new Hashtable();
+            List.Add(i++, new Voltage(1f, 16f, "1,16"));
+            List.Add(i++, new Voltage(2.3f, 33f, "2.33,33"));
+            List.Add(i++, new Voltage(5.6f, 78f, "5.6,78"));
+            List.Add(i++, new Voltage(11f, 168f, "11,168"));
+            List.Add(i++, new Voltage(23f, 336f, "23,336"));
+        }
+    }
+
+    /// <summary>
+    /// The Fluke's current ranges, row 0 up, each sent as its range text.
+    /// </summary>
+    public class CurrentTable
+    {
+        public Hashtable List { get; set; }
+
+        public CurrentTable()
+        {
+            int i = 0;
+            List = new Hashtable();
+            List.Add(i++, new Current(.05f, .25f, "0.05,0.25"));
+            List.Add(i++, new Current(.05f, .5f, "0.05,0.5"));
+            List.Add(i++, new Current(.1f, 1f, "0.1,1"));
+            List.Add(i++, new Current(.2f, 2f, "0.2,2"));
+            List.Add(i++, new Current(.5f, 5f, "0.5,5"));
+            List.Add(i++, new Current(1f, 10f, "1,10"));
+            List.Add(i++, new Current(2f, 21f, "2,21"));
+        }
+    }
 }
 namespace Cal6320WinApp
 {

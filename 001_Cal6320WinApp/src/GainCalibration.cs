@@ -4,11 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Dorsaro;
-using Dorsaro.Communication;
-using Dorsaro.Meter;
-using Dorsaro.MeterLCD;
-using Dorsaro.MeterTest;
-using Dorsaro.Types;
 
 namespace Cal6320WinApp
 {

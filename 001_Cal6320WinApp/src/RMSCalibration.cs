@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Cal6320WinApp.DesignByContract;
 using Cal6320WinApp.Model;
 using System.Collections.Generic;
 

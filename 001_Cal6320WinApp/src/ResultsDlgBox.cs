@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.Data.Odbc;
 
 namespace Cal6320WinApp
 {
@@ -112,8 +113,43 @@ namespace Cal6320WinApp
             ResultsDataGrid.TableStyles.Add(gridStyle);
         }
 
+        /// <summary>
+        /// The unit and the period whose results are shown.
+        /// </summary>
+        public string UnitSerialNumber { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+
+        private DataTable GetTable(string table)
+        {
+            OdbcCommand cmd = new OdbcCommand("SELECT * FROM " + table + " WHERE UnitSerialNumber = ? AND LastUpdated >= ? AND LastUpdated <= ?",
+                                              new OdbcConnection(new DBConnection().ConnectionString));
+            DBConnection.AddSqlParameter(cmd, "@UnitSerialNumber", UnitSerialNumber ?? string.Empty, OdbcType.Text);
+            DBConnection.AddSqlParameter(cmd, "@StartDate", StartDate, OdbcType.DateTime);
+            DBConnection.AddSqlParameter(cmd, "@EndDate", EndDate, OdbcType.DateTime);
+            DataTable dt = new DataTable(table);
+            new OdbcDataAdapter(cmd).Fill(dt);
+            return dt;
+        }
+
+        /// <summary>
+        /// Shows the unit's runs (the parent table's rows), each with its meters' rows of the child
+        /// table, both of the same unit and time.
+        /// </summary>
         private void DisplayResults(string parentTable, string childTable)
         {
+            DataSet ds = new DataSet();
+            DataTable parent = GetTable(parentTable);
+            DataTable child = GetTable(childTable);
+            ds.Tables.Add(parent);
+            ds.Tables.Add(child);
+            ds.Relations.Add(childTable, new[] { parent.Columns["UnitSerialNumber"], parent.Columns["LastUpdated"] },
+                             new[] { child.Columns["UnitSerialNumber"], child.Columns["LastUpdated"] }, false);
+            FormatColumns(ds, parentTable, true);
+            FormatColumns(ds, childTable, false);
+            // Under Mono a read-only grid that starts empty throws when it takes the focus.
+            ResultsDataGrid.ReadOnly = parent.Rows.Count > 0;
+            ResultsDataGrid.SetDataBinding(ds, parentTable);
         }
 
         private void FormLoad(object sender, EventArgs e)

@@ -11,7 +11,7 @@ namespace Cal6320WinApp
     public class UnitCal24And6
     {
         public int NumMeters { get; protected set; }
-        public List<UnitCalMeterResult24And6> Meters { get; protected set; }
+        public List<CalibrationMeterResult6X12> Meters { get; protected set; }
         public string phaseConfig { get; protected set; }
         public string errorMsg { get; set; }
 
@@ -28,12 +28,12 @@ namespace Cal6320WinApp
         {
             this.NumMeters = numMeters;
             this.phaseConfig = pc;
-            this.Meters = new List<UnitCalMeterResult24And6>();
+            this.Meters = new List<CalibrationMeterResult6X12>();
 
             for (int i = 1; i <= NumMeters; i++)
             {
                 // Meter names are zero padded, e.g. meter 3 becomes "03".
-                Meters.Add(new UnitCalMeterResult24And6(String.Format("{0:00}", i)));
+                Meters.Add(new CalibrationMeterResult6X12(String.Format("{0:00}", i)));
             }
 
         }
@@ -244,7 +244,7 @@ namespace Cal6320WinApp
             // Header block first, then one section per meter in list order.
             sb.Append("CalibrationResults6X12\n");
             sb.Append("name             " + phaseConfig + "\n");
-            sb.Append("serialNumber     " + unitInfo.SerialNumber + "\n");
+            sb.Append("serialNumber     " + unitInfo.ConfigurationInfo.SerialNumber + "\n");
             sb.Append("testDate         " + date + "\n\n");
 
             for (int i = 0; i < Meters.Count; i++)

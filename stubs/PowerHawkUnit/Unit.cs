@@ -18,7 +18,7 @@ using System.Xml;
 
 namespace PowerHawkUnit
 {
-    public class Unit
+    public partial class Unit
     {
         public IPAddress Ip;
         /// <summary>Text of the discovery reply, e.g. "Powerhawk PH6320 downloader".</summary>
@@ -91,6 +91,9 @@ namespace PowerHawkUnit
 
             lock (this)
             {
+                string calibration = Calibrate(tag, inner, selected);
+                if (calibration != null)
+                    return calibration;
                 if (tag == "Circuit" && inner != "?" && inner != "")
                 {
                     Match n = CircuitSelect.Match(inner);

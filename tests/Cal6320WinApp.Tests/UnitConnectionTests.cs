@@ -41,7 +41,7 @@ namespace Cal6320WinApp.Tests
             });
         }
 
-        static string Connect(Cal6320WinApp form, string address)
+        internal static string Connect(Cal6320WinApp form, string address)
         {
             bool clicked = false;
             return FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "MenuItemConnect_Click"), dialog =>

@@ -14,11 +14,18 @@ namespace Cal6320WinApp.Tests
     {
         readonly Process process;
 
-        public UnitStandIn()
+        public UnitStandIn() : this("")
+        {
+        }
+
+        /// <summary>
+        /// `more`: further data files, each as " \"path\"".
+        /// </summary>
+        protected UnitStandIn(string more)
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
             process = Process.Start(new ProcessStartInfo("mono",
-                string.Format("\"{0}/stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe\" \"{0}/stubs/PowerHawkUnit/units.xml\" \"{0}/tests/Cal6320WinApp.Tests/units.xml\"", root))
+                string.Format("\"{0}/stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe\" \"{0}/stubs/PowerHawkUnit/units.xml\" \"{0}/tests/Cal6320WinApp.Tests/units.xml\"", root) + more)
             { UseShellExecute = false, RedirectStandardOutput = true });
             process.OutputDataReceived += (s, e) => { };
             process.BeginOutputReadLine();
