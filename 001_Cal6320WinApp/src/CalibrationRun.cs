@@ -314,13 +314,52 @@ namespace Cal6320WinApp
             return true;
         }
 
+        /// <summary>
+        /// A 6X12 (24 meters) or 6X03 (6 meters) unit: at each Fluke point the unit is told the
+        /// point ("<Calibrate>Gain,120,5</Calibrate>") and works out its own coefficients; then its
+        /// register set is read back and the gains checked against the limits.
+        /// </summary>
         private bool Run6X12()
         {
-            return Stop("Not yet.");
+            Results6X12 = new UnitCal24And6(unit.UnitSpec.getCurrentMeterConfig().getName(), unit.UnitSpec is FenreriaUnitSpec6X03 ? 6 : 24);
+            if (!SetPoint(settings.Voltage, settings.Current, 0) || !Tell6X12(CalibrationType.Gain, settings.Current)) return false;
+            if (!SetPoint(settings.Voltage, settings.Current2, 0) || !Tell6X12(CalibrationType.PowerOffset, settings.Current2)) return false;
+            if (!SetPoint(settings.Voltage, settings.Current, 60) || !Tell6X12(CalibrationType.Phase, settings.Current)) return false;
+
+            UnitCal24And6 r = Results6X12;
+            Func<string, string> get = name => xaction.Execute("<Get_" + name + "></Get_" + name + ">");
+            if (!(r.setVrmOS(get("VRMOS")) && r.setIrmOS(get("IRMOS")) && r.setWgVag(get("WGVAG")) && r.setVScale(get("VSCALE"))
+                  && r.setIScale(get("ISCALE")) && r.setVArg(get("VARG")) && r.setPHCal1(get("PHCAL1")) && r.setPHCal2(get("PHCAL2"))
+                  && r.setWattOS(get("WATTOS")) && r.setVAROS(get("VAROS"))))
+                return Stop(r.errorMsg);
+            foreach (CalibrationMeterResult6X12 meter in r.Meters)
+            {
+                int gain = Convert.ToInt32(meter.wattGain);
+                Passed &= gain >= settings.GainLimits.LowerValue && gain <= settings.GainLimits.UpperValue;
+            }
+            Results = r.getTabularResults();
+            return true;
         }
 
+        private bool Tell6X12(CalibrationType point, float current)
+        {
+            string command = string.Format("<Calibrate>{0},{1},{2}</Calibrate>", point, settings.Voltage, current);
+            return Check(xaction.Execute(command).Split(',')[1] == "0", command);
+        }
+
+        /// <summary>
+        /// Stores the run and writes the register set in OIF form beside the program
+        /// (serial number.oif).
+        /// </summary>
         private bool Store6X12()
         {
+            string serial = unit.ConfigurationInfo.SerialNumber;
+            DBCalibrationParameters parameters = new DBCalibrationParameters(serial, LastUpdated, Passed, settings.Voltage, settings.Current,
+                settings.Current2, settings.ImpulseWattHour, settings.LINCYC, settings.LINCYC2);
+            if (!parameters.Insert())
+                return Stop("The run could not be stored: " + parameters.Msg);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, serial + ".oif"),
+                Results6X12.getOifFormat(unit, LastUpdated.ToString("yyyy-MM-dd HH:mm:ss")));
             return true;
         }
     }

@@ -5,6 +5,11 @@ namespace Cal6320WinApp
     /// </summary>
     public enum PowerFactorType
     {
+        PF1,
+        PF0_5Leading,
+        PF0_866Leading,
+        PF0_5Lagging,
+        PF0Reactive
     }
 
     /// <summary>

@@ -15,6 +15,10 @@
 //   <Get_IRMS></Get_IRMS>, <Get_Sag></Get_Sag>, <Get_Peak></Get_Peak>
 //                                                  "Tag,0,k:value,..." for every circuit k
 //                                                  (VRMS, IRMS: "k:chip0/chip1/chip2")
+// A 6X12 unit (Channels meters, default 24) works out its own register set at each Fluke point:
+//   <Calibrate>Gain|PowerOffset|Phase,volts,amps</Calibrate>   the Fluke's reference output
+//   <Get_VRMOS></Get_VRMOS>, IRMOS, WGVAG, VSCALE, ISCALE, VARG, PHCAL1, PHCAL2, WATTOS, VAROS
+//                                                  "Get_X,v1,...,vN" (WGVAG: the WG values, then VAG)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -103,6 +107,50 @@ namespace PowerHawkUnit
             return (int)Math.Round(counts);
         }
 
+        /// <summary>A 6X12 unit's register set: name -> the values of its meters.</summary>
+        private readonly Dictionary<string, string[]> registerSet = new Dictionary<string, string[]>();
+
+        private string[] RegisterSet(string name)
+        {
+            int channels = Tags.ContainsKey("Channels") ? int.Parse(Tags["Channels"]) : 24;
+            if (!registerSet.ContainsKey(name))
+                registerSet[name] = Enumerable.Repeat("0", channels).ToArray();
+            return registerSet[name];
+        }
+
+        /// <summary>
+        /// A 6X12 unit's own calibration at one point: each meter (phase A, B, C in turn) compares
+        /// what it measures of the line with the reference the command gives.
+        /// </summary>
+        private void CalibrateRegisterSet(string point, double volts, double amps)
+        {
+            double[] line = Line();
+            CultureInfo inv = CultureInfo.InvariantCulture;
+            for (int k = 0; k < RegisterSet("WG").Length; k++)
+            {
+                string phase = Phases[k % 3];
+                double gain = 1 + Setting("CalError", phase) / 100;
+                double phaseError = Setting("CalPhase", phase) * Math.PI / 180;
+                double measured = line[0] * line[1] * gain * Math.Cos(line[2] * Math.PI / 180 + phaseError) + (line[1] > 0 ? Setting("CalOffset", phase) : 0);
+                double corrected = measured * (1 + int.Parse(RegisterSet("WG")[k]) / 4096.0);
+                if (point == "Gain" && measured > 0)
+                {
+                    RegisterSet("WG")[k] = Math.Round((volts * amps / measured - 1) * 4096).ToString(inv);
+                    RegisterSet("VAG")[k] = RegisterSet("VARG")[k] = Math.Round((1 / gain - 1) * 4096).ToString(inv);
+                    RegisterSet("VSCALE")[k] = (volts / (line[0] * VrmsCounts * gain)).ToString("0.000000000", inv);
+                    RegisterSet("ISCALE")[k] = (amps / (line[1] * IrmsCounts * gain)).ToString("0.000000000", inv);
+                }
+                else if (point == "PowerOffset")
+                    RegisterSet("WATTOS")[k] = Math.Round((volts * amps - corrected) * 1000).ToString(inv);
+                else if (point == "Phase" && corrected > 0)
+                {
+                    // the current lags 60 degrees: the reading is volts * amps * cos(60 + error)
+                    double error = Math.Acos(Math.Min(1, corrected / (volts * amps))) - Math.PI / 3;
+                    RegisterSet("PHCAL1")[k] = RegisterSet("PHCAL2")[k] = Math.Round(error / (2 * Math.PI * line[3] * 2.4e-6)).ToString(inv);
+                }
+            }
+        }
+
         private string PerCircuit(string tag, Func<int, string> value)
         {
             return tag + ",0," + string.Join(",", Enumerable.Range(0, Circuits.Count).Select(k => k + ":" + value(k)));
@@ -141,6 +189,14 @@ namespace PowerHawkUnit
                 case "Get_IRMS":
                     line = Line();
                     return PerCircuit(tag, k => string.Join("/", Enumerable.Repeat(Math.Round(line[1] * IrmsCounts * gain), 3)));
+                case "Calibrate":
+                    CalibrateRegisterSet(args[0], double.Parse(args[1], CultureInfo.InvariantCulture), double.Parse(args[2], CultureInfo.InvariantCulture));
+                    return tag + ",0,1," + args[0];
+                case "Get_WGVAG":
+                    return tag + "," + string.Join(",", RegisterSet("WG").Concat(RegisterSet("VAG")));
+                case "Get_VRMOS": case "Get_IRMOS": case "Get_VSCALE": case "Get_ISCALE": case "Get_VARG":
+                case "Get_PHCAL1": case "Get_PHCAL2": case "Get_WATTOS": case "Get_VAROS":
+                    return tag + "," + string.Join(",", RegisterSet(tag.Substring(4)));
                 case "Get_Sag":
                 case "Get_Peak":
                     // the peak of the line voltage, in the 1/4 V steps of the sag and peak levels

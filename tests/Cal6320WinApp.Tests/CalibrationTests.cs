@@ -114,6 +114,28 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void A6X12UnitsRegisterSetIsShownAsATableAndWrittenAsOif()
+        {
+            using (var form = UnitConnectionTests.NewMainForm())
+            {
+                string oif = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "0206240001.oif");
+                File.Delete(oif);
+                DataSet results;
+                string shown = Calibrate(form, "127.0.0.2", out results);
+
+                Assert.Contains("Phase 3P-08\n\nMETER  VRMS  IRMS  WGAIN VAGAIN      VSCALE      ISCALE  VARG PH1 WATTOS  VAROS PH2\n", shown);
+                // meter 1 (phase A) reads 0.5 % high at 0.2 degrees, meter 2 (phase B) 0.4 % low
+                Assert.Contains("\n01     0     0    -21    -20 0.009950249 0.001990050   -20   4    -50      0   4\n", shown);
+                Assert.Contains("\n02     0     0     16     16", shown);
+                Assert.Equal(24, shown.Split('\n').Count(l => l.Length > 70));
+                string text = File.ReadAllText(oif);
+                Assert.StartsWith("CalibrationResults6X12\nname             3P-08\nserialNumber     0206240001\n", text);
+                Assert.Contains("meterName        24\n", text);
+                Assert.Equal(1, Convert.ToInt32(LastRun(results)["Passed"]));
+            }
+        }
+
+        [Fact]
         public void AGainOutsideItsLimitsFailsTheRun()
         {
             using (var form = UnitConnectionTests.NewMainForm())
