@@ -125,9 +125,9 @@ namespace Cal6320WinApp.Tests
 
                 Assert.Contains("Phase 3P-08\n\nMETER  VRMS  IRMS  WGAIN VAGAIN      VSCALE      ISCALE  VARG PH1 WATTOS  VAROS PH2\n", shown);
                 // meter 1 (phase A) reads 0.5 % high at 0.2 degrees, meter 2 (phase B) 0.4 % low
-                Assert.Contains("\n01     0     0    -21    -20 0.009950249 0.001990050   -20   4    -50      0   4\n", shown);
+                Assert.Contains("\n01     0     0    -21    -20 0.009950249 0.000995025   -20   4    -40      0   4\n", shown);
                 Assert.Contains("\n02     0     0     16     16", shown);
-                Assert.Equal(24, shown.Split('\n').Count(l => l.Length > 70));
+                Assert.Equal(24, shown.Split('\n').Count(l => l.Length == 80));
                 string text = File.ReadAllText(oif);
                 Assert.StartsWith("CalibrationResults6X12\nname             3P-08\nserialNumber     0206240001\n", text);
                 Assert.Contains("meterName        24\n", text);
