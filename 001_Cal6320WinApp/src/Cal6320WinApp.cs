@@ -1443,16 +1443,9 @@ namespace Cal6320WinApp {
         }
 
         private void GetCurrentDemandResetCodeBtn_Click(object sender, EventArgs e) {
-            Communications communication = new Communications(UnitInfo.ConfigurationInfo.IPAddress, UnitInfoGrabber.TELNET_PORT);
-            if (string.IsNullOrEmpty(UnitInfo.ConfigurationInfo.IPAddress) || !communication.Open()) {
-                SysDialog.Error(this, "Could not connect to the unit at " + UnitInfo.ConfigurationInfo.IPAddress + ".");
-                return;
-            }
-            try {
-                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
-                DemandResetPinBox.Text = GetXactionResult("Demand_Reset_Code");
-            } finally {
-                communication.Close();
+            List<string> replies = ExecuteOnUnit(new[] { "<Demand_Reset_Code>?</Demand_Reset_Code>" });
+            if (replies != null) {
+                DemandResetPinBox.Text = replies[0].Split(',').ElementAtOrDefault(3);
             }
         }
 
@@ -1598,8 +1591,9 @@ namespace Cal6320WinApp {
                     try {
                         Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                         ReadUnitConfiguration();
-                        // A 6X family unit's circuits are those of its model's configuration.
-                        if (!UnitInfo.Is6XFamily) {
+                        // A 6X family unit's circuits are those of its model's configuration, and a
+                        // 3350's are its probes.
+                        if (!UnitInfo.Is6XFamily && _pH6x20.ContainsKey(spec.getCurrentMeterConfig().getName())) {
                             ReadUnitCircuitsInfo();
                         }
                     } catch (Exception ex) {
@@ -1882,6 +1876,12 @@ namespace Cal6320WinApp {
                         send("<P" + number + "_Phase>" + Math.Max(0, PhaseSequence.IndexOf(probe == null ? "A" : probe.Phase)) + "</P" + number + "_Phase>");
                         send("<P" + number + "_Current>" + (probe == null ? 0 : probe.Current) + "</P" + number + "_Current>");
                     }
+                    if (UnitInfo.ResetMeterCounters) {
+                        send("<Counter>0</Counter>");
+                    }
+                }
+                if (UnitInfo.SendTime) {
+                    send("<Time>" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture) + "</Time>");
                 }
             } finally {
                 communication.Close();

@@ -147,6 +147,8 @@ namespace Cal6320WinApp.Tests
             using (var form = UnitConnectionTests.NewMainForm())
             {
                 UnitConnectionTests.Connect(form, "127.0.0.2");
+                FormAccess.Invoke(form, "GetCurrentDemandResetCodeBtn_Click");
+                Assert.Equal("1234", Text(form, "DemandResetPinBox"));
                 FormAccess.Get<ComboBox>(form, "cbDemandInterval").SelectedIndex = 0;
                 FormAccess.Get<TextBox>(form, "CurrentUtilityPasswordBox").Text = "wrong";
                 string shown = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "SendMenuItem_Click"));
