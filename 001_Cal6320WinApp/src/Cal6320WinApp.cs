@@ -1312,6 +1312,15 @@ namespace Cal6320WinApp {
         }
 
         private void menuItemPulseTest_Click(object sender, EventArgs e) {
+            if (string.IsNullOrEmpty(UnitInfo.ConfigurationInfo.SerialNumber)) {
+                SysDialog.Warn(this, "Connect to the unit to test first (Unit > List... or Connect...).");
+                return;
+            }
+            using (PTPulseTest6X12Form form = new PTPulseTest6X12Form()) {
+                form.SetUnit(UnitInfo);
+                form.SetHealthID(UnitInfo.ConfigurationInfo.SerialNumber);
+                form.ShowDialog(this);
+            }
         }
 
         private void NewUtilityPasswordBox1_TextChanged(object sender, EventArgs e) {

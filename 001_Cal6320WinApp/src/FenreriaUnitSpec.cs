@@ -63,6 +63,12 @@ namespace Cal6320WinApp
 
             this.badgeSupportByBuild = null;
 
+            // Pulse-test limits in percent (active, reactive, apparent) per power factor
+            setFactoryPulseTestLimit(PowerFactorType.PF_1_0, 0.5f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF_0_5_LEADING, 0.6f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF_0_866_LEADING, 0.6f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF_0_5_LAGGING, 0.6f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF_0_REACTIVE, 1.0f, 1.0f, 1.0f);
         }
 
         /**

@@ -5,6 +5,11 @@ namespace Cal6320WinApp
     /// </summary>
     public enum PowerFactorType
     {
+        PF_1_0,
+        PF_0_5_LEADING,
+        PF_0_866_LEADING,
+        PF_0_5_LAGGING,
+        PF_0_REACTIVE
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using NationalInstruments.NI4882;
@@ -566,7 +567,245 @@ namespace Cal6320WinApp
         {
             // Placement is saved on every close path, including Close from ButtonClose.
             this.SaveFormSize();
+            this.SaveSettings();
         }
+
+        #region pulse tests
+
+        private CheckBox[] pfCheckBoxes;
+        private static readonly PowerFactorType[] pfOrder = { PowerFactorType.PF_1_0, PowerFactorType.PF_0_5_LEADING,
+            PowerFactorType.PF_0_866_LEADING, PowerFactorType.PF_0_5_LAGGING, PowerFactorType.PF_0_REACTIVE };
+
+        // The power factor check boxes choose what Run Checked runs, in pfOrder.
+        private void AddCheckBoxesToArray()
+        {
+            pfCheckBoxes = new CheckBox[] { CheckBoxPF1, CheckBoxPF05Leading, CheckBoxPF0866Leading, CheckBoxPF05Lagging, CheckBoxPF0Reactive };
+        }
+
+        private void PTPulseTest6X12Form_Load(object sender, EventArgs e)
+        {
+            // The 9320s on the network, with the one used last chosen
+            new Available9320s().FillComboWith9320s(ComboBox9320IP, AppSettingData.GetPT9320Address());
+            if (ComboBox9320IP.SelectedIndex < 0 && ComboBox9320IP.Items.Count > 0)
+                ComboBox9320IP.SelectedIndex = 0;
+        }
+
+        // Keeps the window's settings for the next time it opens.
+        private void SaveSettings()
+        {
+            AppSettingData.Set("PTGPIBBoard", NumericUpDownGPIBBoard.Value);
+            AppSettingData.Set("PTGPIBPrimary", NumericUpDownGPIBPrimary.Value);
+            AppSettingData.Set("PTGPIBSecondary", NumericUpDownGPIBSecondary.Value);
+            AppSettingData.Set("PT9320Timeout", TextBox9320Timeout.Text);
+            AppSettingData.Set("PT9320Address", ComboBox9320IP.Text.Trim());
+            AppSettingData.Set("PTFlukeVoltage", TextBoxFlukeVoltage.Text);
+            AppSettingData.Set("PTFlukeCurrent", TextBoxFlukeCurrent.Text);
+            AppSettingData.Set("PTFlukeFrequency", TextBoxFlukeFrequency.Text);
+            AppSettingData.Set("PTFlukeWarmup", TextBoxFlukeWarmup.Text);
+            AppSettingData.Set("PTProbeLocation", RadioButtonMiddle.Checked ? PTProbeLocation.MIDDLE : RadioButtonOuter.Checked ? PTProbeLocation.OUTSIDE : PTProbeLocation.INSIDE);
+            AppSettingData.Set("PTMeterType", RadioButtonExternal.Checked ? ReferenceMeterType.EXTERNAL : RadioButtonMStar.Checked ? ReferenceMeterType.MSTAR : ReferenceMeterType.FLUKE);
+            AppSettingData.Set("OverridePTFrequency", CheckBoxPTOverride.Checked);
+            AppSettingData.Set("PTPrimaryTurns", NumericUpDownPrimaryTurns.Value);
+            AppSettingData.Set("PTDuration", NumericUpDownDuration.Value);
+            AppSettingData.Set("PT0_5Lagging", CheckBoxPF05Lagging.Checked);
+            AppSettingData.Set("PT0_866Leading", CheckBoxPF0866Leading.Checked);
+            AppSettingData.Set("PT0_5Leading", CheckBoxPF05Leading.Checked);
+            AppSettingData.Set("PT1", CheckBoxPF1.Checked);
+            AppSettingData.Set("PT0Reactive", CheckBoxPF0Reactive.Checked);
+            AppSettingData.Set("PTAll", RadioButtonAll.Checked);
+            AppSettingData.Set("PTActive", RadioButtonActive.Checked);
+            AppSettingData.Set("PTReactive", RadioButtonReactive.Checked);
+            AppSettingData.Set("PTApparent", RadioButtonApparent.Checked);
+            AppSettingData.Set("PTMeterMode", (PTDisplayOption)Math.Max(ComboBoxPulseTest.SelectedIndex, 0));
+        }
+
+        /// <summary>
+        /// The window's settings for a run; the unit keeps the constants and cable it is tested with.
+        /// </summary>
+        internal PTRunSetup GetRunSetup()
+        {
+            PTRunSetup setup = new PTRunSetup();
+            setup.Unit = unit;
+            setup.SerialNumber = LabelUnitUnderTest.Text;
+            setup.Address9320 = ComboBox9320IP.Text.Trim();
+            setup.Timeout = int.Parse(TextBox9320Timeout.Text);
+            setup.MeterType = RadioButtonFluke.Checked ? ReferenceMeterType.FLUKE : RadioButtonMStar.Checked ? ReferenceMeterType.MSTAR : ReferenceMeterType.EXTERNAL;
+            setup.GPIBBoard = (int)NumericUpDownGPIBBoard.Value;
+            setup.GPIBPrimary = (byte)NumericUpDownGPIBPrimary.Value;
+            setup.GPIBSecondary = (byte)NumericUpDownGPIBSecondary.Value;
+            setup.Fluke = new PTFlukeConfig(float.Parse(TextBoxFlukeVoltage.Text), float.Parse(TextBoxFlukeCurrent.Text),
+                                            float.Parse(TextBoxFlukeFrequency.Text), int.Parse(TextBoxFlukeWarmup.Text));
+            setup.RampUpTime = int.Parse(RampUpTimeBox.Text);
+            setup.MeterConstant = double.Parse(TextBoxMeterConstant.Text);
+            setup.ReferenceConstant = int.Parse(TextBoxRefMeterConstant.Text);
+            setup.PulsesToCount = (int)NumericUpDownDuration.Value;
+            if (RadioButtonActive.Checked || RadioButtonAll.Checked) setup.EnergyTypes.Add(PTEnergyTypeEnum.ACTIVE);
+            if (RadioButtonReactive.Checked || RadioButtonAll.Checked) setup.EnergyTypes.Add(PTEnergyTypeEnum.REACTIVE);
+            LabelActualCurrent.Text = (setup.Fluke.getCurrent() * (float)NumericUpDownPrimaryTurns.Value) + " A in the probes";
+            if (unit != null)
+            {
+                unit.MeterConstant = TextBoxMeterConstant.Text;
+                unit.CableNumber = CableNumber.Text;
+                unit.ReferenceMeterConstant = TextBoxRefMeterConstant.Text;
+            }
+            return setup;
+        }
+
+        internal void ShowResult(string line)
+        {
+            RichTextBoxTestResults.AppendText(line + "\n");
+        }
+
+        internal void ShowLimits(PowerFactorType pf, PTLimits limits)
+        {
+            TextBox[] active = { TextBoxPF1_Limit_Active, TextBoxPF05Leading_Limit_Active, TextBoxPF0866Leading_Limit_Active, TextBoxPF05Lagging_Limit_Active, TextBoxPF0Reactive_Limit_Active };
+            TextBox[] reactive = { TextBoxPF1_Limit_Reactive, TextBoxPF05Leading_Limit_Reactive, TextBoxPF0866Leading_Limit_Reactive, TextBoxPF05Lagging_Limit_Reactive, TextBoxPF0Reactive_Limit_Reactive };
+            int i = Array.IndexOf(pfOrder, pf);
+            active[i].Text = limits.Active.ToString();
+            reactive[i].Text = limits.Reactive.ToString();
+        }
+
+        internal void ShowRunning(bool running)
+        {
+            Cursor = running ? Cursors.WaitCursor : Cursors.Default;
+            GroupBoxPowerFactors.Enabled = !running;
+        }
+
+        private void ButtonPF10_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_1_0);
+        }
+
+        private void ButtonPF05Leading_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_5_LEADING);
+        }
+
+        private void ButtonPF0866Leading_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_866_LEADING);
+        }
+
+        private void ButtonPF05Lagging_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_5_LAGGING);
+        }
+
+        private void ButtonPF0Reactive_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_REACTIVE);
+        }
+
+        // Runs the checked power factors, in pfOrder
+        private void ButtonPFALL_Click(object sender, EventArgs e)
+        {
+            List<PowerFactorType> pfs = new List<PowerFactorType>();
+            for (int i = 0; pfCheckBoxes != null && i < pfCheckBoxes.Length; i++)
+            {
+                if (pfCheckBoxes[i].Checked) pfs.Add(pfOrder[i]);
+            }
+            testManager.RunTests("", PTCoilPosition.NONE, pfs.ToArray());
+        }
+
+        // The MorningStar bench sets its own load; these runs name it, and the coil position counted.
+        private void MorningStarFullLoad_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("MorningStar Full Load", PTCoilPosition.NONE, PowerFactorType.PF_1_0);
+        }
+
+        private void MorningStarLightLoad_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("MorningStar Light Load", PTCoilPosition.NONE, PowerFactorType.PF_1_0);
+        }
+
+        private void MorningStarFullLoadPoint5_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("MorningStar Full Load", PTCoilPosition.NONE, PowerFactorType.PF_0_5_LAGGING);
+        }
+
+        private void MorningStarRunInner_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("MorningStar Inner", PTCoilPosition.INNER, PowerFactorType.PF_1_0);
+        }
+
+        private void MorningStarRunMiddle_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("MorningStar Middle", PTCoilPosition.MIDDLE, PowerFactorType.PF_1_0);
+        }
+
+        private void MorningStarRunOuter_Click(object sender, EventArgs e)
+        {
+            testManager.RunTests("MorningStar Outer", PTCoilPosition.OUTER, PowerFactorType.PF_1_0);
+        }
+
+        private void ButtonCancel_Click(object sender, EventArgs e)
+        {
+            testManager.CancelTest();
+        }
+
+        private void ClearAccruedPTRButton_Click(object sender, EventArgs e)
+        {
+            testManager.ClearResults();
+            RichTextBoxTestResults.Clear();
+        }
+
+        private void ExportToCSVButton_Click(object sender, EventArgs e)
+        {
+            if (savePTResultsDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                testManager.ExportToCSV(savePTResultsDialog.FileName);
+            }
+        }
+
+        // Prints the results shown, through a print preview
+        private void ButtonPrint_Click(object sender, EventArgs e)
+        {
+            printDocReader = new StringReader(RichTextBoxTestResults.Text);
+            using (PrintPreviewDialog preview = new PrintPreviewDialog())
+            {
+                preview.Document = printDocument;
+                preview.ShowDialog(this);
+            }
+        }
+
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            Font font = RichTextBoxTestResults.Font;
+            float y = e.MarginBounds.Top;
+            string line = null;
+            while (y + font.GetHeight(e.Graphics) < e.MarginBounds.Bottom && (line = printDocReader.ReadLine()) != null)
+            {
+                e.Graphics.DrawString(line, font, Brushes.Black, e.MarginBounds.Left, y);
+                y += font.GetHeight(e.Graphics);
+            }
+            e.HasMorePages = line != null;
+            if (line == null)
+            {
+                // Ready for the print from the preview
+                printDocReader = new StringReader(RichTextBoxTestResults.Text);
+            }
+        }
+
+        // Only the Fluke is set up over the GPIB
+        private void ReferenceRadio_CheckedChanged(object sender, EventArgs e)
+        {
+            GroupBoxGPIBConfig.Enabled = GroupBoxFlukeConfig.Enabled = button1.Enabled = RadioButtonFluke.Checked;
+        }
+
+        private static class LogManager
+        {
+            // Writes out what the log's buffering appenders still hold
+            public static void WriteToLog()
+            {
+                foreach (log4net.Appender.IAppender appender in log4net.LogManager.GetRepository().GetAppenders())
+                {
+                    if (appender is log4net.Appender.BufferingAppenderSkeleton)
+                        ((log4net.Appender.BufferingAppenderSkeleton)appender).Flush();
+                }
+            }
+        }
+
+        #endregion
 
         #region toolbox methods
 

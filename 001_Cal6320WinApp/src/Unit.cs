@@ -25,6 +25,15 @@ namespace Cal6320WinApp
 
         public string DiscoveredUnitModel { get; set; }
 
+        /// <summary>
+        /// Pulse-test values of this unit: the colour index of its program button, its meter
+        /// constant, the test cable it is on and the reference meter's constant.
+        /// </summary>
+        public int? ProgramButtonIndex { get; set; }
+        public string MeterConstant { get; set; }
+        public string CableNumber { get; set; }
+        public string ReferenceMeterConstant { get; set; }
+
         #region Class Members.
 
         public enum UnitElements

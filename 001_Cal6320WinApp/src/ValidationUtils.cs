@@ -208,6 +208,14 @@ namespace Cal6320WinApp
     {
     	float lastFloat;
     	int lastInt;
+
+		/// <summary>
+		/// The validator of one form, whose fields it checks.
+		/// </summary>
+		public ValidationUtils(Form form)
+		{
+		}
+
 		public bool validateFloatField(TextBox input,float lowBound,
 									   float highBound,string boundsMsg)
 		{
