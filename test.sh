@@ -13,6 +13,14 @@ cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/n
 # Discovery requests go to the unit stand-in that the tests start.
 sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value="127.0.0.1"|' "$out/Cal6320WinApp.Tests.dll.config"
 
+# The Windows tools that the 9320 search runs (ping, arp -a) are stand-ins that know the stand-in's units.
+export PATH="$PWD/stubs/WindowsTools:$PATH"
+export POWERHAWK_UNITS="$PWD/stubs/PowerHawkUnit/units.xml:$PWD/tests/Cal6320WinApp.Tests/units.xml"
+
+# The manufacturing database the tests save to and read from.
+001_Cal6320WinApp/db-setup.sh
+trap '001_Cal6320WinApp/db-setup.sh stop' EXIT
+
 run=(mono --debug xunit.console.exe Cal6320WinApp.Tests.dll -parallel none -xml TestResults.xml)
 [ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
 set +e

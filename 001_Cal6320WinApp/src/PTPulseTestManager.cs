@@ -71,6 +71,18 @@ namespace Cal6320WinApp
 
         public void Running(bool running) { form.ShowRunning(running); }
 
+        /// <summary>Shows the unit's pulse tests stored up to the run at `when`, that day's first.</summary>
+        public void ShowStored(string serialNumber, DateTime when)
+        {
+            using (ResultsDlgBox results = new ResultsDlgBox(ResultsType.PulseTesting))
+            {
+                results.UnitSerialNumber = serialNumber;
+                results.StartDate = when.Date;
+                results.EndDate = when;
+                results.ShowDialog(form);
+            }
+        }
+
         public void Failed(string message)
         {
             Report(message);
@@ -280,6 +292,7 @@ namespace Cal6320WinApp
                     return;
                 }
             }
+            sink.ShowStored(setup.SerialNumber, when);
         }
 
         /// <summary>

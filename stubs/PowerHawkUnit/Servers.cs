@@ -5,7 +5,8 @@
 //    01 00 00 00 00 00 00 00, the unit's discovery text in ASCII, 00, sent from the unit's
 //    address:2000 to the request's source address and port.
 //  - TelnetServer: TCP 23 on the unit's address. One reply line (CRLF) per command line,
-//    no banner, no telnet negotiation; a thread per connection, each with its own selected circuit.
+//    no banner, no telnet negotiation; a thread per connection, each with its own selected circuit
+//    (a 9320's connections each with its own pulse-test session, Pulse9320.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -148,6 +149,7 @@ namespace PowerHawkUnit
             string peer = "?";
             string me = unit.Ip + ":23";
             int selected = -1;
+            Pulse9320 pulse = Pulse9320.Is9320(unit) ? new Pulse9320(unit) : null;
             try
             {
                 // A client that has already reset the connection throws here, as anywhere below.
@@ -162,7 +164,9 @@ namespace PowerHawkUnit
                     {
                         if (line.Trim() == "")
                             continue;   // blank lines get no reply, so replies stay in step
-                        string reply = unit.Execute(line, ref selected);
+                        string reply = pulse != null ? pulse.Execute(line) : unit.Execute(line, ref selected);
+                        if (reply == null)
+                            continue;
                         Program.Log("TCP " + peer + " -> " + me + " " + line.Trim() + " => " + reply);
                         byte[] bytes = Encoding.ASCII.GetBytes(reply + "\r\n");
                         stream.Write(bytes, 0, bytes.Length);
