@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 
 namespace UnitDiscovery
 {
@@ -31,19 +30,13 @@ namespace UnitDiscovery
         public NetworkInterface NetIF { get; set; }
 
         /// <summary>
-        /// Raised once with each replying unit's endpoint and discovery text: on the thread that called
-        /// FindUnits when it has a synchronization context (a window's thread), else on a worker thread.
+        /// Raised once, on the thread that called FindUnits (a window's, which may show messages from
+        /// it), with each replying unit's endpoint and discovery text.
         /// </summary>
         public event Action<object, IDictionary<IPEndPoint, string>> FinishedFindingUnits;
 
-        /// <summary>Starts discovery; completion comes through FinishedFindingUnits.</summary>
+        /// <summary>Discovers the units for ListenMs; completion comes through FinishedFindingUnits.</summary>
         public void FindUnits()
-        {
-            SynchronizationContext caller = SynchronizationContext.Current;
-            new Thread(() => Discover(caller)) { IsBackground = true }.Start();
-        }
-
-        private void Discover(SynchronizationContext caller)
         {
             Dictionary<IPEndPoint, string> units = new Dictionary<IPEndPoint, string>();
             try
@@ -79,11 +72,7 @@ namespace UnitDiscovery
             {
                 // no network to send on: no units
             }
-            if (FinishedFindingUnits == null)
-                return;
-            if (caller != null)
-                caller.Post(state => FinishedFindingUnits(this, units), null);
-            else
+            if (FinishedFindingUnits != null)
                 FinishedFindingUnits(this, units);
         }
     }
