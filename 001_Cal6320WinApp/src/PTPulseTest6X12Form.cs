@@ -573,8 +573,8 @@ namespace Cal6320WinApp
         #region pulse tests
 
         private CheckBox[] pfCheckBoxes;
-        private static readonly PowerFactorType[] pfOrder = { PowerFactorType.PF_1_0, PowerFactorType.PF_0_5_LEADING,
-            PowerFactorType.PF_0_866_LEADING, PowerFactorType.PF_0_5_LAGGING, PowerFactorType.PF_0_REACTIVE };
+        private static readonly PowerFactorType[] pfOrder = { PowerFactorType.PF1, PowerFactorType.PF0_5Leading,
+            PowerFactorType.PF0_866Leading, PowerFactorType.PF0_5Lagging, PowerFactorType.PF0Reactive };
 
         // The power factor check boxes choose what Run Checked runs, in pfOrder.
         private void AddCheckBoxesToArray()
@@ -673,27 +673,27 @@ namespace Cal6320WinApp
 
         private void ButtonPF10_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_1_0);
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF1);
         }
 
         private void ButtonPF05Leading_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_5_LEADING);
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF0_5Leading);
         }
 
         private void ButtonPF0866Leading_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_866_LEADING);
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF0_866Leading);
         }
 
         private void ButtonPF05Lagging_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_5_LAGGING);
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF0_5Lagging);
         }
 
         private void ButtonPF0Reactive_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF_0_REACTIVE);
+            testManager.RunTests("", PTCoilPosition.NONE, PowerFactorType.PF0Reactive);
         }
 
         // Runs the checked power factors, in pfOrder
@@ -710,32 +710,32 @@ namespace Cal6320WinApp
         // The MorningStar bench sets its own load; these runs name it, and the coil position counted.
         private void MorningStarFullLoad_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("MorningStar Full Load", PTCoilPosition.NONE, PowerFactorType.PF_1_0);
+            testManager.RunTests("MorningStar Full Load", PTCoilPosition.NONE, PowerFactorType.PF1);
         }
 
         private void MorningStarLightLoad_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("MorningStar Light Load", PTCoilPosition.NONE, PowerFactorType.PF_1_0);
+            testManager.RunTests("MorningStar Light Load", PTCoilPosition.NONE, PowerFactorType.PF1);
         }
 
         private void MorningStarFullLoadPoint5_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("MorningStar Full Load", PTCoilPosition.NONE, PowerFactorType.PF_0_5_LAGGING);
+            testManager.RunTests("MorningStar Full Load", PTCoilPosition.NONE, PowerFactorType.PF0_5Lagging);
         }
 
         private void MorningStarRunInner_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("MorningStar Inner", PTCoilPosition.INNER, PowerFactorType.PF_1_0);
+            testManager.RunTests("MorningStar Inner", PTCoilPosition.INNER, PowerFactorType.PF1);
         }
 
         private void MorningStarRunMiddle_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("MorningStar Middle", PTCoilPosition.MIDDLE, PowerFactorType.PF_1_0);
+            testManager.RunTests("MorningStar Middle", PTCoilPosition.MIDDLE, PowerFactorType.PF1);
         }
 
         private void MorningStarRunOuter_Click(object sender, EventArgs e)
         {
-            testManager.RunTests("MorningStar Outer", PTCoilPosition.OUTER, PowerFactorType.PF_1_0);
+            testManager.RunTests("MorningStar Outer", PTCoilPosition.OUTER, PowerFactorType.PF1);
         }
 
         private void ButtonCancel_Click(object sender, EventArgs e)

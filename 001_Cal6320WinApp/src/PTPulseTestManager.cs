@@ -101,11 +101,11 @@ namespace Cal6320WinApp
 
         /// <summary>The power factors, with their Fluke current phase angles.</summary>
         public static readonly SortedList PowerFactors = new SortedList {
-            { PowerFactorType.PF_1_0, new PTPowerFactor(PowerFactorType.PF_1_0, "1.0", 1.0f, 0f) },
-            { PowerFactorType.PF_0_5_LEADING, new PTPowerFactor(PowerFactorType.PF_0_5_LEADING, "0.5 Lead", 0.5f, -60f) },
-            { PowerFactorType.PF_0_866_LEADING, new PTPowerFactor(PowerFactorType.PF_0_866_LEADING, "0.866 Lead", 0.866f, -30f) },
-            { PowerFactorType.PF_0_5_LAGGING, new PTPowerFactor(PowerFactorType.PF_0_5_LAGGING, "0.5 Lag", 0.5f, 60f) },
-            { PowerFactorType.PF_0_REACTIVE, new PTPowerFactor(PowerFactorType.PF_0_REACTIVE, "0 Reactive", 0f, 90f) },
+            { PowerFactorType.PF1, new PTPowerFactor(PowerFactorType.PF1, "1.0", 1.0f, 0f) },
+            { PowerFactorType.PF0_5Leading, new PTPowerFactor(PowerFactorType.PF0_5Leading, "0.5 Lead", 0.5f, -60f) },
+            { PowerFactorType.PF0_866Leading, new PTPowerFactor(PowerFactorType.PF0_866Leading, "0.866 Lead", 0.866f, -30f) },
+            { PowerFactorType.PF0_5Lagging, new PTPowerFactor(PowerFactorType.PF0_5Lagging, "0.5 Lag", 0.5f, 60f) },
+            { PowerFactorType.PF0Reactive, new PTPowerFactor(PowerFactorType.PF0Reactive, "0 Reactive", 0f, 90f) },
         };
 
         private PTPulseTestUISinker sink;
@@ -325,7 +325,7 @@ namespace Cal6320WinApp
             try
             {
                 fluke.setCommonPulseTestingParameters(setup.Fluke, counter);
-                fluke.setPowerFactorAndEnergyType(setup.Fluke, (PTPowerFactor)PowerFactors[PowerFactorType.PF_1_0],
+                fluke.setPowerFactorAndEnergyType(setup.Fluke, (PTPowerFactor)PowerFactors[PowerFactorType.PF1],
                                                   (PTEnergyType)energyTypes.getStandardEnergyTypes()[PTEnergyTypeEnum.ACTIVE]);
                 if (!fluke.Write("OUTP:STAT ON"))
                     throw new Exception("Unable to enable Power!");
