@@ -30,7 +30,13 @@ namespace Cal6320WinApp
         /// constant, the test cable it is on and the reference meter's constant.
         /// </summary>
         public int? ProgramButtonIndex { get; set; }
-        public string MeterConstant { get; set; }
+        public string MeterConstant
+        {
+            // the meter constant of the unit's SFG until one is set
+            get { return meterConstant ?? (unitSpec != null && unitSpec.SFGSpec != null ? unitSpec.SFGSpec.MeterConstant.ToString() : null); }
+            set { meterConstant = value; }
+        }
+        private string meterConstant;
         public string CableNumber { get; set; }
         public string ReferenceMeterConstant { get; set; }
 

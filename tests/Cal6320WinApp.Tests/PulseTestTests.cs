@@ -67,6 +67,7 @@ namespace Cal6320WinApp.Tests
             FormAccess.Get<RadioButton>(form, "RadioButtonExternal").Checked = true;
             FormAccess.Get<RadioButton>(form, "RadioButtonActive").Checked = true;
             FormAccess.Get<TextBox>(form, "TextBox9320Timeout").Text = "1";
+            FormAccess.Get<TextBox>(form, "TextBoxRefMeterConstant").Text = "1";
         }
 
         static string Shown(PTPulseTest6X12Form form)
@@ -177,7 +178,7 @@ namespace Cal6320WinApp.Tests
             try
             {
                 DataSet results;
-                string boxes = PulseTest(form => Assert.Equal(0, FormAccess.Get<ComboBox>(form, "ComboBox9320IP").Items.Count), out results);
+                string boxes = PulseTest(form => Assert.Empty(FormAccess.Get<ComboBox>(form, "ComboBox9320IP").Items), out results);
                 Assert.Contains("No Cal9320 units were found in the network!", boxes);
             }
             finally
@@ -209,6 +210,44 @@ namespace Cal6320WinApp.Tests
             Assert.Contains("SOUR:ENER:UNIT REAC", fluke);
             Assert.Equal(new[] { "SOUR:ENER:MODE:FRUN", "OUTP:STAT ON", "OUTP:STAT OFF" }, fluke.Skip(fluke.Length - 3));
             Assert.Contains("Unit PASSED", shown);
+        }
+
+        [Fact]
+        public void TheRampUpTestSwitchesTheFlukeOnForTheRampUpTime()
+        {
+            int from = Device.Written.Count;
+            DataSet results;
+            string shown = null;
+            PulseTest(form =>
+            {
+                External(form, "127.0.0.40");
+                FormAccess.Get<RadioButton>(form, "RadioButtonFluke").Checked = true;
+                FormAccess.Get<NumericUpDown>(form, "NumericUpDownGPIBBoard").Value = 0;
+                FormAccess.Get<TextBox>(form, "RampUpTimeBox").Text = "1";
+                FormAccess.Invoke(form, "button1_Click");
+                shown = Shown(form);
+            }, out results);
+
+            string[] fluke = Device.Written.Skip(from).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
+            Assert.Equal(new[] { "SOUR:ENER:UNIT REAL", "OUTP:STAT ON", "OUTP:STAT OFF" }, fluke.Skip(fluke.Length - 3));
+            Assert.Contains("Ramp-up of 1 s done.", shown);
+        }
+
+        [Fact]
+        public void ClearingForgetsTheResultsShownAndExported()
+        {
+            string csv = Path.GetTempFileName();
+            DataSet results;
+            PulseTest(form =>
+            {
+                External(form, "127.0.0.40");
+                FormAccess.Invoke(form, "ButtonPF10_Click");
+                FormAccess.Invoke(form, "ClearAccruedPTRButton_Click");
+                Assert.Equal("", Shown(form));
+                FormAccess.Get<PTPulseTestManager>(form, "testManager").ExportToCSV(csv);
+            }, out results);
+
+            Assert.Single(File.ReadAllLines(csv));
         }
 
         [Fact]
