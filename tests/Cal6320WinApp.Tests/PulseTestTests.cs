@@ -172,6 +172,7 @@ namespace Cal6320WinApp.Tests
         [Fact]
         public void WithNo9320OnTheNetworkTheWindowSaysSo()
         {
+            AppSettingData.Set("PT9320Address", "");
             string old = UnitUDPDiscovery.Broadcast;
             // only the 6X12 unit answers a request to its own address
             UnitUDPDiscovery.Broadcast = "127.0.0.2";
