@@ -40,6 +40,7 @@ namespace Cal6320WinApp.Tests
             {
                 Assert.Equal("", UnitConnectionTests.Connect(main, "127.0.0.2"));
                 bool used = false;
+                Exception failure = null;
                 boxes = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(main, "menuItemPulseTest_Click"), dialog =>
                 {
                     ResultsDlgBox stored = Application.OpenForms.OfType<ResultsDlgBox>().FirstOrDefault();
@@ -51,10 +52,17 @@ namespace Cal6320WinApp.Tests
                     else if (dialog is PTPulseTest6X12Form && !used)
                     {
                         used = true;
-                        use((PTPulseTest6X12Form)dialog);
-                        dialog.Close();
+                        // after this tick, so that the timer answers the dialogs the window opens
+                        dialog.BeginInvoke(new Action(() =>
+                        {
+                            try { use((PTPulseTest6X12Form)dialog); }
+                            catch (Exception e) { failure = e; }
+                            dialog.Close();
+                        }));
                     }
                 });
+                if (failure != null)
+                    throw new Exception("in the pulse-test window", failure);
             }
             results = shown;
             return boxes;
