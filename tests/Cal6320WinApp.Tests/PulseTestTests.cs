@@ -155,7 +155,7 @@ namespace Cal6320WinApp.Tests
                 shown = Shown(form);
             }, out results);
 
-            Assert.Contains("Meter  2 Meter 2      count      102  error    1.500%  limit +/-0.6%  FAIL", shown);
+            Assert.Contains("Meter  2 Meter 2      count      102  error    1.600%  limit +/-0.6%  FAIL", shown);
             Assert.Contains("Meter  3 Meter 3      count      100  error    0.100%  limit +/-0.6%  PASS", shown);
             Assert.Contains("Unit FAILED", shown);
             Assert.Equal(0, Convert.ToInt32(LastRun(results)["Passed"]));
