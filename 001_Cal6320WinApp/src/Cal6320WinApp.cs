@@ -817,7 +817,7 @@ namespace Cal6320WinApp {
         /// Saves the tab's numbers with the unit (Save and Send): to the manufacturing database, or,
         /// when it can't be reached, to the unit's file on disk.
         /// </summary>
-        public void SaveManufacturingInfo() {
+        private void SaveManufacturingInfo() {
             GetManufacturingInfo();
             if (CheckDatabase()) {
                 UnitInfo.Save();
@@ -827,12 +827,13 @@ namespace Cal6320WinApp {
         }
 
         // the unit's saved manufacturing data, from the database or, without it, from the unit's file
-        private bool LoadManufacturingInfo(string serial) {
-            UnitInfo.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, true);
+        private void LoadManufacturingInfo(Unit unit, string serial) {
+            unit.PopulateManufacturingGrid(ManufacturingInfoGrid, ManufacturingProductCombo, true);
             if (CheckDatabase()) {
-                return UnitInfo.Load(serial);
+                unit.Load(serial);
+            } else if (File.Exists(ManufacturingFile(serial))) {
+                unit.LoadManufacturingInfoFromAFile(ManufacturingFile(serial));
             }
-            return File.Exists(ManufacturingFile(serial)) && UnitInfo.LoadManufacturingInfoFromAFile(ManufacturingFile(serial));
         }
 
         private void ManufacturingProductCombo_SelectedIndexChanged(object sender, EventArgs e) {
@@ -874,6 +875,14 @@ namespace Cal6320WinApp {
         }
 
         private void ButtonLoadShippingTemplate_Click(object sender, EventArgs e) {
+            string template = UnitInfo.UnitSpec.getShippingTemplate();
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", template);
+            if (!File.Exists(file)) {
+                SysDialog.Error(this, "There is no shipping template for the " + UnitInfo.UnitSpec.getModelName() + ": " + file);
+                return;
+            }
+            OpenConfiguration(file, true);
+            TextBoxTemplateName.Text = template;
         }
 
         private void ButtonResetDialReadings_Click(object sender, EventArgs e) {
@@ -1145,7 +1154,7 @@ namespace Cal6320WinApp {
         private void TakeUnit(DiscoveredUnitInfo unit, bool loadConfig) {
             FenreriaUnitSpec spec = unit.unitSpec;
             UnitInfo = new Unit(spec);
-            LoadManufacturingInfo(unit.serial);
+            LoadManufacturingInfo(UnitInfo, unit.serial);
             UnitConfiguration cfg = UnitInfo.ConfigurationInfo;
             cfg.IPAddress = unit.ipAddress;
             cfg.MacAddress = unit.macAddress;
@@ -1350,6 +1359,7 @@ namespace Cal6320WinApp {
         private System.Xml.XmlDocument GetCheckedConfiguration(bool template) {
             GetUnitConfiguration();
             GetUnitCircuitsInfo();
+            GetManufacturingInfo();
             string rootTag = template
                 ? "POWERHAWK_" + UnitInfo.Type.ToString().Replace("Unit_", "") + "_TEMPLATE"
                 : UnitInfo.UnitSpec.getLastMatchedXMLStartTag();
@@ -1369,6 +1379,7 @@ namespace Cal6320WinApp {
                 doc.Save(fileName);
                 if (!template) {
                     UnitInfo.FileName = fileName;
+                    SaveManufacturingInfo();
                 }
             }
         }
@@ -1393,6 +1404,10 @@ namespace Cal6320WinApp {
                 unit = new Unit(spec);
                 spec.initUnitInfo(unit);
                 unit.FileName = fileName;
+                System.Xml.XmlNode serial = doc.SelectSingleNode("//UnitSerial");
+                if (serial != null) {
+                    LoadManufacturingInfo(unit, serial.InnerText);
+                }
             }
             try {
                 UnitConfigReader.ReadXmlAndSetUnitProperties(doc, unit);
@@ -1407,6 +1422,7 @@ namespace Cal6320WinApp {
             });
             DisplayUnitConfiguration();
             DisplayUnitCircuitsInfo();
+            DisplayManufacturingInfo();
         }
 
         // sends the window's configuration to the connected unit, one setting a command
@@ -1459,6 +1475,7 @@ namespace Cal6320WinApp {
             } finally {
                 communication.Close();
             }
+            SaveManufacturingInfo();
             if (errors.Count > 0) {
                 SysDialog.Error(this, "The unit at " + ip + " refused:\n" + string.Join("\n", errors));
             } else {

@@ -40,6 +40,8 @@ namespace Cal6320WinApp
                     specs.Add(new FenreriaUnitSpec6X12(skin.SfgModel, type, skin, skin.Sfg2));
                 return false;
             });
+            // The shipping (factory default) template of each model, in Templates beside the program.
+            specs.ForEach(s => s.setShippingTemplate("Shipping-" + s.getModelName() + ".xml"));
             return specs;
         }
 

@@ -64,8 +64,15 @@ namespace Cal6320WinApp.Tests
             return FormAccess.Get<TextBox>(form, name);
         }
 
-        static void TypeNumbers(Form form, string revision)
+        static string LoadShippingTemplate(Cal6320WinApp form)
         {
+            return FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "ButtonLoadShippingTemplate_Click"));
+        }
+
+        // the numbers, on a unit whose configuration (the shipping template's) can be saved
+        static void TypeNumbers(Cal6320WinApp form, string revision)
+        {
+            Assert.Equal("", LoadShippingTemplate(form));
             Box(form, "txtMarketRevision").Text = revision;
             Box(form, "txtMechanicalSerial").Text = "M-0001";
             Box(form, "txtMainSerial").Text = "A-0002";
@@ -80,6 +87,12 @@ namespace Cal6320WinApp.Tests
             Assert.Equal("500-010-09", Box(form, "txtDaughterPart").Text);
         }
 
+        // Unit > Save to the file, or Open of it; returns the message boxes' texts
+        static string SaveOrOpen(Cal6320WinApp form, string method, string file)
+        {
+            return FormAccess.AnsweringMessageBoxes(() => FormAccess.Call(form, method, file, false));
+        }
+
         static bool WarningShown(Form form)
         {
             var tabs = FormAccess.Get<TabControl>(form, "UnitInformationTabControl");
@@ -88,9 +101,10 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
-        public void NumbersTypedForAUnitAreSavedInTheDatabaseAndComeBackWhenItIsConnectedAgain()
+        public void NumbersTypedForAUnitAreSavedInTheDatabaseAndComeBackWhenItIsConnectedOrOpenedAgain()
         {
             ManufacturingDatabase.Forget(Serial);
+            string saved = Path.GetTempFileName();
             using (var form = UnitConnectionTests.NewMainForm())
             {
                 Assert.False(WarningShown(form));
@@ -104,7 +118,7 @@ namespace Cal6320WinApp.Tests
                 Assert.Equal(Serial, Box(form, "txtMarketSerial").Text);
 
                 TypeNumbers(form, "B.31");
-                form.SaveManufacturingInfo();
+                Assert.Equal("", SaveOrOpen(form, "SaveConfiguration", saved));
             }
 
             DataRow unit = ManufacturingDatabase.Select("SELECT * FROM Unit WHERE UnitSerialNumber = ?", Serial).Rows[0];
@@ -120,6 +134,12 @@ namespace Cal6320WinApp.Tests
                 // the unit's customer (4), read through CustomerLibrary
                 Assert.Equal("Ottawa", form.UnitInfo.ConfigurationInfo.Customer.City.CityName);
             }
+            using (var form = UnitConnectionTests.NewMainForm())
+            {
+                Assert.Equal("", SaveOrOpen(form, "OpenConfiguration", saved));
+                AssertNumbersShown(form, "B.31");
+            }
+            File.Delete(saved);
         }
 
         [Fact]
@@ -127,6 +147,7 @@ namespace Cal6320WinApp.Tests
         {
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manufacturing", Serial + ".xml");
             File.Delete(file);
+            string saved = Path.GetTempFileName();
             ManufacturingDatabase.Setup("stop");
             try
             {
@@ -135,7 +156,7 @@ namespace Cal6320WinApp.Tests
                     Assert.True(WarningShown(form));
                     UnitConnectionTests.Connect(form, "127.0.0.2");
                     TypeNumbers(form, "B.32");
-                    form.SaveManufacturingInfo();
+                    Assert.Equal("", SaveOrOpen(form, "SaveConfiguration", saved));
                 }
                 Assert.Contains("<serial_number>A-0002</serial_number>", File.ReadAllText(file));
 
@@ -149,6 +170,23 @@ namespace Cal6320WinApp.Tests
             {
                 ManufacturingDatabase.Setup("");
                 File.Delete(file);
+                File.Delete(saved);
+            }
+        }
+
+        [Fact]
+        public void LoadShippingTemplateAppliesTheModelsTemplateToTheUnit()
+        {
+            using (var form = UnitConnectionTests.NewMainForm())
+            {
+                UnitConnectionTests.Connect(form, "127.0.0.3");
+                Assert.Equal("", LoadShippingTemplate(form));
+
+                Assert.Equal("Shipping-PH6320.xml", Box(form, "TextBoxTemplateName").Text);
+                Assert.Equal("15", FormAccess.Get<ComboBox>(form, "cbDemandInterval").Text);
+                Assert.Equal(20, form.UnitInfo.CircuitsInfo.Count);
+                Assert.Equal(2, form.UnitInfo.CircuitsInfo[5].Probes.Count);
+                Assert.Equal("0206240002", form.UnitInfo.ConfigurationInfo.SerialNumber);
             }
         }
 
