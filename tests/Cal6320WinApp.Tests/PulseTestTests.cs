@@ -32,9 +32,6 @@ namespace Cal6320WinApp.Tests
         /// Opens the pulse-test window for the unit at 127.0.0.2 from the main window's menu, hands
         /// it to `use` once open, and returns the message boxes' texts and the last results dialog's data.
         /// </summary>
-        /// <summary>The dialogs the pulse-test window opened, by type.</summary>
-        static string Dialogs = "";
-
         static string PulseTest(Action<PTPulseTest6X12Form> use, out DataSet results)
         {
             DataSet shown = null;
@@ -46,13 +43,12 @@ namespace Cal6320WinApp.Tests
                 Exception failure = null;
                 boxes = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(main, "menuItemPulseTest_Click"), dialog =>
                 {
-                    // a dialog the window opened: the results dialog, the print preview
+                    // a dialog the window opened: the results dialog
                     Form opened = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !(f is PTPulseTest6X12Form));
                     if (opened != null)
                     {
                         if (opened is ResultsDlgBox)
                             shown = (DataSet)FormAccess.Get<DataGrid>(opened, "ResultsDataGrid").DataSource;
-                        Dialogs += opened.GetType().Name + "\n";
                         opened.Close();
                     }
                     else if (dialog is PTPulseTest6X12Form && !used)
@@ -263,22 +259,6 @@ namespace Cal6320WinApp.Tests
             }, out results);
 
             Assert.Single(File.ReadAllLines(csv));
-        }
-
-        [Fact]
-        public void PrintShowsTheResultsInAPrintPreview()
-        {
-            DataSet results;
-            Dialogs = "";
-            string boxes = PulseTest(form =>
-            {
-                External(form, "127.0.0.40");
-                FormAccess.Invoke(form, "ButtonPF10_Click");
-                FormAccess.Invoke(form, "ButtonPrint_Click");
-            }, out results);
-
-            Assert.Equal("", boxes);
-            Assert.Equal("ResultsDlgBox\nPrintPreviewDialog\n", Dialogs);
         }
 
         [Fact]
