@@ -16,6 +16,8 @@ sed -i 's|key="DiscoveryBroadcast" value="[^"]*"|key="DiscoveryBroadcast" value=
 # What the program tells the Fluke (GPIB stand-in) goes to Fluke.log; the units measure it as their line.
 export NI4882_LOG=$PWD/Fluke.log
 rm -f "$NI4882_LOG"
+# The Windows tools that the 9320 search runs (ping, arp -a) are stand-ins that know the stand-in's units.
+export PATH="$PWD/stubs/WindowsTools:$PATH" POWERHAWK_UNITS="$PWD/stubs/PowerHawkUnit/units.xml"
 mono stubs/PowerHawkUnit/bin/Debug/PowerHawkUnit.exe stubs/PowerHawkUnit/units.xml > PowerHawkUnit.log 2>&1 &
 standin=$!
 # The 6X12 Production tab's serial port: a pseudo-terminal that the COM port list shows as

@@ -63,6 +63,12 @@ namespace Cal6320WinApp
 
             this.badgeSupportByBuild = null;
 
+            // Pulse-test limits in percent (active, reactive, apparent) per power factor
+            setFactoryPulseTestLimit(PowerFactorType.PF1, 0.5f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF0_5Leading, 0.6f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF0_866Leading, 0.6f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF0_5Lagging, 0.6f, 1.0f, 1.0f);
+            setFactoryPulseTestLimit(PowerFactorType.PF0Reactive, 1.0f, 1.0f, 1.0f);
         }
 
         /**

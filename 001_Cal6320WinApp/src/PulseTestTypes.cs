@@ -26,17 +26,27 @@ namespace Cal6320WinApp
     }
 
     /// <summary>
-    /// A power factor a pulse test runs at, as the phase angle of the Fluke's current.
+    /// A power factor a pulse test runs at: its name, its value, and the phase angle of the Fluke's
+    /// current.
     /// </summary>
     public class PTPowerFactor
     {
+        private PowerFactorType type;
+        private string name;
+        private float powerFactor;
         private float phaseAngle;
 
-        public PTPowerFactor(float phaseAngle)
+        public PTPowerFactor(PowerFactorType type, string name, float powerFactor, float phaseAngle)
         {
+            this.type = type;
+            this.name = name;
+            this.powerFactor = powerFactor;
             this.phaseAngle = phaseAngle;
         }
 
+        public PowerFactorType getType() { return type; }
+        public string getName() { return name; }
+        public float getPowerFactor() { return powerFactor; }
         public float getPhaseAngle() { return phaseAngle; }
     }
 
@@ -64,13 +74,17 @@ namespace Cal6320WinApp
         }
 
         public void setEnabled(bool f) { enabled = f; }
+        public string getName() { return name; }
         public PTEnergyTypeEnum getType() { return type; }
         public string getFlukeSetting() { return flukeSetting; }
     }
 
     public enum PTCoilPosition
     {
-        NONE
+        NONE,
+        INNER,
+        MIDDLE,
+        OUTER
     }
 
     /// <summary>
@@ -79,12 +93,25 @@ namespace Cal6320WinApp
     public class PTPulseTestMeterGroup
     {
         private bool isReliable;
+        private System.Collections.ArrayList meters = new System.Collections.ArrayList();
 
         /// <summary>Results are judged per coil position.</summary>
         public bool SplitResults { get; set; }
         public PTCoilPosition CoilPos { get; set; }
 
         public void setIsReliable(bool reliable) { isReliable = reliable; }
+        public bool getIsReliable() { return isReliable; }
+        public PTCoilPosition getCoilPosition() { return CoilPos; }
+
+        /// <summary>The group's meters (PTMeterPoint).</summary>
+        public System.Collections.ArrayList getMeters() { return meters; }
+        public void addMeter(PTMeterPoint meter) { meters.Add(meter); }
+
+        public void resetTestResults()
+        {
+            foreach (PTMeterPoint meter in meters)
+                meter.resetTestResults();
+        }
     }
 
     public enum PulseTestEventType
