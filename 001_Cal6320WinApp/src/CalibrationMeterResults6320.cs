@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Common;
 using Cal6320WinApp;
 using System.Data.Odbc;
 using System.Data.OleDb;
 using Npgsql;
 using System.ComponentModel.DataAnnotations;
-using Cal6320WinApp.Data.Repository;
 
 namespace Cal6320WinApp
 {
