@@ -824,6 +824,19 @@ namespace Cal6320WinApp {
             }
         }
 
+        // opens the port-23 channel to the window's unit as Xaction; the caller closes the returned
+        // connection. Null, once the operator is told, when the unit can't be reached.
+        private Communications OpenUnitChannel() {
+            string ip = UnitInfo.ConfigurationInfo.IPAddress;
+            Communications communication = new Communications(ip, UnitInfoGrabber.TELNET_PORT);
+            if (string.IsNullOrEmpty(ip) || !communication.Open()) {
+                SysDialog.Error(this, "Could not connect to the unit at " + ip + ".");
+                return null;
+            }
+            Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
+            return communication;
+        }
+
         // runs the commands on the connected unit over its port-23 channel and returns its replies;
         // null, once the operator is told why, when there is no unit to reach
         List<string> ExecuteOnUnit(IEnumerable<string> commands) {
@@ -832,13 +845,11 @@ namespace Cal6320WinApp {
                 SysDialog.Error(this, "No unit is connected.");
                 return null;
             }
-            Communications communication = new Communications(address, UnitInfoGrabber.TELNET_PORT);
-            if (!communication.Open()) {
-                SysDialog.Error(this, "Could not connect to the unit at " + address + ".");
+            Communications communication = OpenUnitChannel();
+            if (communication == null) {
                 return null;
             }
             try {
-                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                 return commands.Select(command => Xaction.Execute(command)).ToList();
             } catch (Exception ex) {
                 log.Error("Commands to " + address, ex);
@@ -1366,13 +1377,11 @@ namespace Cal6320WinApp {
                 SysDialog.Error(this, step + ": no unit is connected (Unit > List... or Unit > Connect...).");
                 return false;
             }
-            Communications communication = new Communications(ip, UnitInfoGrabber.TELNET_PORT);
-            if (!communication.Open()) {
-                SysDialog.Error(this, "Could not connect to the unit at " + ip + ".");
+            Communications communication = OpenUnitChannel();
+            if (communication == null) {
                 return false;
             }
             try {
-                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                 foreach (string command in commands) {
                     string reply = Xaction.Execute(command);
                     FWTextBoxResults.AppendText(command + " -> " + reply + Environment.NewLine);
@@ -1488,9 +1497,8 @@ namespace Cal6320WinApp {
                 SysDialog.Error(this, "Connect to a unit first (Unit > List... or Connect...).");
                 return;
             }
-            Communications communication = new Communications(cfg.IPAddress, UnitInfoGrabber.TELNET_PORT);
-            if (!communication.Open()) {
-                SysDialog.Error(this, "Could not connect to the unit at " + cfg.IPAddress + ".");
+            Communications communication = OpenUnitChannel();
+            if (communication == null) {
                 return;
             }
             // board, primary and secondary address of the Fluke
@@ -1498,7 +1506,6 @@ namespace Cal6320WinApp {
             CalibrationRun run;
             Cursor.Current = Cursors.WaitCursor;
             try {
-                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                 run = new CalibrationRun(UnitInfo, Xaction, new GPIB(fluke[0], fluke[1], fluke[2]));
                 run.Run();
             } catch (Exception ex) {
@@ -1584,12 +1591,9 @@ namespace Cal6320WinApp {
             LabelProgSwitchWarning.Visible = !cfg.ProgSwitchStatus;
 
             if (loadConfig) {
-                Communications communication = new Communications(cfg.IPAddress, UnitInfoGrabber.TELNET_PORT);
-                if (!communication.Open()) {
-                    SysDialog.Error(this, "Could not connect to the unit at " + cfg.IPAddress + ".");
-                } else {
+                Communications communication = OpenUnitChannel();
+                if (communication != null) {
                     try {
-                        Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                         ReadUnitConfiguration();
                         // A 6X family unit's circuits are those of its model's configuration, and a
                         // 3350's are its probes.
@@ -1840,14 +1844,12 @@ namespace Cal6320WinApp {
                 return;
             }
             string ip = UnitInfo.ConfigurationInfo.IPAddress;
-            Communications communication = new Communications(ip, UnitInfoGrabber.TELNET_PORT);
-            if (string.IsNullOrEmpty(ip) || !communication.Open()) {
-                SysDialog.Error(this, "Could not connect to the unit at " + ip + ".");
+            Communications communication = OpenUnitChannel();
+            if (communication == null) {
                 return;
             }
             var errors = new List<string>();
             try {
-                Xaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                 if (GetXactionResult("Read_Prog_Switch") != "Prog On") {
                     SysDialog.Error(this, LabelProgSwitchWarning.Text);
                     return;
