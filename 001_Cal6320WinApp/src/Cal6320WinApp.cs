@@ -1360,13 +1360,16 @@ namespace Cal6320WinApp {
             }
             // the skin command file: the unit's model number under the skin, its web banner prefix, then the model's own commands
             FenreriaUnitSpec spec = UnitInfo.UnitSpec;
+            string modelNumber = skin.ModelName + "-" + spec.getCurrentMeterConfig().getName();
             MemoryStream file = new MemoryStream();
             using (StreamWriter skinFile = new StreamWriter(file)) {
-                skinFile.WriteLine("<ModelNum>{0}-{1}</ModelNum>", skin.ModelName, spec.getCurrentMeterConfig().getName());
+                skinFile.WriteLine("<ModelNum>{0}</ModelNum>", modelNumber);
                 skinFile.WriteLine("<ModelPrefix>{0}</ModelPrefix>", skin.ModelNamePrefix);
                 spec.addSkinningCommands(skinFile);
             }
-            SendToUnit("Skin It", Encoding.ASCII.GetString(file.ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            if (SendToUnit("Skin It", Encoding.ASCII.GetString(file.ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))) {
+                UnitInfo.ConfigurationInfo.ModelNumber = modelNumber;
+            }
         }
 
         // sends the command lines to the connected unit, each reply shown in the results box;
@@ -2110,13 +2113,14 @@ namespace Cal6320WinApp {
             }
         }
 
-        // sets the connected unit's meter configuration to its model's default
+        // sets the connected unit's meter configuration to its model's default, keeping its (skinned) model
         private void UpdateMeterDefaultsBtn_Click(object sender, EventArgs e) {
             FWTextBoxResults.Clear();
             FenreriaUnitSpec spec = UnitInfo.UnitSpec;
             FenreriaMeterConfiguration config = spec.SetConfigurationWithString(spec.getDefaultMeterConfig().getName());
-            if (SendToUnit("Update Defaults", new[] { "<ModelNum>" + config.getNameWithModel() + "</ModelNum>" })) {
-                UnitInfo.ConfigurationInfo.ModelNumber = config.getNameWithModel();
+            string modelNumber = UnitInfo.ConfigurationInfo.ModelNumber.Replace(FenreriaUnitManager.ConfigFromString(UnitInfo.ConfigurationInfo.ModelNumber), config.getName());
+            if (SendToUnit("Update Defaults", new[] { "<ModelNum>" + modelNumber + "</ModelNum>" })) {
+                UnitInfo.ConfigurationInfo.ModelNumber = modelNumber;
                 SetWithoutTriggering(cbModelNumber, (con) => spec.setSelectedModelNumberIndex(UnitInfo, cbModelNumber));
             }
         }

@@ -303,14 +303,17 @@ namespace Cal6320WinApp
                             catch (TFtpLastTransferUnknown ex)
                             {
                                 this.sendEvent(new FirmwareEvent(FirmwareEventType.PROGRESS, "\n    Backup firmware image transfer FAILED on last packet: " + ex.Message + "\n\n"));
+                                errorG = ex.Message;
                             }
                             catch (TFtpException ex)
                             {
                                 this.sendEvent(new FirmwareEvent(FirmwareEventType.PROGRESS, "\n    Backup firmware image transfer FAILED: " + ex.Message + "\n\n"));
+                                errorG = ex.Message;
                             }
                             catch (Exception ex)
                             {
                                 this.sendEvent(new FirmwareEvent(FirmwareEventType.PROGRESS, "\n    Backup firmware image transfer FAILED: " + ex.Message + "\n\n"));
+                                errorG = ex.Message;
                             }
                         }   // end of doing things with file stream FS
                         feedbackTimer.Stop();

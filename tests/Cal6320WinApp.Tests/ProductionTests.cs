@@ -127,7 +127,7 @@ namespace Cal6320WinApp.Tests
         static void SendBackupLoad(Cal6320WinApp form)
         {
             Click(form, "FWButtonSendBackupLoad_Click");
-            for (DateTime until = DateTime.Now.AddSeconds(30); !Results(form).Contains("Software download completed") && DateTime.Now < until; )
+            for (DateTime until = DateTime.Now.AddSeconds(30); !Results(form).Contains("Software download ") && DateTime.Now < until; )
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
@@ -162,6 +162,7 @@ namespace Cal6320WinApp.Tests
                 SendBackupLoad(form);
 
                 Assert.Contains("Backup firmware image transfer FAILED", Results(form));
+                Assert.EndsWith("Software download failed.", Results(form));
             }
         }
 
@@ -205,19 +206,23 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
-        public void UpdateDefaultsSetsTheConnectedUnitToItsModelsDefaultConfiguration()
+        public void UpdateDefaultsAfterSkinItSetsTheSkinnedModelsDefaultConfiguration()
         {
             using (var form = UnitConnectionTests.NewMainForm())
             {
                 UnitConnectionTests.Connect(form, "127.0.0.5");
                 Assert.Equal("6312-230V-1P-12", form.UnitInfo.ConfigurationInfo.ModelNumber);
+                Get<ComboBox>(form, "FWComboBoxSFG").SelectedItem = "PH6412_V120";
+                Get<ComboBox>(form, "SkinCombo").SelectedIndex = 0;
+                Get<ComboBox>(form, "FWComboBoxSkin").SelectedItem = "6412-120V";
+                Assert.Equal("", Click(form, "FWButtonSkinIt_Click"));
+                Assert.Contains("<ModelNum>6412-120V-1P-12</ModelNum>", Results(form));
 
                 Click(form, "UpdateMeterDefaultsBtn_Click");
 
-                Assert.EndsWith("Update Defaults complete.\n", Results(form));
-                Assert.StartsWith("6312-230V-3P-08", Get<ComboBox>(form, "cbModelNumber").Text);
+                Assert.Equal("<ModelNum>6412-120V-3P-08</ModelNum> -> ModelNum,0,1,6412-120V-3P-08\nUpdate Defaults complete.\n", Results(form));
                 UnitConnectionTests.Connect(form, "127.0.0.5");
-                Assert.Equal("6312-230V-3P-08", form.UnitInfo.ConfigurationInfo.ModelNumber);
+                Assert.Equal("6412-120V-3P-08", form.UnitInfo.ConfigurationInfo.ModelNumber);
             }
         }
     }
