@@ -153,6 +153,11 @@ namespace Cal6320WinApp
                 sink.Failed("The Fluke has no setting for apparent energy; choose Active, Reactive or All.");
                 return false;
             }
+            if (pfs.Length == 0)
+            {
+                sink.Failed("Check at least one power factor.");
+                return false;
+            }
             GPIB fluke = OpenFluke(setup);
             if (setup.MeterType == ReferenceMeterType.FLUKE && fluke == null)
                 return false;

@@ -146,6 +146,25 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void RunCheckedWithNoPowerFactorCheckedStopsAndStoresNothing()
+        {
+            const string sql = "SELECT * FROM PulseTestParameters WHERE UnitSerialNumber = ?";
+            int before = ManufacturingDatabase.Select(sql, "0206240001").Rows.Count;
+            DataSet results;
+            string boxes = PulseTest(form =>
+            {
+                External(form, "127.0.0.40");
+                foreach (CheckBox box in FormAccess.Get<CheckBox[]>(form, "pfCheckBoxes"))
+                    box.Checked = false;
+                FormAccess.Invoke(form, "ButtonPFALL_Click");
+            }, out results);
+
+            Assert.Contains("Check at least one power factor.", boxes);
+            Assert.Null(results);
+            Assert.Equal(before, ManufacturingDatabase.Select(sql, "0206240001").Rows.Count);
+        }
+
+        [Fact]
         public void AMeterOutsideThePowerFactorsLimitFailsTheRun()
         {
             string shown = null;
