@@ -1881,8 +1881,11 @@ namespace Cal6320WinApp {
                         send("<P" + number + "_Phase>" + Math.Max(0, PhaseSequence.IndexOf(probe == null ? "A" : probe.Phase)) + "</P" + number + "_Phase>");
                         send("<P" + number + "_Current>" + (probe == null ? 0 : probe.Current) + "</P" + number + "_Current>");
                     }
+                    int dial = UnitInfo.Is6XFamily ? meter.WattHoursDelivered : meter.Counter;
                     if (UnitInfo.ResetMeterCounters) {
                         send("<Counter>0</Counter>");
+                    } else if (dial != -1) {
+                        send("<Counter>" + dial + "</Counter>");
                     }
                 }
                 if (UnitInfo.SendTime) {

@@ -176,6 +176,28 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void SendCarriesAnEditedDialReadingToItsCircuitAndLeavesAnUntouchedOne()
+        {
+            using (var form = NewFormOn("MeterPoints"))
+            {
+                UnitConnectionTests.Connect(form, "127.0.0.2");
+                TreeView meters = Meters(form);
+                Func<int, string> counter = (n) => AskUnit("127.0.0.2", "<Circuit><Number>" + ((Meter)meters.Nodes[n].Tag).Number + "</Number></Circuit>", "<Counter>?</Counter>")[1];
+                string untouched = counter(2);
+                meters.SelectedNode = meters.Nodes[0];
+                Get<TextBox>(form, "txtDeliveredDial").Text = "1234.5";
+                Get<ComboBox>(form, "cbDemandInterval").SelectedIndex = 0;
+                Get<TextBox>(form, "CurrentUtilityPasswordBox").Text = "password";
+
+                string shown = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "SendMenuItem_Click"));
+
+                Assert.Contains("The configuration was sent to the unit at 127.0.0.2.", shown);
+                Assert.Equal("Counter,0,1,1234500", counter(0));
+                Assert.Equal(untouched, counter(2));
+            }
+        }
+
+        [Fact]
         public void SendPCTimeSetsTheUnitsClockAndNeedsAUnit()
         {
             using (var form = NewFormOn("MeterPoints"))
