@@ -288,13 +288,21 @@ namespace Cal6320WinApp
             return true;
         }
 
-        private bool Store()
+        /// <summary>Stores the run's settings and whether it passed (CalibrationParameters).</summary>
+        private bool StoreParameters(string serial)
         {
-            string serial = unit.ConfigurationInfo.SerialNumber;
             DBCalibrationParameters parameters = new DBCalibrationParameters(serial, LastUpdated, Passed, settings.Voltage, settings.Current,
                 settings.Current2, settings.ImpulseWattHour, settings.LINCYC, settings.LINCYC2);
             if (!parameters.Insert())
                 return Stop("The run could not be stored: " + parameters.Msg);
+            return true;
+        }
+
+        private bool Store()
+        {
+            string serial = unit.ConfigurationInfo.SerialNumber;
+            if (!StoreParameters(serial))
+                return false;
             DBCalibrationResults results = new DBCalibrationResults(serial, LastUpdated);
             DBRmsAndApparentPowerCalibrationResults rms = new DBRmsAndApparentPowerCalibrationResults(serial, LastUpdated);
             foreach (DictionaryEntry e in Meters.List)
@@ -354,10 +362,8 @@ namespace Cal6320WinApp
         private bool Store6X12()
         {
             string serial = unit.ConfigurationInfo.SerialNumber;
-            DBCalibrationParameters parameters = new DBCalibrationParameters(serial, LastUpdated, Passed, settings.Voltage, settings.Current,
-                settings.Current2, settings.ImpulseWattHour, settings.LINCYC, settings.LINCYC2);
-            if (!parameters.Insert())
-                return Stop("The run could not be stored: " + parameters.Msg);
+            if (!StoreParameters(serial))
+                return false;
             System.IO.File.WriteAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, serial + ".oif"),
                 Results6X12.getOifFormat(unit, LastUpdated.ToString("yyyy-MM-dd HH:mm:ss")));
             return true;
