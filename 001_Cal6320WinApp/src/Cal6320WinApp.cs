@@ -10,7 +10,6 @@ using System.ComponentModel;
 using System.Configuration;
 using System.Configuration.Install;
 using System.Globalization;
-using System.IO;
 using System.IO.Ports;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -1587,8 +1586,6 @@ namespace Cal6320WinApp {
                 spec.setMayBeCorrupt(true);
             }
 
-            txtUnitIPAddress.Text = cfg.IPAddress;
-            txtUnitMACAddress.Text = cfg.MacAddress;
             txtMarketSerial.Text = cfg.SerialNumber;
             StatusBarModelInfo.Text = string.Format("{0}  Serial: {1}  Firmware: {2}  Build: {3}", cfg.ModelNumber, cfg.SerialNumber, cfg.FirmwareVersion, cfg.BuildNumber);
             LabelProgSwitchWarning.Visible = !cfg.ProgSwitchStatus;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
+using Cal6320WinApp.Utility;
 
 namespace Cal6320WinApp
 {
@@ -46,9 +47,7 @@ namespace Cal6320WinApp
             settings = unit.UnitSpec.getCalSettings();
             type = unit.UnitSpec.TypeOfUnit;
             Meters = new CalibrationsTable();
-            // The database keeps times to the second.
-            DateTime now = DateTime.Now;
-            LastUpdated = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
+            LastUpdated = Var.ToWholeSecond(DateTime.Now);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Cal6320WinApp.Utility;
 using log4net;
 
 namespace Cal6320WinApp
@@ -165,7 +166,7 @@ namespace Cal6320WinApp
             cancelRequested = false;
             sink.Running(true);
             // Stored to the second, so that its result rows match it.
-            DateTime when = new DateTime(DateTime.Now.Ticks - DateTime.Now.Ticks % TimeSpan.TicksPerSecond);
+            DateTime when = Var.ToWholeSecond(DateTime.Now);
             List<PTResultRow> rows = new List<PTResultRow>();
             bool passed = true;
             try

@@ -9,6 +9,14 @@ namespace Cal6320WinApp.Utility
     public static class Var
     {
         /// <summary>
+        /// The time cut to the whole second, as the database keeps a run's time.
+        /// </summary>
+        public static DateTime ToWholeSecond(DateTime time)
+        {
+            return time.AddTicks(-(time.Ticks % TimeSpan.TicksPerSecond));
+        }
+
+        /// <summary>
         /// Largest selected value among items whose value passes condition. Returns default(U) when
         /// items is empty or nothing passes, so with no match the result is indistinguishable from
         /// a real default value.
