@@ -56,9 +56,9 @@ namespace Cal6320WinApp
 		private System.Windows.Forms.RadioButton rbPassed;
 		private string SqlEnding;
 		/// <summary>
-		/// Set to ", PowerFactor" only by the pulse branch of Show Results. It widens the "latest
-		/// LastUpdated per unit" subquery so each power factor keeps its own latest row. It stays
-		/// empty until Show Results has run once.
+		/// Set to ", PowerFactor" when pulse results are chosen, and by the pulse branch of Show
+		/// Results. It widens the "latest LastUpdated per unit" subquery so each power factor keeps
+		/// its own latest row; export uses it too.
 		/// </summary>
 		private string OtherColumn;
 		private bool UnitSelected;
@@ -931,7 +931,8 @@ namespace Cal6320WinApp
 		private void StatisticalOverviewDlgBox_Load(object sender, System.EventArgs e)
 		{
 			//load week and year combobox
-			string[] weeks = new string[52];
+			// 53 weeks, as DefaultDate gives week 53 on the last day or two of a year.
+			string[] weeks = new string[53];
 			for(int m=0;m<weeks.Length;m++)
 			{
 				weeks[m] = string.Format("{0:0#}",(m+1));
@@ -1187,12 +1188,13 @@ namespace Cal6320WinApp
 		}
 
 		/// <summary>
-		/// Any manual change to the coefficient list means "Clear All" no longer describes the
-		/// state.
+		/// Any manual change to the coefficient list means neither "Clear All" nor "Select All"
+		/// describes the state any more.
 		/// </summary>
 		private void clbResults_ItemCheck(object sender, ItemCheckEventArgs e)
 		{
 			if(rbClearAll.Checked) rbClearAll.Checked = false;
+			if(rbSelectAll.Checked) rbSelectAll.Checked = false;
 		}
 
 		/// <summary>
@@ -1209,6 +1211,7 @@ namespace Cal6320WinApp
 				ParametersTable = "CalibrationParameters";
 				SqlEnd=" Group By MeterNumber";
 				Parameters="";
+				OtherColumn="";
 				PopulateUnitsListBox();
 			}
 		}
@@ -1227,6 +1230,7 @@ namespace Cal6320WinApp
 				ParametersTable = "PulseTestParameters";
 				SqlEnd=" Group By PowerFactor, MeterNumber, MeterConstant";
 				Parameters="PowerFactor, MeterConstant, ";
+				OtherColumn=", PowerFactor";
 				PopulateUnitsListBox();
 			}
 		}
@@ -1284,9 +1288,9 @@ namespace Cal6320WinApp
 
 		/// <summary>
 		/// Opens per-meter values for the clicked column. It works only for range queries, because
-		/// a single unit gives nothing to break down. Headers are read from gEx0, which is valid
-		/// because every grid in one run shares the same columns. An unknown header throws, and the
-		/// callers swallow that.
+		/// a single unit gives nothing to break down. Column names are read from gEx0, which is valid
+		/// because every grid in one run shares the same columns. They are looked up by mapping name,
+		/// as FormatColumns relabels some headers. An unknown column throws, and the callers swallow that.
 		/// </summary>
 		private void MetersDisplay(GridExSource.DataGridHeaderEventArgs e, int dataGridIndex)
 		{
@@ -1294,7 +1298,7 @@ namespace Cal6320WinApp
 			{
 
 				DataGridTableStyle ts = gEx0.TableStyles[0];
-				string headerBeforeClick = ts.GridColumnStyles[e.Column].HeaderText;
+				string headerBeforeClick = ts.GridColumnStyles[e.Column].MappingName;
 				string headerAfterClick = Headers[headerBeforeClick].ToString();
 				string sqlString="";
 				

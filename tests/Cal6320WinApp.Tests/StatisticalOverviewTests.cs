@@ -15,7 +15,7 @@ namespace Cal6320WinApp.Tests
     /// </summary>
     public class StatisticsRows : IDisposable
     {
-        static readonly string[] Serials = { "0206100001", "0206100002", "0206100004", "0106100003" };
+        static readonly string[] Serials = { "0206100001", "0206100002", "0206100004", "0106100003", "0206100005" };
 
         static void Run(string sql, params object[] values)
         {
@@ -46,6 +46,11 @@ namespace Cal6320WinApp.Tests
                         u[0], meter, at, (double)u[2 + meter] / 10);
                 }
             }
+            // unit 5's meter 0 was pulse tested at power factor 1, then at 0.5 in a later run
+            Run("INSERT INTO PulseTestParameters (UnitSerialNumber, LastUpdated, Passed) VALUES ('0206100005', ?, 1)", new DateTime(2010, 2, 10, 9, 30, 0));
+            foreach (var r in new[] { new object[] { 0, 1.0, 0.1 }, new object[] { 30, 0.5, 0.2 } })
+                Run("INSERT INTO PulseTestResults (UnitSerialNumber, MeterNumber, LastUpdated, MeterConstant, PowerFactor, PercentageError) VALUES ('0206100005', 0, ?, 1, ?, ?)",
+                    new DateTime(2010, 2, 10, 9, (int)r[0], 0), r[1], r[2]);
         }
 
         public void Dispose()
@@ -100,6 +105,42 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void ShowResultsGivesOnlyTheCheckedCoefficients()
+        {
+            using (var dlg = OpenOnWeek0610())
+            {
+                // Select All is on at the start; all but W_Scale unchecked
+                CheckedListBox coefficients = FormAccess.Get<CheckedListBox>(dlg, "clbCalibrationResults");
+                for (int m = 0; m < coefficients.Items.Count; m++)
+                    if (m != 1) coefficients.SetItemChecked(m, false);
+
+                Assert.Equal("", FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(dlg, "btnShowResults_Click")));
+                Assert.Equal(new[] { "*", "WScale" },
+                    ((DataTable)FormAccess.Get<DataGrid>(dlg, "gEx0").DataSource).Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            }
+        }
+
+        [Fact]
+        public void AClickOnThePercentageErrorHeaderOpensItsValuesPerMeter()
+        {
+            using (var dlg = OpenOnWeek0610())
+            {
+                FormAccess.Get<RadioButton>(dlg, "rbPulseTestingResults").Checked = true;
+                Assert.Equal("", FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(dlg, "btnShowResults_Click")));
+
+                // the grid shows the column relabelled "Percentage Error"
+                string opened = null;
+                MethodInfo click = dlg.GetType().GetMethod("gEx0_HeaderClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+                FormAccess.AnsweringMessageBoxes(() => click.Invoke(dlg, new object[] { new GridExSource.DataGridHeaderEventArgs(1) }), meters =>
+                {
+                    opened = meters.Text;
+                    meters.Close();
+                });
+                Assert.Equal("PercentageError", opened);
+            }
+        }
+
+        [Fact]
         public void ExportWritesThePulseResultsOfTheListedUnits()
         {
             using (var dlg = OpenOnWeek0610())
@@ -120,7 +161,8 @@ namespace Cal6320WinApp.Tests
 
                 string[] lines = File.ReadAllLines(csv).Where(l => l != "").ToArray();
                 Assert.Equal("UnitSerialNumber,MeterNumber,LastUpdated,PowerFactor,PercentageError", lines[0]);
-                Assert.Equal(new[] { "0206100001,0,1,0.15", "0206100001,1,1,0.2", "0206100004,0,1,0.25", "0206100004,1,1,0.3" },
+                Assert.Equal(new[] { "0206100001,0,1,0.15", "0206100001,1,1,0.2", "0206100004,0,1,0.25", "0206100004,1,1,0.3",
+                                     "0206100005,0,0.5,0.2", "0206100005,0,1,0.1" },
                     lines.Skip(1).Select(l => l.Split(',')).Select(f => string.Join(",", f[0], f[1], f[3], f[4])).OrderBy(l => l));
             }
         }
