@@ -137,7 +137,7 @@ namespace Cal6320WinApp
             if (!model.Name.Contains("6320"))
             {
                 // remove all other meter/wiring points not in varset
-                for (int i = rightCount + 1; i < leftPanelLabels.Count; i++)
+                for (int i = rightCount + 1; i <= leftPanelLabels.Count; i++)
                 {
                     ((Label)leftPanelLabels[i]).Visible = false;
                     ((Label)rightPanelLabels[i]).Visible = false;

@@ -281,6 +281,30 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void TheMeterDisplayOfAModelOtherThanA6320HidesEveryRowItsMetersDoNotUse()
+        {
+            Label[,] rows = new Label[51, 4];
+            var display = new PTUnitMeterDisplay(new Panel(), new Panel(), new Panel(), new Label(), new Label());
+            for (int i = 1; i <= 50; i++)
+            {
+                for (int k = 0; k < 4; k++) rows[i, k] = new Label();
+                display.addLeftRight(i, rows[i, 0], rows[i, 1]);
+                display.addLeftRightWire(i, rows[i, 2], rows[i, 3]);
+            }
+            PTMeterPoint meter = new PTMeterPoint(1, "Meter 1");
+            meter.getCTList().Add(new PTCurrentTransformer(1, "CT 1", PTCoilPosition.NONE, false, WIRE.BLACK, WIRE.WHITE));
+            PTModelSpec model = new PTModelSpec("6X12");
+            model.Meters.Add(1, meter);
+
+            display.configure(model);
+
+            Assert.True(rows[1, 0].Visible && rows[1, 3].Visible);
+            for (int i = 2; i <= 50; i++)
+                for (int k = 0; k < 4; k++)
+                    Assert.False(rows[i, k].Visible, "row " + i);
+        }
+
+        [Fact]
         public void AFlukeOnAGpibBoardThatIsNotThereStopsTheRun()
         {
             DataSet results;
