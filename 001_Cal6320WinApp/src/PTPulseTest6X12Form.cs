@@ -538,7 +538,7 @@ namespace Cal6320WinApp
             AppSettingData.SetPTWindowState(WindowState);
 
             // Save form size
-            AppSettingData.setPTFormSize(Size);
+            AppSettingData.setPTFormSize(WindowState == FormWindowState.Minimized ? RestoreBounds.Size : Size);
         }
 
         // Close
