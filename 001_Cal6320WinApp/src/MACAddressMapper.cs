@@ -57,14 +57,17 @@ namespace Cal6320WinApp
                     i++;
 					str = sr.ReadLine();
 					// Upper-casing and turning '-' into ':' makes MACs look like
-					// "AA:BB:CC:DD:EE:FF". Any failure, such as a short line, ends parsing for all
-					// remaining lines.
+					// "AA:BB:CC:DD:EE:FF". A line with no address pair, such as the blank line
+					// before another interface's section, is skipped; any other failure ends parsing
+					// for all remaining lines.
 					str = str.ToUpper();
 					str = str.Replace('-', ':');
 					// The first three lines of "arp -a" output are skipped as header text.
 					if (i > 3)
 					{
 						tokens = getTokens(str);
+						if (tokens.Count < 2)
+							continue;
 						string ipAddress = (string)tokens[0];
 						string macAddress = (string)tokens[1];
 						Console.WriteLine("DEBUG ARP: ip = " + ipAddress + " MAC = " + macAddress + "\r\n");
@@ -76,7 +79,7 @@ namespace Cal6320WinApp
 							unit.macAddress = macAddress;
 						}		
 					}
-				}while (sr.Peek() >= 0);		
+				}while (!sr.EndOfStream);		
 			}
 			catch (System.Exception e)
 			{

@@ -5,8 +5,8 @@ using System.Diagnostics;
 namespace Cal6320WinApp
 {
 	/// <summary>
-	/// Pings one unit with the ping command and reports the result to the discoverer, or raises
-	/// PingOkayEvent when used on its own.
+	/// Pings one unit with the ping command and reports the result to the discoverer, or, when
+	/// used on its own, raises PingOkayEvent if the unit answered.
 	/// </summary>
 	public sealed class Pinger: AsyncOperation
 	{
@@ -83,7 +83,7 @@ namespace Cal6320WinApp
 			
 			if (discoverer != null)
 				discoverer.pingComplete(unit, pingIsOk);
-			else
+			else if (pingIsOk)
 				sendPingOkay(unit);
 		}
 		private void sendPingOkay(DiscoveredUnitInfo r)

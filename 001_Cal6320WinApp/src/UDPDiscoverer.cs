@@ -191,9 +191,9 @@ namespace Cal6320WinApp
 						break;
 					case STATE_DISCOVERYCOMPLETE:
 						ucif = new UnitInfoGrabber(this, discoveredUnits);
+						currentState = STATE_WAITING;
 						ucif.Start();
 						gettingUnitInfo = true;
-						currentState = STATE_WAITING;
 						break;
 					case STATE_INFOCOMPLETE:
 						DebugUtil.basic("STATE_INFOCOMPLETE");
@@ -201,12 +201,12 @@ namespace Cal6320WinApp
 						// discovery ends.
 						if (otherUnits != null && otherUnits.Count > 0 )
 						{
+							currentState = STATE_WAITING;
 							for(int j = 0 ; j < otherUnits.Count ; j++)
 							{
 								Pinger pinger = new Pinger(this, (DiscoveredUnitInfo)otherUnits.GetByIndex(j));
 								pinger.Start();
 							}
-							currentState = STATE_WAITING;
 						}
 						else
 						{
@@ -218,8 +218,8 @@ namespace Cal6320WinApp
 						if (otherUnits != null && otherUnits.Count > 0 )
 						{
 							macMapper = new MACAddressMapper(this, otherUnits);  
-							macMapper.Start();
 							currentState = STATE_WAITING;   
+							macMapper.Start();
 						}
 						else
 						{
@@ -241,19 +241,19 @@ namespace Cal6320WinApp
 						// wait for stuff to happen
 						break;
 					case STATE_DISCOVERYCOMPLETE:
-						// If no units were found, no ping completes and the state stays
-						// STATE_WAITING, so the loop never exits.
+						// If no units were found, nothing is pinged, so mapping is skipped and
+						// discovery ends. The state is set before the pingers start, as they move it on.
+						currentState = discoveredUnits.Count > 0 ? STATE_WAITING : STATE_MAPPINGCOMPLETE;
 						for(int i = 0 ; i < discoveredUnits.Count ; i++)
 						{
 							Pinger pinger = new Pinger(this, (DiscoveredUnitInfo)discoveredUnits.GetByIndex(i));
 							pinger.Start();
 						}
-						currentState = STATE_WAITING;
 						break;
 					case STATE_PINGCOMPLETE :
 						macMapper = new MACAddressMapper(this, discoveredUnits);
-						macMapper.Start();
 						currentState = STATE_WAITING;
+						macMapper.Start();
 						break;
 					case STATE_MAPPINGCOMPLETE:
 						working = false;
@@ -299,14 +299,13 @@ namespace Cal6320WinApp
 		}
 		/// <summary>
 		/// Moves on only after every pinged unit has answered, whether the ping succeeded or not.
-		/// The counter is not synchronized across the Pinger threads.
+		/// The Pinger threads may finish together, so the counter is counted up atomically.
 		/// </summary>
 		public void pingComplete(DiscoveredUnitInfo unit, bool ok)
 		{
 			Console.WriteLine("DEBUG pingComplete " + unit.ipAddress + "  " + ok);
-			pingResponses++;
 			SortedList pingedUnits = powerHawkMode ? otherUnits : discoveredUnits;
-			if (pingResponses == pingedUnits.Count)
+			if (System.Threading.Interlocked.Increment(ref pingResponses) == pingedUnits.Count)
 				currentState = STATE_PINGCOMPLETE;
 		}
 		public void mappingFinished()

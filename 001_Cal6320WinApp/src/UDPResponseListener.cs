@@ -9,7 +9,7 @@ namespace Cal6320WinApp
 {
 	/// <summary>
 	/// Receives discovery replies on the broadcaster's socket until the self-sent STOP datagram
-	/// arrives from STOPMSGPORT.
+	/// arrives from STOPMSGPORT, or a cancel is requested.
 	/// </summary>
 	public sealed class UDPResponseListener: AsyncOperation
 	{
@@ -41,7 +41,7 @@ namespace Cal6320WinApp
 		}
 		private void Listen(UdpClient client, IPEndPoint ep)
 		{
-			while(true)
+			while(!CancelRequested)
 			{
 				if (!CancelRequested)
 				{

@@ -178,11 +178,12 @@ namespace Cal6320WinApp
         /// <summary>
         /// Writes creation details, the meter's marketing and assembly numbers, and every
         /// supplemental product table to an XML file. The file is created fresh and replaces any
-        /// existing one. Failures are logged but not rethrown, so a caller cannot tell whether the
-        /// save worked.
+        /// existing one once the whole document is written. Failures are logged, return false and
+        /// leave an existing file as it was.
         /// </summary>
-        public void SaveManufacturingInfoToFile(string path)
+        public bool SaveManufacturingInfoToFile(string path)
         {
+            bool success = false;
             try
             {
                 string dir = Path.GetDirectoryName(path);
@@ -194,7 +195,7 @@ namespace Cal6320WinApp
                     Directory.CreateDirectory(dir);
                 }
 
-                FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write);
+                MemoryStream fs = new MemoryStream();
                 using (fs)
                 using (XmlTextWriter writer = new XmlTextWriter(fs, Encoding.UTF8))
                 {
@@ -274,6 +275,8 @@ namespace Cal6320WinApp
                     writer.WriteEndDocument();
                     writer.Close();
                 }
+                File.WriteAllBytes(path, fs.ToArray());
+                success = true;
             }
             catch (XmlException xmlEx)
             {
@@ -283,6 +286,7 @@ namespace Cal6320WinApp
             {
                 log.Error("Failed to save manufacturing information due to an exception.", ex);
             }
+            return success;
         }
 
 
@@ -617,7 +621,7 @@ namespace Cal6320WinApp
             {
                 // The 8-byte request is broadcast to port 2000. Replies are then collected with a
                 // one-second timeout, and an empty reply ends the loop.
-                udl.Send(sData, 8, "255.255.255.255", 2000);
+                udl.Send(sData, 8, UDPDiscoveryBroadcaster.BROADCAST, 2000);
                 udl.Timeout = 1000;
 
                 Byte[] rData = new Byte[1024];
@@ -680,13 +684,17 @@ namespace Cal6320WinApp
 
                                 StreamReader myOutput = pingProc.StandardOutput;
                                 // Reads ping output until a line containing "Reply" appears or the
-                                // process exits. A line that does not match does not set
-                                // pingError, so only an exception marks the unit as unreachable.
+                                // process exits. The unit counts as unreachable unless a "Reply"
+                                // line is seen.
+                                pingError = true;
                                 while (!pingProc.HasExited)
                                 {
                                     string output = myOutput.ReadLine();  // Read to 'Reply' test
                                     if (-1 != output.IndexOf("Reply"))     // If found, we received a reply, continue
+                                    {
+                                        pingError = false;
                                         break;
+                                    }
                                 }
                             }
                             catch
@@ -720,11 +728,12 @@ namespace Cal6320WinApp
                                         string output = myOutput.ReadLine();
                                         // Uppercasing the line and turning '-' into ':' makes a
                                         // Windows ARP entry such as 00-1a-2b-... match the colon
-                                        // test below. Any token containing ':' is treated as the
+                                        // test below. Only the entry that starts with the unit's
+                                        // whole address is taken; its token containing ':' is the
                                         // hardware address.
                                         output = output.ToUpper();
                                         output = output.Replace('-', ':');
-                                        if (output.IndexOf(ipAddress) != -1)
+                                        if (output.Trim().StartsWith(ipAddress + " "))
                                         {
                                             string[] array = output.Split(' ');
                                             foreach (string str in array)
@@ -749,7 +758,7 @@ namespace Cal6320WinApp
                                             }
                                             break;
                                         }
-                                    } while (myOutput.Peek() >= 0);
+                                    } while (!myOutput.EndOfStream);
                                 }
                                 catch
                                 {

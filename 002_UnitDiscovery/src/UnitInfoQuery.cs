@@ -315,6 +315,24 @@ namespace UnitDiscovery
                                     read = stream.Read(buffer, 0, 1024);
                                 }
 
+                                // The unit closed the connection without a matching reply: what it
+                                // sent is judged as on a timeout.
+                                if (read == 0)
+                                {
+                                    if (string.IsNullOrEmpty(data))
+                                        continue;
+
+                                    if (UnitCommand.ConnectionLimitExceeded(data))
+                                    {
+                                        this.ConnectionsExceeded = true;
+                                        continue;
+                                    }
+                                    else if (UnitCommand.IsErrorRepy(data))
+                                    {
+                                        this.HasErrorMessages = true;
+                                        continue;
+                                    }
+                                }
                             }
                             catch (IOException iex)
                             {

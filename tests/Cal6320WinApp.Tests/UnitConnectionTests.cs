@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -134,6 +138,27 @@ namespace Cal6320WinApp.Tests
                 Assert.Equal("127.0.0.5", form.UnitInfo.ConfigurationInfo.IPAddress);
             }
         }
+
+        [Fact]
+        public void TheUnitsListTakesEachUnitsOwnArpEntry()
+        {
+            // the ARP table lists 127.0.0.40 (a 9320) before 127.0.0.4
+            Assert.Equal(new[] { "127.0.0.4 00:21:B6:00:00:04" }, Unit.GetUnitsIpAddressesList("PH9999").Cast<string>());
+        }
+
+        [Fact]
+        public void APingerOnItsOwnSaysOkayOnlyForAUnitThatAnswers()
+        {
+            var okay = new List<string>();
+            foreach (string address in new[] { "127.0.0.2", "127.0.0.9" })
+            {
+                var pinger = new Pinger((ISynchronizeInvoke)null, new DiscoveredUnitInfo("6412", address, null));
+                pinger.PingOkayEventHandler += unit => okay.Add(unit.ipAddress);
+                pinger.Start();
+                pinger.CancelAndWait();
+            }
+            Assert.Equal(new[] { "127.0.0.2" }, okay);
+        }
     }
 
     public class NoUnitTests
@@ -150,6 +175,19 @@ namespace Cal6320WinApp.Tests
                 Assert.Equal(0, count);
                 Assert.Same(before, form.UnitInfo);
             }
+        }
+
+        [Fact]
+        public void A9320DiscoveryWithNoneAnsweringCompletes()
+        {
+            var discoverer = new UDPDiscoverer(null, false);
+            var done = new ManualResetEvent(false);
+            SortedList found = null;
+            discoverer.DiscoveryCompleteEventHandler += units => { found = units; done.Set(); };
+            discoverer.Start();
+
+            Assert.True(done.WaitOne(10000));
+            Assert.Empty(found);
         }
     }
 }
