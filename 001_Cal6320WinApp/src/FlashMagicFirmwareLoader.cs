@@ -174,8 +174,8 @@ namespace Cal6320WinApp
 
         
         /// <summary>
-        /// Exceptions from Download are only written to the console, so a caller sees no FAILED or
-        /// COMPLETE event for them.
+        /// An exception from Download is reported as an ERROR event followed by the COMPLETE event
+        /// of a failed download.
         /// </summary>
         protected override void DoWork()
         {
@@ -188,6 +188,8 @@ namespace Cal6320WinApp
                 Console.WriteLine("Execute problem");
                 Console.WriteLine(ex.Message.ToString());
                 Console.WriteLine(ex.StackTrace.ToString());
+                this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Couldn't perform download: " + ex.Message + "\n\n"));
+                this.sendEvent(new FirmwareEvent(FirmwareEventType.COMPLETE, "Software download failed."));
             }
 
             if (CancelRequested)
@@ -251,6 +253,12 @@ namespace Cal6320WinApp
                     {
                         this.sendEvent(new FirmwareEvent(FirmwareEventType.PROGRESS, "BOOTLOAD:\n\n"));
                         executeCommandFile(baseDir + "firmware\\BLcommands.txt");
+                        if (CancelRequested) // did we get a cancel while the boot loader was being written?
+                        {
+                            this.sendEvent(new FirmwareEvent(FirmwareEventType.CANCELLED, "Operation cancelled by user request.\n"));
+                            AcknowledgeCancel();
+                            return;
+                        }
                         if (errorG.Length > 0)
                         {
                             this.sendEvent(new FirmwareEvent(FirmwareEventType.FAILED, errorG));
@@ -265,6 +273,13 @@ namespace Cal6320WinApp
                     // Blocks until the tool exits; errorG is filled in by the output reader while
                     // it runs.
                     executeCommandFile(baseDir + "firmware\\FWcommands.txt");
+                    if (CancelRequested) // did we get a cancel while the firmware was being written?
+                    {
+                        feedbackTimer.Stop();
+                        this.sendEvent(new FirmwareEvent(FirmwareEventType.CANCELLED, "Operation cancelled by user request.\n"));
+                        AcknowledgeCancel();
+                        return;
+                    }
                     if (errorG.Length > 0)
                     {
                         feedbackTimer.Stop();
@@ -351,10 +366,12 @@ namespace Cal6320WinApp
                 this.fmProcess.StartInfo.RedirectStandardOutput = true;
                 this.fmProcess.Start();
 
-                // Standard output is read on a pool thread so that a full pipe cannot stall the
-                // tool while this loop waits.
+                // Standard output and standard error are read on pool threads so that a full pipe
+                // cannot stall the tool while this loop waits.
                 MethodInvoker asyncReadStdOut = ReadStdOut;
                 asyncReadStdOut.BeginInvoke(null, null);
+                MethodInvoker asyncReadStdErr = ReadStdErr;
+                asyncReadStdErr.BeginInvoke(null, null);
 
                 while (!this.fmProcess.HasExited)
                 {
@@ -374,6 +391,7 @@ namespace Cal6320WinApp
             catch (Exception ex)
             {
                 this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Couldn't perform download: \n\n     " + (ex.Message.ToString()) + "\n\n" + (ex.StackTrace.ToString()) + "\n\n"));
+                errorG = ex.Message;
                 Console.WriteLine("Couldn't perform download");
                 Console.WriteLine(ex.Message.ToString());
                 Console.WriteLine(ex.StackTrace.ToString());
@@ -438,6 +456,10 @@ namespace Cal6320WinApp
                     if (msg.StartsWith("Hex file programming failed"))
                     {
                         errorG = "\n\nERROR: operation failed. Check device connectivity.";
+                    }
+                    if (msg.StartsWith("Connection failed"))
+                    {
+                        errorG = "\n\nERROR: Couldn't connect to unit via COM port.\n\n";
                     }
                 }
                 Console.WriteLine("Halted reading standard out");
