@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Collections;
+using Cal6320WinApp.Utility;
 
 namespace Cal6320WinApp
 {
@@ -43,24 +44,25 @@ namespace Cal6320WinApp
 
                 bootCombo.Items.Clear();
                 fwCombo.Items.Clear();
+                backupFWCombo.Items.Clear();
 
                 string str;
                 int n = 0;
                 // Names are trimmed of their last 4 characters, the ".hex" extension; a duplicate
-                // trimmed name throws on Add and ends the listing quietly.
+                // trimmed name is listed once.
                 for (int i = 0; i < Files.Length; i++)
                 {
                     n = Files[i].Name.Length;
                     if (Files[i].Name.StartsWith("PH6X12-FW"))
                     {
                         str = Files[i].Name.Substring(0, n - 4);
-                        fwTemp.Add(str, str);
+                        fwTemp[str] = str;
                         continue;
                     }
                     if (Files[i].Name.StartsWith("PH6X12-BL"))
                     {
                         str = Files[i].Name.Substring(0, n - 4);
-                        blTemp.Add(str, str);
+                        blTemp[str] = str;
                         continue;
                     }
                 }
@@ -94,8 +96,9 @@ namespace Cal6320WinApp
                     backupFWCombo.SelectedIndex = 0;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                SysDialog.Error("The firmware lists could not be filled: " + ex.Message);
             }
         } // end of populateLoadComboBoxes
 
@@ -149,8 +152,8 @@ namespace Cal6320WinApp
         /// </summary>
         public void addMACAddressAndSFG(string inFN, string outFN, string MAC, int SFG1, int SFG2)
         {
-        	StreamReader sr = new StreamReader(inFN);
-        	StreamWriter sw = new StreamWriter(outFN);
+        	using StreamReader sr = new StreamReader(inFN);
+        	using StreamWriter sw = new StreamWriter(outFN);
 
             String hexline;
 
