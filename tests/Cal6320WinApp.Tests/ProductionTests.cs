@@ -121,6 +121,22 @@ namespace Cal6320WinApp.Tests
                 Assert.Contains("Failed to write foreground image to device:", Results(form));
                 Assert.Contains("Hex file programming failed", Results(form));
                 Assert.EndsWith("Download did not complete.", Results(form));
+
+                // Flash Magic isn't installed: the reason it couldn't be run is shown
+                firmware.Text = "PH6X12-FW-V1.47";
+                string path = Environment.GetEnvironmentVariable("PATH");
+                Environment.SetEnvironmentVariable("PATH", string.Join(":", path.Split(':').Where(d => !File.Exists(Path.Combine(d, "FMPS")))));
+                try
+                {
+                    Click(form, "buttonDownloadFirmware_Click");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+                Assert.Contains("Failed to write boot image to device:", Results(form));
+                Assert.Contains("FMPS", Results(form));
+                Assert.EndsWith("Download did not complete.", Results(form));
             }
         }
 

@@ -198,7 +198,7 @@ namespace Cal6320WinApp.Utility {
 
 
           // Create the process
-          var fmp = Process.Start(startInfo);
+          using var fmp = Process.Start(startInfo);
 
           // Setup abort handling: Kill fmp if abort command is received.
           cancelled = (o, args) => { if (o == this) { aborted = true; if (fmp != null) fmp.Kill(); } };
@@ -238,6 +238,8 @@ namespace Cal6320WinApp.Utility {
 
         if (task.IsFaulted) {
           log.Error(task.Exception.Message);
+          // Nothing was read when the utility could not be run: the fault's message stands for it.
+          if (taskOutput == null) taskOutput = task.Exception.InnerException.Message;
         }
 
         // If the task faulted, taskOutput still holds whatever output was read, so callers can
