@@ -437,6 +437,7 @@ namespace Dorsaro.Net.TFtp
                                 tftp.Send(send, send.Length, remote);
                                 continue;
                             }
+                            throw;
                         }
 
                         numRetries = 0;
@@ -458,6 +459,7 @@ namespace Dorsaro.Net.TFtp
                                     else
                                     {
                                         buffer = br.ReadBytes(BlockSize);
+                                        totalBytesSent += buffer.Length;
                                         send = BuildDataPacket(++blockNum, buffer);
 
                                         if (buffer.Length < BlockSize)
@@ -536,7 +538,7 @@ namespace Dorsaro.Net.TFtp
                                         try { tftp.Close(); }
                                         catch { }
                                     }
-                                    throw new TFtpException(message ?? ErrorCodeStrings[(int)errorCode]) { BlockNum = blockNum };
+                                    throw new TFtpException(String.IsNullOrEmpty(message) ? ErrorCodeStrings[(int)errorCode] : message) { BlockNum = blockNum };
                                 });
                                 break;
 
@@ -558,6 +560,7 @@ namespace Dorsaro.Net.TFtp
             {
                 // Close out file
                 data.Close(); 
+                tftp.Close();
             }
 
             // Notify that we completed
@@ -585,7 +588,7 @@ namespace Dorsaro.Net.TFtp
         /// <param name="address">Hostname or IP address of FTP server containing remote file</param>
         /// <param name="remoteFileName">Name of file on remote server</param>
         /// <param name="localFileName">Name of file to write locally</param>
-        /// <param name="closeOnExit">Close localFileName on exit</param>
+        /// <param name="closeOnExit">Not used: localFileName, opened here, is always closed on exit</param>
         public void Get(String address, String remoteFileName, String localFileName, Boolean closeOnExit = true)
         {
             IPAddress ip = IPFromString(address);
@@ -593,7 +596,7 @@ namespace Dorsaro.Net.TFtp
             {
                 throw new TFtpException("Could not resolve addresss string into an IP address");
             }
-            Get(ip, remoteFileName, new FileStream(localFileName, FileMode.Create, FileAccess.Write), closeOnExit);
+            Get(ip, remoteFileName, new FileStream(localFileName, FileMode.Create, FileAccess.Write), true);
         }
 
         /// <summary>
@@ -603,10 +606,10 @@ namespace Dorsaro.Net.TFtp
         /// <param name="to">Address of remote FTP server containing remote file.</param>
         /// <param name="remoteFileName">Name of file on remote server</param>
         /// <param name="localFileName">Name of file to write locally</param>
-        /// <param name="closeOnExit">Close localFileName on exit</param>
+        /// <param name="closeOnExit">Not used: localFileName, opened here, is always closed on exit</param>
         public void Get(IPAddress to, String remoteFileName, String localFileName, Boolean closeOnExit = true)
         {
-            Get(to, remoteFileName, new FileStream(localFileName, FileMode.Create, FileAccess.Write), closeOnExit);
+            Get(to, remoteFileName, new FileStream(localFileName, FileMode.Create, FileAccess.Write), true);
         }
 
         /// <summary>
@@ -711,6 +714,7 @@ namespace Dorsaro.Net.TFtp
                                 tftp.Send(send, send.Length, remote);
                                 continue;
                             }
+                            throw;
                         }
 
                         numRetries = 0;
@@ -793,7 +797,7 @@ namespace Dorsaro.Net.TFtp
                                 {
                                     try { tftp.Close(); }
                                     catch { }
-                                    throw new TFtpException(message ?? ErrorCodeStrings[(int)errorCode]) { BlockNum = blockNum };
+                                    throw new TFtpException(String.IsNullOrEmpty(message) ? ErrorCodeStrings[(int)errorCode] : message) { BlockNum = blockNum };
                                 });
                                 break;
 
@@ -810,6 +814,7 @@ namespace Dorsaro.Net.TFtp
             }
             finally
             {
+                tftp.Close();
                 // Close out file
                 if (closeOnExit)
                 {

@@ -169,6 +169,28 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void TFtpPutCountsEveryBlockSentAndGetClosesTheLocalFileItWrites()
+        {
+            byte[] file = Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray();
+            var tftp = new TFtpClient();
+            int sent = 0;
+            tftp.SentData += (sender, bytes, total) => sent = bytes;
+            tftp.Put(IPAddress.Parse("127.0.0.2"), new MemoryStream(file), "counted");
+            Assert.Equal(file.Length, sent);
+
+            string local = Path.GetTempFileName();
+            try
+            {
+                new TFtpClient().Get(IPAddress.Parse("127.0.0.2"), "counted", local, false);
+                Assert.Equal(file, File.ReadAllBytes(local));
+            }
+            finally
+            {
+                File.Delete(local);
+            }
+        }
+
+        [Fact]
         public void SendItToAnAddressWithNoUnitReportsTheFailedTransfer()
         {
             using (var form = UnitConnectionTests.NewMainForm())
