@@ -121,6 +121,22 @@ namespace Cal6320WinApp.Tests
                 Assert.Contains("Failed to write foreground image to device:", Results(form));
                 Assert.Contains("Hex file programming failed", Results(form));
                 Assert.EndsWith("Download did not complete.", Results(form));
+
+                // Flash Magic isn't installed: the reason it couldn't be run is shown
+                firmware.Text = "PH6X12-FW-V1.47";
+                string path = Environment.GetEnvironmentVariable("PATH");
+                Environment.SetEnvironmentVariable("PATH", string.Join(":", path.Split(':').Where(d => !File.Exists(Path.Combine(d, "FMPS")))));
+                try
+                {
+                    Click(form, "buttonDownloadFirmware_Click");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+                Assert.Contains("Failed to write boot image to device:", Results(form));
+                Assert.Contains("FMPS", Results(form));
+                Assert.EndsWith("Download did not complete.", Results(form));
             }
         }
 
@@ -149,6 +165,28 @@ namespace Cal6320WinApp.Tests
                 var kept = new MemoryStream();
                 new TFtpClient().Get(IPAddress.Parse("127.0.0.2"), "bkimage", kept, false);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(FlashLoader.FirmwarePath, "PH6X12-FW-V1.47.hex")), kept.ToArray());
+            }
+        }
+
+        [Fact]
+        public void TFtpPutCountsEveryBlockSentAndGetClosesTheLocalFileItWrites()
+        {
+            byte[] file = Enumerable.Range(0, 1000).Select(i => (byte)i).ToArray();
+            var tftp = new TFtpClient();
+            int sent = 0;
+            tftp.SentData += (sender, bytes, total) => sent = bytes;
+            tftp.Put(IPAddress.Parse("127.0.0.2"), new MemoryStream(file), "counted");
+            Assert.Equal(file.Length, sent);
+
+            string local = Path.GetTempFileName();
+            try
+            {
+                new TFtpClient().Get(IPAddress.Parse("127.0.0.2"), "counted", local, false);
+                Assert.Equal(file, File.ReadAllBytes(local));
+            }
+            finally
+            {
+                File.Delete(local);
             }
         }
 
