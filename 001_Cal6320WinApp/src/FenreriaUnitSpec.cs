@@ -213,6 +213,7 @@ namespace Cal6320WinApp
                 if (FenreriaUnitManager.ConfigFromString(key).ToLower().Contains(config))
                 {
                     FenreriaMeterConfiguration ret = (FenreriaMeterConfiguration)MeterConfigs[key];
+                    lastMatchedXMLStartTag = ret.getXmlStartTag();
                     return ( this.CurrentMeterConfig = ret );
                 }
             }

@@ -156,6 +156,7 @@ namespace Cal6320WinApp
             mc1 = new FenreriaMeterConfiguration("3P-01", this.ModelName, "1 3PH Meter, 19 Network Meters", this);
             mc1.setXmlStartTag(lastMatchedXMLStartTag);
             this.MeterConfigs.Add(mc1.getName(), mc1);
+            this.MeterConfigs.Add(mc1.getNameWithModel(), mc1);
 
             mc1 = new FenreriaMeterConfiguration("3P-02", this.ModelName, "2 3PH Meter, 18 Network Meters", this);
             mc1.setXmlStartTag(lastMatchedXMLStartTag);

@@ -68,10 +68,10 @@ namespace Cal6320WinApp
         }
 
         /// <summary>
-        /// Matches the first unit number found anywhere in the string, e.g. "6212", "6303", "3350"
-        /// or "4124"; other 41xx, 42xx, 43xx and 44xx numbers do not match.
+        /// Matches the first unit number found anywhere in the string, e.g. "6212", "6303", "3350",
+        /// "4124" or "4318".
         /// </summary>
-        static readonly Regex UnitTypeRx = new Regex(@"6[234](12|20|03)|3350|41(?:24|06)",RegexOptions.Compiled);
+        static readonly Regex UnitTypeRx = new Regex(@"6[234](12|20|03)|3350|41(?:24|06)|4[1-4](?:12|18)",RegexOptions.Compiled);
         /// <summary>
         /// Gets the type of the unit.
         /// </summary>
@@ -132,8 +132,6 @@ namespace Cal6320WinApp
         /// <returns></returns>
         public static int GetNumberOfMetersForSfg(SFGEnum sfg)
         {
-            // PH6220 and PH6420 have no case here and throw, even though they are valid models
-            // elsewhere.
             switch (sfg)
             {
                 case SFGEnum.PH6203_V120:
@@ -168,7 +166,9 @@ namespace Cal6320WinApp
                 case SFGEnum.PH6412_V240:
                 case SFGEnum.PH4124_V120:
                     return 24;
+                case SFGEnum.PH6220:
                 case SFGEnum.PH6320:
+                case SFGEnum.PH6420:
                     return 20;
                 case SFGEnum.PH3350:
                     return 50;

@@ -372,5 +372,22 @@ namespace Cal6320WinApp.Tests
                 Assert.Equal(new[] { "Probe 20-1 - A - 200 A", "Probe 20-3 - B - 200 A" }, Texts(meters.Nodes[19].Nodes));
             }
         }
+
+        [Fact]
+        public void EveryModelAndConfigurationIsKnownByItsNumbersAndAConfigurationChosenByNameKeepsItsStartTag()
+        {
+            FenreriaUnitSpec spec = FenreriaUnitManager.getUnitSpecBasedOnModelNumber("PH6320-3P-01");
+            Assert.NotNull(spec);
+            Assert.Equal("3P-01", spec.getCurrentMeterConfig().getName());
+
+            spec = FenreriaUnitManager.getUnitSpecBasedOnModelNumber("6312-230V-1P-12");
+            spec.SetConfigurationWithString("3P-08");
+            Assert.Equal(spec.getCurrentMeterConfig().getXmlStartTag(), spec.getLastMatchedXMLStartTag());
+
+            Assert.Equal(20, SFGSpec.GetNumberOfMetersForSfg(SFGEnum.PH6420));
+            Assert.Equal(1, SFGSpec.GetNumMeterProbes(SFGEnum.PH6220, "1P-20"));
+            Assert.Equal(Model.UnitType.Unit_4312, SFGSpec.GetUnitType("4312-120V-3P-04"));
+            Assert.Equal(Model.UnitType.Unit_4118, SFGSpec.GetUnitType("4118-120V-1P-18"));
+        }
     }
 }
