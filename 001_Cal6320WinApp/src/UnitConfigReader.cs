@@ -39,9 +39,8 @@ namespace Cal6320WinApp
 
         private static void InitMeters(Unit unit, int count, MeterType type)
         {
-            // Enumerable.Range(0, count - 1) yields count - 1 meters numbered from 0, so for 4
-            // name nodes the numbers are 0, 1 and 2.
-            unit.CircuitsInfo = Enumerable.Range(0, count - 1).Select(i => new Meter() { Number = i, Type = type }).ToList();
+            // One meter per name node, numbered from 0, so for 4 name nodes the numbers are 0 to 3.
+            unit.CircuitsInfo = Enumerable.Range(0, count).Select(i => new Meter() { Number = i, Type = type }).ToList();
         }
 
         /// <summary>
@@ -62,9 +61,8 @@ namespace Cal6320WinApp
             var modelName = modelNumNode.InnerText;
             UnitConfiguration cfg = unit.ConfigurationInfo;
 
-            // Circuits are discarded so the later sections can tell, by a null list, whether the
-            // Circuit section built them.
-            unit.CircuitsInfo.Clear();
+            // The unit's circuit list is let go, not cleared, so the later sections can tell, by a
+            // null list, whether the Circuit section built them.
             unit.CircuitsInfo = null;
 
             // Every node matching the path is applied in document order, so when a tag repeats the
@@ -288,9 +286,10 @@ namespace Cal6320WinApp
                     var meter = unit.CircuitsInfo.First(ci => ci.Number == meterNumber);
                     meter.Name = name;
 
-                    // Adds (int)meterConfig - 1 probes numbered from 0; a negative count throws
-                    // ArgumentOutOfRangeException.
-                    meter.Probes.AddRange(Enumerable.Range(0, (int)meterConfig - 1).Select(i => new Probe(ProbeType.Main) { Number = i }));
+                    // A meter without probes gets one per phase of meterConfig (1 to 3), numbered
+                    // from 0; a meter that has them already keeps them.
+                    if (meter.Probes.Count == 0)
+                        meter.Probes.AddRange(Enumerable.Range(0, (int)meterConfig + 1).Select(i => new Probe(ProbeType.Main) { Number = i }));
                 }
             }
 
@@ -313,7 +312,8 @@ namespace Cal6320WinApp
                     var meter = unit.CircuitsInfo.First(ci => ci.Number == meterNumber);
                     meter.Name = name;
 
-                    meter.Probes.AddRange(Enumerable.Range(0, (int)meterConfig - 1).Select(i => new Probe(ProbeType.Main) { Number = i }));
+                    if (meter.Probes.Count == 0)
+                        meter.Probes.AddRange(Enumerable.Range(0, (int)meterConfig + 1).Select(i => new Probe(ProbeType.Main) { Number = i }));
                 }
             }
 

@@ -96,6 +96,26 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void MeterNamesAndBadgesWithoutCircuitsGiveEachNamedMeterItsProbesOnce()
+        {
+            using (var form = UnitConnectionTests.NewMainForm())
+            {
+                Open(form, HandWritten);
+                string absent = TempFile("<POWERHAWK_6320_TEMPLATE><ModelNum>PH6320-1P-20</ModelNum><Meter_Name>5,Gone</Meter_Name></POWERHAWK_6320_TEMPLATE>");
+                string names = TempFile("<POWERHAWK_6320_TEMPLATE><ModelNum>PH6320-1P-20</ModelNum><MeterConfig>1</MeterConfig>"
+                    + "<Meter_Name>0,Main</Meter_Name><Meter_Name>1,Shop</Meter_Name><Badge>1,Shop</Badge></POWERHAWK_6320_TEMPLATE>");
+                // the read stops at the name of a meter the file hasn't got, and the unit is left without circuits
+                Assert.ThrowsAny<Exception>(() => Open(form, absent, true));
+
+                Assert.Equal("", Open(form, names, true));
+                Assert.Equal(new[] { "Main", "Shop" }, form.UnitInfo.CircuitsInfo.Select(m => m.Name));
+                Assert.Equal(new[] { 1, 1 }, form.UnitInfo.CircuitsInfo.Select(m => m.Probes.Count));
+                File.Delete(absent);
+                File.Delete(names);
+            }
+        }
+
+        [Fact]
         public void SaveStopsOnABrokenValidationRule()
         {
             using (var form = UnitConnectionTests.NewMainForm())
