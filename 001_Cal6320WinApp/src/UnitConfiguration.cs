@@ -284,7 +284,7 @@ namespace Cal6320WinApp
             myReportPeriodInfo = new ReportPeriod();
             myHostServerInfo = new HostServer();
             myCustomer = new Customer();
-            // New units default to customer 4, the same id that SetupSqlParameters always writes.
+            // New units default to customer 4; a unit loaded from its record keeps that record's.
             myCustomer.CustomerId = 4;
             myDefaultConfig = new DefaultConfiguration();
             // -1 marks the meter configuration as not yet known, since valid configurations are
@@ -333,8 +333,7 @@ namespace Cal6320WinApp
             {
                 da.Fill(results);
                 // Rows is never null after Fill, so this check always passes; an unknown serial
-                // leaves zero rows, Rows[0] throws, the catch only logs it, and the object keeps
-                // the defaults set by Init.
+                // leaves zero rows and Rows[0] throws, and the catch passes that on to the caller.
                 if (results.Rows != null)
                 {
                     mySerialNumber = results.Rows[0]["UnitSerialNumber"].ToString();
@@ -343,8 +342,7 @@ namespace Cal6320WinApp
                     myModelNumber = results.Rows[0]["ModelNumber"].ToString();
                     myRevisionNumber = results.Rows[0]["RevisionNumber"].ToString();
                     // The casts to int require CustomerId and BuildNumber to come back as integer
-                    // columns; a DBNull or another numeric type throws, and fields assigned before
-                    // the throw keep their values while the rest stay at defaults.
+                    // columns; a DBNull or another numeric type throws, which the caller gets.
                     myCustomer = new Customer((int) results.Rows[0]["CustomerId"]);
                     myFirmwareVersion = results.Rows[0]["FirmwareVersion"].ToString();
                     myModelId = results.Rows[0]["ModelId"].ToString();
@@ -354,6 +352,7 @@ namespace Cal6320WinApp
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
             finally
             {
@@ -364,8 +363,7 @@ namespace Cal6320WinApp
 
         /// <summary>
         /// Returns true when at least one Unit row has this serial number. A database error is
-        /// logged and reported as false, so "not found" and "query failed" look the same to the
-        /// caller.
+        /// logged and passed on to the caller, so it is not taken for "not found".
         /// </summary>
         public static bool Exists(string unitSerialNumber)
         {
@@ -394,6 +392,7 @@ namespace Cal6320WinApp
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
             finally
             {
@@ -414,8 +413,7 @@ namespace Cal6320WinApp
             Console.WriteLine("      PartNumber: " + myPartNumber);
             Console.WriteLine("     ModelNumber: " + myModelNumber);
             Console.WriteLine("  RevisionNumber: " + myRevisionNumber);
-            // Logs the same fixed customer id that is bound below, not myCustomer.
-            Console.WriteLine("      CustomerId: " + 4);
+            Console.WriteLine("      CustomerId: " + myCustomer.CustomerId);
             Console.WriteLine(" FirmwareVersion: " + myFirmwareVersion);
             Console.WriteLine("         ModelId: " + myModelId);
             Console.WriteLine("     BuildNumber: " + myBuildNumber);
@@ -431,9 +429,7 @@ namespace Cal6320WinApp
             DBConnection.AddSqlParameter(cmd, "@PartNumber",            myPartNumber,       System.Data.Odbc.OdbcType.Text);
             DBConnection.AddSqlParameter(cmd, "@ModelNumber",           myModelNumber,      System.Data.Odbc.OdbcType.Text);
             DBConnection.AddSqlParameter(cmd, "@RevisionNumber",        myRevisionNumber,   System.Data.Odbc.OdbcType.Text);
-            // CustomerId is always written as 4, whatever myCustomer holds; this matches the value
-            // set in Init but ignores a customer loaded from an existing record.
-            DBConnection.AddSqlParameter(cmd, "@CustomerId",            4,                  System.Data.Odbc.OdbcType.Int);
+            DBConnection.AddSqlParameter(cmd, "@CustomerId",            myCustomer.CustomerId, System.Data.Odbc.OdbcType.Int);
             DBConnection.AddSqlParameter(cmd, "@FirmwareVersion",       myFirmwareVersion,  System.Data.Odbc.OdbcType.Text);
             DBConnection.AddSqlParameter(cmd, "@ModelId",               myModelId,          System.Data.Odbc.OdbcType.Text);
             DBConnection.AddSqlParameter(cmd, "@BuildNumber",           myBuildNumber,      System.Data.Odbc.OdbcType.Int);
@@ -507,7 +503,7 @@ namespace Cal6320WinApp
 
         /// <summary>
         /// Overwrites every stored column of the row matched by serial number with the current
-        /// field values, including the fixed customer id.
+        /// field values, including the customer id.
         /// </summary>
         public bool Update()
         {

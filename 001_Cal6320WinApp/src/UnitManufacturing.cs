@@ -86,9 +86,9 @@ namespace Cal6320WinApp
 			}
 
 			/// <summary>
-			/// Constructor
+			/// Constructor; numbers it finds no row for stay UNKNOWN.
 			/// </summary>
-			public Assembly(string assemblyTableName, string unitSerialNumber)
+			public Assembly(string assemblyTableName, string unitSerialNumber) : this(assemblyTableName)
 			{
 				OdbcConnection connection = new OdbcConnection(DBConnection.ConnectionString);
 				OdbcCommand cmd = new OdbcCommand();
@@ -119,7 +119,7 @@ namespace Cal6320WinApp
 					myUnitSerialNumber = unitSerialNumber;
 
 					// Rows[0] throws when no row matches, which ends the load before any part
-					// field is set.
+					// field is set, so they keep UNKNOWN.
 					myPartNumber       = table.Rows[0]["PartNumber"].ToString();
 					myRevisionNumber   = table.Rows[0]["RevisionNumber"].ToString();
 					mySerialNumber     = table.Rows[0]["SerialNumber"].ToString();
@@ -137,8 +137,9 @@ namespace Cal6320WinApp
 
 			/// <summary>
 			/// Retrieves values from the database based on the primary key: unit serial number.
+			/// Returns false, changing nothing, when there is no such row or the query fails.
 			/// </summary>
-			public void retrieveDBValues(string unitSerialNumber)
+			public bool retrieveDBValues(string unitSerialNumber)
 			{
 				OdbcConnection connection = new OdbcConnection(DBConnection.ConnectionString);
 				OdbcCommand cmd = new OdbcCommand();
@@ -160,20 +161,22 @@ namespace Cal6320WinApp
 					// Fill the datatable with the information from the database.
 					da.Fill(table);
 
-	                myUnitSerialNumber = unitSerialNumber;
 					myPartNumber       = table.Rows[0]["PartNumber"].ToString();
 					myRevisionNumber   = table.Rows[0]["RevisionNumber"].ToString();
 					mySerialNumber     = table.Rows[0]["SerialNumber"].ToString();
+	                myUnitSerialNumber = unitSerialNumber;
 				}
 				catch (Exception e)
 				{
 					Console.WriteLine(e.Message);
 					Console.WriteLine(this.ToString());
+					return false;
 				}
 				finally
 				{
 					table.Dispose();
 				}
+				return true;
 			}
 
 			/// <summary>

@@ -26,6 +26,17 @@ namespace Cal6320WinApp.Tests
             return table;
         }
 
+        public static void Execute(string sql, string value)
+        {
+            using (var connection = new OdbcConnection(new DBConnection().ConnectionString))
+            {
+                connection.Open();
+                var cmd = new OdbcCommand(sql, connection);
+                cmd.Parameters.Add("@Value", OdbcType.Text).Value = value;
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         public static void Forget(string serial)
         {
             using (var connection = new OdbcConnection(new DBConnection().ConnectionString))
@@ -154,6 +165,8 @@ namespace Cal6320WinApp.Tests
                 using (var form = UnitConnectionTests.NewMainForm())
                 {
                     Assert.True(WarningShown(form));
+                    // a query that can't reach the database is not taken for a unit without a record
+                    Assert.ThrowsAny<Exception>(() => UnitConfiguration.Exists(Serial));
                     UnitConnectionTests.Connect(form, "127.0.0.2");
                     TypeNumbers(form, "B.32");
                     Assert.Equal("", SaveOrOpen(form, "SaveConfiguration", saved));
@@ -216,6 +229,31 @@ namespace Cal6320WinApp.Tests
             Assert.Same(before, unit.ConfigurationInfo);
             Assert.True(unit.Load(serial));
             Assert.Equal("B.01", unit.ConfigurationInfo.RevisionNumber);
+        }
+
+        [Fact]
+        public void AUnitKeepsItsCustomerWhenSavedAgainAndWhatHasNoRecordIsNotTakenForLoaded()
+        {
+            const string serial = "0207240078";
+            ManufacturingDatabase.Forget(serial);
+            ManufacturingDatabase.Execute("DELETE FROM Customer WHERE EmailAddress = ?", "plant@example.invalid");
+            ManufacturingDatabase.Execute("INSERT INTO Customer VALUES (5, 'Second Plant', 'Plant', 'User', '', '2 Example Road', 1, 1, 1, 'K1A0A2', '555-0101', '', ?)", "plant@example.invalid");
+            var unit = new Unit(FenreriaUnitManager.getUnitSpecBasedOnModelNumber("PH6320-3P-10"));
+            unit.ConfigurationInfo.SerialNumber = serial;
+            Assert.True(unit.ConfigurationInfo.Insert());
+            ManufacturingDatabase.Execute("UPDATE Unit SET CustomerId = 5 WHERE UnitSerialNumber = ?", serial);
+
+            Assert.True(unit.Load(serial));
+            Assert.True(unit.ConfigurationInfo.Update());
+            Assert.Equal(5, ManufacturingDatabase.Select("SELECT * FROM Unit WHERE UnitSerialNumber = ?", serial).Rows[0]["CustomerId"]);
+
+            // the unit has no assembly records: their numbers stay unknown
+            UnitManufacturing.Assembly main = unit.ManufacturingInfo.MainAssembly;
+            Assert.Equal(new[] { "UNKNOWN", "UNKNOWN", "UNKNOWN" }, new[] { main.PartNumber, main.RevisionNumber, main.SerialNumber });
+            Assert.False(main.retrieveDBValues("0207249999"));
+            Assert.Equal(serial, main.UnitSerialNumber);
+            Assert.ThrowsAny<Exception>(() => new UnitConfiguration("0207249999"));
+            ManufacturingDatabase.Forget(serial);
         }
     }
 }
