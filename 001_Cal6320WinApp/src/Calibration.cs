@@ -133,8 +133,8 @@ namespace Cal6320WinApp
 		
 		/// <summary>
 		/// Polls RSTATUS until bit 0x0400 is set. Replies are split as comma-separated fields,
-		/// where field 1 "0" means the value in field 3 is valid. The method returns silently after
-		/// one minute, so the caller cannot tell a timeout from readiness.
+		/// where field 1 "0" means the value in field 3 is valid. After one minute it throws, so a
+		/// not-ready register is never read as a reading.
 		/// </summary>
 		void IsLaEnergyRegisterReady(short chip,Register RSTATUS)
 		{
@@ -150,7 +150,7 @@ namespace Cal6320WinApp
 				}
 				if(DateTime.Now > timeOut)
 				{
-					return;
+					throw new TimeoutException("Chip " + chip + " did not finish its energy accumulation within a minute.");
 				}
 			}			
 		}

@@ -42,7 +42,7 @@ namespace Cal6320WinApp
 		public string getTabularResults()
 		{
 			StringBuilder b = new StringBuilder();
-			b.Append(name);
+			b.Append(String.Format("{0,-5}", name));
 			b.Append(String.Format("{0,6}", vrmsOS));
 			b.Append(String.Format("{0,6}", irmOS));
 			b.Append(String.Format("{0,7}", wattGain));

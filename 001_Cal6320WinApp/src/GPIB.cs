@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Threading;
 using C5;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 namespace Cal6320WinApp
@@ -323,9 +324,9 @@ namespace Cal6320WinApp
         {
             float VoltageAmplitude = GetVoltageAmplitude(current);
             if (!SetCurrentChannelToOutputVoltageRange(ref VoltageAmplitude, DisablePower))return false;
-            // float.ToString uses the current culture, so the decimal separator in the command
-            // follows the machine's locale.
-            if (!Write("SOUR:PHAS1:CURR:MHAR:HARM " + VoltageAmplitude.ToString() + "," + phaseAngle.ToString()))return false;
+            // The invariant culture keeps a decimal point in the command whatever the machine's
+            // locale.
+            if (!Write("SOUR:PHAS1:CURR:MHAR:HARM " + VoltageAmplitude.ToString(CultureInfo.InvariantCulture) + "," + phaseAngle.ToString()))return false;
             return true;
         }
 
@@ -375,7 +376,8 @@ namespace Cal6320WinApp
             // Absolute units must be selected before any amplitude or range is sent.
             if (!Write("UNIT:MHAR:VOLT ABS")) return false;
             if (!SetVoltageRange(Voltage)) return false;
-            if (!Write("SOUR:FREQ " + Frequency)) return false;
+            if (!Write("SOUR:PHAS1:VOLT:MHAR:HARM1 " + Voltage.ToString(CultureInfo.InvariantCulture) + ",0")) return false;
+            if (!Write("SOUR:FREQ " + Frequency.ToString(CultureInfo.InvariantCulture))) return false;
             if (!Write("SOUR:FREQ:LINE OFF")) return false;
             if (!Write("SOUR:PHAS1:VOLT:STAT ON")) return false;
             // Unit_3350 is driven through the current channel's voltage output. Every other type
@@ -390,6 +392,7 @@ namespace Cal6320WinApp
                 default:
                     if (!Write("UNIT:MHAR:CURR ABS")) return false;
                     if (!SetCurrentRange(Current, false)) return false;
+                    if (!Write("SOUR:PHAS1:CURR:MHAR:HARM1 " + Current.ToString(CultureInfo.InvariantCulture) + ",0")) return false;
                     break;
             }
             // The current channel is enabled only after its range and amplitude are in place, then
@@ -412,7 +415,7 @@ namespace Cal6320WinApp
             if (myIgnoreGPIB) return true;
             if (!SetCurrentRange(Current, true)) return false;
             // Amplitude is in amps rms, phase in degrees.
-            if (!Write("SOUR:PHAS1:CURR:MHAR:HARM1 " + Current.ToString() + "," + phaseAngle.ToString())) return false;
+            if (!Write("SOUR:PHAS1:CURR:MHAR:HARM1 " + Current.ToString(CultureInfo.InvariantCulture) + "," + phaseAngle.ToString())) return false;
             return true;
         }
 
@@ -425,7 +428,7 @@ namespace Cal6320WinApp
         {
             if (myIgnoreGPIB) return true;
             if (!SetVoltageRange(Voltage)) return false;
-            if (!Write("SOUR:PHAS1:VOLT:MHAR:HARM1 " + Voltage.ToString() + ",0")) return false;
+            if (!Write("SOUR:PHAS1:VOLT:MHAR:HARM1 " + Voltage.ToString(CultureInfo.InvariantCulture) + ",0")) return false;
             return true;
         }
 
@@ -511,8 +514,8 @@ namespace Cal6320WinApp
             }
             if (!Write( "UNIT:MHAR:VOLT ABS" )) return false;
             if (!SetVoltageRange(Voltage)) return false;
-            if (!Write( "SOUR:PHAS1:VOLT:MHAR:HARM1 " + Voltage.ToString() + ",0" )) return false;
-            if (!Write( "SOUR:FREQ " + Frequency )) return false;
+            if (!Write( "SOUR:PHAS1:VOLT:MHAR:HARM1 " + Voltage.ToString(CultureInfo.InvariantCulture) + ",0" )) return false;
+            if (!Write( "SOUR:FREQ " + Frequency.ToString(CultureInfo.InvariantCulture) )) return false;
             if (!Write( "SOUR:FREQ:LINE OFF")) return false;
             if (!Write( "SOUR:PHAS1:VOLT:STAT ON" )) return false;
             // Only a power factor of exactly 0.5 gives 60 degrees, a cos(60°) of 0.5. Any other
@@ -525,7 +528,7 @@ namespace Cal6320WinApp
 
             // The current path here always uses absolute current, even for Unit_3350.
             if(!SetCurrentRange(Current, false)) return false;
-            if(!Write( "SOUR:PHAS1:CURR:MHAR:HARM1 " + Current.ToString() + "," + phaseAngle.ToString() )) return false;
+            if(!Write( "SOUR:PHAS1:CURR:MHAR:HARM1 " + Current.ToString(CultureInfo.InvariantCulture) + "," + phaseAngle.ToString() )) return false;
             if(!Write( "SOUR:PHAS1:CURR:STAT ON" )) return false;
             // Energy mode is selected once the current channel is on. The one second sleep lets it
             // take effect before the energy parameters that follow.
@@ -568,8 +571,8 @@ namespace Cal6320WinApp
                 Exception e = new Exception("Failed to set voltage range.");
                 throw e;
             }//end if
-            sendCommand("SOUR:PHAS1:VOLT:MHAR:HARM1 " + config.getVoltage().ToString() + ",0");
-            sendCommand("SOUR:FREQ " + config.getFrequency().ToString());
+            sendCommand("SOUR:PHAS1:VOLT:MHAR:HARM1 " + config.getVoltage().ToString(CultureInfo.InvariantCulture) + ",0");
+            sendCommand("SOUR:FREQ " + config.getFrequency().ToString(CultureInfo.InvariantCulture));
             sendCommand("SOUR:FREQ:LINE OFF");
             sendCommand("SOUR:PHAS1:VOLT:STAT ON");
             
@@ -599,7 +602,7 @@ namespace Cal6320WinApp
                 Exception e = new Exception("Failed to set current range.");
                 throw e;
             }
-            sendCommand("SOUR:PHAS1:CURR:MHAR:HARM1 " + current.ToString() + "," + pf.getPhaseAngle().ToString() );
+            sendCommand("SOUR:PHAS1:CURR:MHAR:HARM1 " + current.ToString(CultureInfo.InvariantCulture) + "," + pf.getPhaseAngle().ToString() );
             sendCommand("SOUR:PHAS1:CURR:STAT ON");
             sendCommand("SOUR:ENER:MODE TCOU");
             Thread.Sleep(1000);

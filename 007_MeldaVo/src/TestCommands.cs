@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections;
+using System.Globalization;
 
 namespace MeldaVo
 {
@@ -147,7 +148,7 @@ namespace MeldaVo
 				return false;
 			}
 			// Amplitude of the first harmonic, with 0 as the second field.
-			if(!Write("SOUR:PHAS1:VOLT:MHAR:HARM1 " +Voltage.ToString() + ",0" ))
+			if(!Write("SOUR:PHAS1:VOLT:MHAR:HARM1 " +Voltage.ToString(CultureInfo.InvariantCulture) + ",0" ))
 			{
 				return false;
 			}
@@ -163,7 +164,7 @@ namespace MeldaVo
 			{
 				return false;
 			}
-			if(!Write("SOUR:PHAS1:CURR:MHAR:HARM1 " +Current.ToString() + ",0" ))
+			if(!Write("SOUR:PHAS1:CURR:MHAR:HARM1 " +Current.ToString(CultureInfo.InvariantCulture) + ",0" ))
 			{
 				return false;
 			}

@@ -80,6 +80,9 @@ namespace Cal6320WinApp.Tests
                 Assert.Contains("SOUR:PHAS1:CURR:MHAR:HARM1 0.5,0", fluke);
                 Assert.Contains("SOUR:PHAS1:CURR:MHAR:HARM1 5,60", fluke);
                 Assert.Contains("SOUR:PHAS1:VOLT:MHAR:HARM1 60,0", fluke);
+                // the setup sets both amplitudes before it switches the channels on
+                Assert.Contains("SOUR:PHAS1:VOLT:MHAR:HARM1 120,0", fluke.TakeWhile(c => c != "SOUR:PHAS1:VOLT:STAT ON"));
+                Assert.Contains("SOUR:PHAS1:CURR:MHAR:HARM1 5,0", fluke.TakeWhile(c => c != "SOUR:PHAS1:CURR:STAT ON"));
 
                 DataRow run = LastRun(results);
                 Assert.Equal("0206240002", run["UnitSerialNumber"]);
@@ -125,9 +128,10 @@ namespace Cal6320WinApp.Tests
 
                 Assert.Contains("Phase 3P-08\n\nMETER  VRMS  IRMS  WGAIN VAGAIN      VSCALE      ISCALE  VARG PH1 WATTOS  VAROS PH2\n", shown);
                 // meter 1 (phase A) reads 0.5 % high at 0.2 degrees, meter 2 (phase B) 0.4 % low
-                Assert.Contains("\n01     0     0    -21    -20 0.009950249 0.000995025   -20   4    -40      0   4\n", shown);
-                Assert.Contains("\n02     0     0     16     16", shown);
-                Assert.Equal(24, shown.Split('\n').Count(l => l.Length == 80));
+                Assert.Contains("\n01        0     0    -21    -20 0.009950249 0.000995025   -20   4    -40      0   4\n", shown);
+                Assert.Contains("\n02        0     0     16     16", shown);
+                // the header and the 24 rows, each value under its heading
+                Assert.Equal(25, shown.Split('\n').Count(l => l.Length == 83));
                 string text = File.ReadAllText(oif);
                 Assert.StartsWith("CalibrationResults6X12\nname             3P-08\nserialNumber     0206240001\n", text);
                 Assert.Contains("meterName        24\n", text);
@@ -185,13 +189,35 @@ namespace Cal6320WinApp.Tests
                 Transaction unit = new Transaction(communication.Stream, ResultsLogLevel.Normal);
                 LAENERGY_Msrmt msrmt = new LAENERGY_Msrmt(0, MeterPhase.A, 1000, 0, unit);
                 DateTime start = DateTime.Now;
-                msrmt.GetType().GetMethod("IsLaEnergyRegisterReady", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(msrmt, new object[] { (short)0, msrmt.RSTATUS });
+                // the reading is not taken from a chip that never got ready
+                Assert.Throws<TimeoutException>(() => msrmt.GetRegisters());
                 Assert.InRange((DateTime.Now - start).TotalSeconds, 60, 70);
             }
             finally
             {
                 communication.Close();
+            }
+        }
+
+        [Fact]
+        public void TheFlukeGetsDecimalPointsUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                GPIB gpib = new GPIB(0, 4, 0);
+                Assert.True(gpib.Open());
+                int from = Device.Written.Count;
+                Assert.True(gpib.SetupGPIBVoltageAndCurrent(Model.UnitType.Unit_3350, 120.5f, 5f, 0));
+                string[] amplitudes = FlukeCommandsSince(from).Where(c => c.Contains("MHAR:HARM")).ToArray();
+                Assert.Equal("SOUR:PHAS1:VOLT:MHAR:HARM1 120.5,0", amplitudes[0]);
+                // 5 A as 0.008325 V
+                Assert.Matches(@"^SOUR:PHAS1:CURR:MHAR:HARM 0\.00832\d*,0$", amplitudes[1]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }

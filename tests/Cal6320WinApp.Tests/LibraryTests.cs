@@ -32,6 +32,29 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void GpibDeviceSetupSendsDecimalPointsUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                lock (Device.Written)
+                    Device.Written.Clear();
+                var device = new GPIBDevice(0, 4, 0);
+                Assert.True(device.Open());
+                Assert.True(device.Setup(20.5f, 2.5f));
+                device.Close();
+
+                Assert.Contains("0:4:0 SOUR:PHAS1:VOLT:MHAR:HARM1 20.5,0", Device.Written);
+                Assert.Contains("0:4:0 SOUR:PHAS1:CURR:MHAR:HARM1 2.5,0", Device.Written);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void SkinCatalogueGivesAModelsSkinAndItsVendorsModels()
         {
             Skin004 skin = Skin004.GetUnitSkinForModel("6312-230V");
