@@ -175,8 +175,9 @@ namespace Cal6320WinApp
                 sqlDA.SelectCommand  = cmd;
                 sqlDA.Fill( dt );
 			}
-			catch
+			catch (Exception e)
 			{
+				msg = e.Message;
 				dt.Dispose();
 				dt = null;
 			}

@@ -158,10 +158,8 @@ namespace Cal6320WinApp
             cmd.CommandText += " WHERE             ";
             cmd.CommandText += "   UnitSerialNumber = ?";
             cmd.CommandText += " AND ";
-            // LastUpdated is matched as text with LIKE against a formatted string, so the row
-            // matches only when the stored value renders in the same format; a mismatch updates no
-            // rows and still returns true.
-            cmd.CommandText += "   LastUpdated LIKE   ?";
+            // LastUpdated is matched as the date-time Insert stored.
+            cmd.CommandText += "   LastUpdated = ?";
 
             DBConnection.AddSqlParameter(cmd, "@Passed", Convert.ToInt32(myPassed),
                                         OdbcType.Int);
@@ -169,10 +167,8 @@ namespace Cal6320WinApp
             DBConnection.AddSqlParameter(cmd, "@UnitSerialNumber", myUnitSerialNumber,
                                         OdbcType.VarChar);
 
-            // Formats to minute precision with the current culture, e.g. "Mar 5, 2012 3:07 PM", so
-            // seconds play no part in the match.
-            DBConnection.AddSqlParameter(cmd, "@LastUpdated", myLastUpdated.ToString("MMM d, yyyy h:mm tt"),
-                                        OdbcType.VarChar);
+            DBConnection.AddSqlParameter(cmd, "@LastUpdated", myLastUpdated,
+                                        OdbcType.DateTime);
 
             cmd.Connection = conn;
             try
@@ -230,8 +226,9 @@ namespace Cal6320WinApp
 				// Close here is expected.
 				da.Fill(dt);
 			}
-			catch
+			catch (Exception ex)
 			{
+				msg = ex.Message;
 				dt.Dispose();
 				dt = null;
 			}

@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.Net.Sockets;
 using System.IO;
+using System.Globalization;
 using log4net;
 using Cal6320WinApp;
 
@@ -221,20 +222,22 @@ namespace Cal6320WinApp
         }
 
         /// <summary>
-        /// Exceptions are only written to the console. A pending cancel is acknowledged after the
-        /// test returns.
+        /// Runs the test without the Fluke, on a group of its own. An exception is written to the
+        /// console and raised as a FAILED event. A pending cancel is acknowledged after the test
+        /// returns.
         /// </summary>
         protected override void DoWork()
         {
             try
             {
-                PerformTest(null, null, null);
+                PerformTest(null, null, new PTPulseTestMeterGroup());
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Execute problem");
                 Console.WriteLine(ex.Message.ToString());
                 Console.WriteLine(ex.StackTrace.ToString());
+                sendEvent(new PulseTestEvent(PulseTestEventType.FAILED, ex.Message));
             }
 
             if (CancelRequested)
@@ -292,7 +295,7 @@ namespace Cal6320WinApp
 
                     if (m9320.Enable)
                     {
-                        sendCommand("meter " + m9320.Meter + " " + m9320.Constant + " 1");
+                        sendCommand("meter " + m9320.Meter + " " + m9320.Constant.ToString(CultureInfo.InvariantCulture) + " 1");
                         numMetersAttempted++;
 
                         // Set the default values for this meter
@@ -397,7 +400,7 @@ namespace Cal6320WinApp
                             m9320 = (PT9320Meter)Meters[meter];
 
                             m9320.RawCount = Convert.ToInt32(rspPieces[RAW_POS]);
-                            m9320.PercentageError = Convert.ToSingle(rspPieces[PERCENT_POS]);
+                            m9320.PercentageError = Convert.ToSingle(rspPieces[PERCENT_POS], CultureInfo.InvariantCulture);
                             // Only an error field of exactly "0" counts as reliable.
                             m9320.IsReliable = rspPieces[ERROR_POS] == "0";
                             if (m9320.IsReliable)
@@ -421,12 +424,12 @@ namespace Cal6320WinApp
 
                     // With split results and a coil position, each enabled meter must either have
                     // counted nothing where nothing was expected, or have counted pulses with an
-                    // error below 0.5. Per-meter error codes are not consulted here.
+                    // error below 0.5 either way, or the group is unreliable. Per-meter error codes
+                    // are not consulted here.
                     if (ptmg.SplitResults && ptmg.CoilPos != PTCoilPosition.NONE)
                     {
-                        if ((from m in (from mtr in Meters.Values.Cast<PT9320Meter>() where mtr.Enable == true select mtr)
-                             select m).All(m => (m.RawCount == 0 && m.ExpectedCountTest == 0) || (m.RawCount > 0 && m.PercentageError < 0.5)))
-                            ptmg.setIsReliable(true);
+                        ptmg.setIsReliable((from m in (from mtr in Meters.Values.Cast<PT9320Meter>() where mtr.Enable == true select mtr)
+                             select m).All(m => (m.RawCount == 0 && m.ExpectedCountTest == 0) || (m.RawCount > 0 && Math.Abs(m.PercentageError) < 0.5)));
                     }
                     else
                     {

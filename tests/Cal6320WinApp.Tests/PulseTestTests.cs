@@ -281,6 +281,57 @@ namespace Cal6320WinApp.Tests
         }
 
         [Fact]
+        public void The9320CountsInTheBackground()
+        {
+            PT9320 counter = new PT9320(null, "127.0.0.40");
+            counter.setPulsesToCount(100);
+            counter.setReferenceMeterPulseConstant(1);
+            counter.setTimeout(1);
+            counter.configureMeter(2, true, 1, 100);
+            string failure = null;
+            counter.PTEventHandler += e => failure = e.getMessage();
+            counter.Start();
+            counter.CancelAndWait();
+            Assert.Null(failure);
+            Assert.Equal(100, counter.getMeter(2).RawCount);
+        }
+
+        [Fact]
+        public void The9320IsSetAndReadWithDecimalPointsUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                PT9320 counter = new PT9320(null, "127.0.0.40");
+                counter.setPulsesToCount(100);
+                counter.setReferenceMeterPulseConstant(1);
+                counter.setTimeout(1);
+                counter.configureMeter(2, true, 0.5, 50);
+                PTPulseTestMeterGroup group = new PTPulseTestMeterGroup();
+                counter.PerformTest(null, null, group);
+                Assert.True(group.getIsReliable());
+                Assert.Equal(50, counter.getMeter(2).RawCount);
+                Assert.Equal(-0.04f, counter.getMeter(2).PercentageError);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void UpdatingTheStatusOfARunStoredToTheSecondChangesItsRow()
+        {
+            DBPulseTestParameters run = new DBPulseTestParameters("0206249320", new DateTime(2024, 3, 5, 15, 7, 42), true, 10, 100);
+            Assert.True(run.Insert());
+            Assert.True(run.UpdateStatus(false));
+            DataTable rows = ManufacturingDatabase.Select("SELECT Passed FROM PulseTestParameters WHERE UnitSerialNumber = ?", "0206249320");
+            Assert.NotEmpty(rows.Rows);
+            Assert.All(rows.Rows.Cast<DataRow>(), r => Assert.Equal(0, Convert.ToInt32(r["Passed"])));
+        }
+
+        [Fact]
         public void AFlukeOnAGpibBoardThatIsNotThereStopsTheRun()
         {
             DataSet results;
