@@ -303,8 +303,8 @@ public class DisplayUnitsForm : System.Windows.Forms.Form
 	 */
 	private void UnitCompleteHandler(DiscoveredUnitInfo unit)
 	{
-		// Rows are added to rowsToUnits in the same order as the table, so a grid row index maps
-		// to its unit; sorting the view would break this.
+		// Rows are added to rowsToUnits in the same order as the table, so a table row index maps
+		// to its unit; a grid row index is one in the (sortable) view and goes through its row.
 		if (rowsToUnits == null)
 			rowsToUnits = new System.Collections.ArrayList();
 
@@ -432,7 +432,7 @@ public class DisplayUnitsForm : System.Windows.Forms.Form
 		// The row header has a row value of -1.
 		if(myHitTest.Row >= 0) 
 		{
-			selectedUnit = (DiscoveredUnitInfo)rowsToUnits[myHitTest.Row];
+			selectedUnit = (DiscoveredUnitInfo)rowsToUnits[dataTable.Rows.IndexOf(((DataView)UnitsDataGrid.DataSource)[myHitTest.Row].Row)];
 
 			// only allow unit selection on well formed information.
 			// don't allow selection of units without stat-32 model.
@@ -471,13 +471,22 @@ public class DisplayUnitsForm : System.Windows.Forms.Form
 	/// </summary>
 	private void btnOk_Click(object sender, System.EventArgs e)
 	{
-		// Stays Cancel when nothing was discovered; otherwise the grid's current row picks the
+		// Cancel when nothing was discovered; otherwise the grid's current row picks the
 		// unit.
-		DialogResult = DialogResult.Cancel;
 		if (rowsToUnits != null && rowsToUnits.Count > 0)
 		{
-			selectedUnit = (DiscoveredUnitInfo)rowsToUnits[UnitsDataGrid.CurrentRowIndex];
+			selectedUnit = (DiscoveredUnitInfo)rowsToUnits[dataTable.Rows.IndexOf(((DataView)UnitsDataGrid.DataSource)[UnitsDataGrid.CurrentRowIndex].Row)];
+			// as in myDataGrid_MouseUp: no unit with errors or without a model; the dialog stays
+			// open (a result set on a modal dialog closes it)
+			if (selectedUnit.errors != String.Empty || selectedUnit.modelNum.Length == 0)
+			{
+				return;
+			}
 			DialogResult = DialogResult.OK;
+		}
+		else
+		{
+			DialogResult = DialogResult.Cancel;
 		}
 		// Hides rather than closes so the discoverer and results survive for the next showing.
 		this.Hide();

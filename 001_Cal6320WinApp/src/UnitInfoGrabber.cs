@@ -304,9 +304,9 @@ namespace Cal6320WinApp
 					log.Warn("Meter configuration is still null. Guess work is underway.");
 
                     // Remove PHAWK-
-                    if (modelNum.Length > 5)
+                    if (modelNum.StartsWith("PHAWK-"))
                     {
-                        modelNum = modelNum.Substring(5);
+                        modelNum = modelNum.Substring(6);
                     }
 
                     if (modelNum.Length == 0)

@@ -19,18 +19,22 @@ namespace Cal6320WinApp.Tests
         }
 
         /// <summary>
-        /// Runs Unit > List...; once discovery is complete, `pick` gets the listed rows and gives
-        /// the row to take (-1: Cancel), with "Load Unit Configuration" set to loadConfig. Returns the
-        /// message boxes' texts.
+        /// Runs Unit > List...; once discovery is complete, `pick` gets the listed rows (in the
+        /// grid's order, sorted by `sort` as a click on a column header does) and gives the row to
+        /// take (-1: Cancel), with "Load Unit Configuration" set to loadConfig. Returns the message
+        /// boxes' texts.
         /// </summary>
-        internal static string List(Cal6320WinApp form, Func<DataRow[], string, int> pick, bool loadConfig = true)
+        internal static string List(Cal6320WinApp form, Func<DataRow[], string, int> pick, bool loadConfig = true, string sort = null)
         {
             return FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "ListMenuItem_Click"), dialog =>
             {
                 string progress = FormAccess.Get<RichTextBox>(dialog, "TextBoxProgress").Text;
                 if (!progress.Contains("Discovery complete."))
                     return;
-                DataRow[] rows = FormAccess.Get<DataTable>(dialog, "dataTable").Rows.Cast<DataRow>().ToArray();
+                DataView view = (DataView)FormAccess.Get<DataGrid>(dialog, "UnitsDataGrid").DataSource;
+                if (sort != null)
+                    view.Sort = sort;
+                DataRow[] rows = view.Cast<DataRowView>().Select(r => r.Row).ToArray();
                 int row = pick(rows, progress);
                 if (row < 0)
                 {
@@ -68,12 +72,15 @@ namespace Cal6320WinApp.Tests
             {
                 DataRow[] listed = null;
                 string progress = null;
+                int picks = 0;
                 string shown = List(form, (rows, text) =>
                 {
                     listed = rows;
                     progress = text;
-                    return Array.FindIndex(rows, r => (string)r["IP Address"] == "127.0.0.3");
-                });
+                    // first OK on a unit without a model: refused, the dialog stays open
+                    string ip = picks++ == 0 ? "127.0.0.8" : "127.0.0.3";
+                    return Array.FindIndex(rows, r => (string)r["IP Address"] == ip);
+                }, true, "IP Address DESC");
 
                 Assert.Equal("", shown);
                 DataRow[] byIp = listed.OrderBy(r => (string)r["IP Address"]).ToArray();
@@ -82,6 +89,9 @@ namespace Cal6320WinApp.Tests
                 // a discovery text no spec knows
                 Assert.Equal("UNKNOWN", byIp[2]["Model"]);
                 Assert.Contains("127.0.0.4 misconfigured as model: Powerhawk PH9999 downloader", progress);
+                // a model number no configuration matches loses only its "PHAWK-" prefix
+                Assert.Equal("3350-P9-99", listed.Single(r => (string)r["IP Address"] == "127.0.0.7")["Meters"]);
+                Assert.Equal(2, picks);
 
                 Unit unit = form.UnitInfo;
                 Assert.Equal("127.0.0.3", unit.ConfigurationInfo.IPAddress);

@@ -8,7 +8,7 @@ namespace Cal6320WinApp.Tests
 {
     /// <summary>
     /// Runs stubs/PowerHawkUnit with its own units (a 6X12 unit on 127.0.0.2, a PH6320 unit on
-    /// 127.0.0.3) and the tests' units.xml (127.0.0.4 and 127.0.0.5) while a test class runs.
+    /// 127.0.0.3) and the tests' units.xml (127.0.0.4 to 127.0.0.8) while a test class runs.
     /// </summary>
     public class UnitStandIn : IDisposable
     {
