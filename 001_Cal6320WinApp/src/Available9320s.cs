@@ -86,12 +86,12 @@ namespace Cal6320WinApp
 
                     var u9320s = units
                         .Where(u => u.Value.Contains("9320"))
-                        .Select(u => u.Key.Address.ToString()).ToList();
+                        .Select(u => u.Key.Address.ToString()).Distinct().ToList();
 
                     foreach (var ad in u9320s)
                     {
-                        // SortedList.Add throws on a duplicate key, so two entries with the same
-                        // address abort the rest of this callback.
+                        // Each address once (a unit may answer from more than one port), as
+                        // SortedList.Add throws on a duplicate key.
                         Pt9320list.Add(ad, "9320");
                     }
 

@@ -153,6 +153,12 @@ namespace Cal6320WinApp
 
 			string retval = null;
 
+			// No socket to ask the unit with: no discovery text, as with a time out.
+			if (client == null)
+			{
+				return retval;
+			}
+
 			// A 100 ms receive timeout raises SocketException, which leaves the result null.
 			client.Client.SendTimeout = 100;
 			client.Client.ReceiveTimeout = 100;
@@ -241,12 +247,16 @@ namespace Cal6320WinApp
 					}
 					else
 					{
+						udpClient.Close();
+						cpu.Dispose();
 						MessageBox.Show("Failed to find an interface to bind to", "Network error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return null;
 					}
 				}
 				catch
 				{
+					udpClient.Close();
+
 					// Allows 5 retries after the first failure, so 6 tries in all, before giving
 					// up with null.
 					if (attempts++ < 5)
@@ -255,11 +265,13 @@ namespace Cal6320WinApp
 						continue;
 					}
 
+					cpu.Dispose();
 					return null;
 				}
 			}
 			while (true);
 
+			cpu.Dispose();
 			return udpClient;
 		}
 

@@ -185,6 +185,10 @@ namespace Cal6320WinApp
             {
                 cbLoadUnitConfiguration.Checked = true;
             }
+            else
+            {
+                cbLoadUnitConfiguration.Checked = false;
+            }
         }
 
         #endregion
@@ -475,12 +479,12 @@ namespace Cal6320WinApp
                 if (m_Table.Rows.Count > 0)
                 {
                     // Column order is IP, MAC, firmware, switch status, as built in InitList.
-                    UnitInfo.ConfigurationInfo.IPAddress = m_Table.Rows[UnitsDataGrid.CurrentRowIndex][0].ToString();
-                    UnitInfo.ConfigurationInfo.MacAddress = m_Table.Rows[UnitsDataGrid.CurrentRowIndex][1].ToString();
-                    if (m_Table.Rows[UnitsDataGrid.CurrentRowIndex][3].ToString() == "On") UnitInfo.ConfigurationInfo.ProgSwitchStatus = true; else UnitInfo.ConfigurationInfo.ProgSwitchStatus = false;
+                    UnitInfo.ConfigurationInfo.IPAddress = m_DataView[UnitsDataGrid.CurrentRowIndex][0].ToString();
+                    UnitInfo.ConfigurationInfo.MacAddress = m_DataView[UnitsDataGrid.CurrentRowIndex][1].ToString();
+                    if (m_DataView[UnitsDataGrid.CurrentRowIndex][3].ToString() == "On") UnitInfo.ConfigurationInfo.ProgSwitchStatus = true; else UnitInfo.ConfigurationInfo.ProgSwitchStatus = false;
                     UnitInfo.LoadUnitConfiguration = cbLoadUnitConfiguration.Checked;
                     UnitInfo.Type = (UnitType)cbUnitType.SelectedIndex;
-                    UnitInfo.ConfigurationInfo.FirmwareVersion = m_Table.Rows[UnitsDataGrid.CurrentRowIndex][2].ToString();
+                    UnitInfo.ConfigurationInfo.FirmwareVersion = m_DataView[UnitsDataGrid.CurrentRowIndex][2].ToString();
                     UnitInfo.ConfigurationInfo.BuildNumber = GetBuildNumber(UnitInfo.ConfigurationInfo.IPAddress);
                     // The serial number is read from the unit only when the saved configuration is
                     // not going to be loaded.
