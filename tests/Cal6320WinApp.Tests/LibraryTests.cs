@@ -4,6 +4,8 @@ using MeldaVo;
 using NationalInstruments.NI4882;
 using Xunit;
 using Skin004 = Unit004::Cal6320WinApp.UnitSkin;
+using AppVar = global::Cal6320WinApp.Utility.Var;
+using UnitVar = UnitDiscovery.Utility.Var;
 
 namespace Cal6320WinApp.Tests
 {
@@ -43,6 +45,19 @@ namespace Cal6320WinApp.Tests
             Assert.Equal(new[] { "6312-230V", "6312-240V" }, models);
 
             Assert.Null(Skin004.GetUnitSkinForModel("9999-120V"));
+        }
+
+        [Fact]
+        public void VarsMaxAndMinSkipAFailingFirstItemAndNvalParsesWithAProviderOrATimeSpanFormat()
+        {
+            int[] values = { 0, -3, 5, -7, 2 };
+            Assert.Equal(new[] { -3, 2 }, new[] { AppVar.Max(values, v => v, v => v < 0), AppVar.Min(values, v => v, v => v > 0) });
+            Assert.Equal(new[] { -3, 2 }, new[] { UnitVar.Max(values, v => v, v => v < 0), UnitVar.Min(values, v => v, v => v > 0) });
+
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            Assert.Equal(new[] { 42, 42 }, new[] { AppVar.Nval("42", -1, null, invariant), UnitVar.Nval("42", -1, null, invariant) });
+            var ninety = System.TimeSpan.FromMinutes(90);
+            Assert.Equal(new[] { ninety, ninety }, new[] { AppVar.Nval("01:30:00", System.TimeSpan.Zero, "hh\\:mm\\:ss"), UnitVar.Nval("01:30:00", System.TimeSpan.Zero, "hh\\:mm\\:ss") });
         }
     }
 }

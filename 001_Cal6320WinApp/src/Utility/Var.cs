@@ -38,10 +38,12 @@ namespace Cal6320WinApp.Utility
                 if (count == 0)
                 {
                      nextItem = selector(item);
-                     // The first item only seeds max if it passes; otherwise max stays default(U)
-                     // and later values are compared against that default.
-                     if (condition(nextItem)) max = nextItem;
-                     count++;
+                     // The first passing item seeds max; items before it that fail are skipped.
+                     if (condition(nextItem))
+                     {
+                         max = nextItem;
+                         count++;
+                     }
                 }
                 else
                 {
@@ -80,10 +82,12 @@ namespace Cal6320WinApp.Utility
                 if (count == 0)
                 {
                     nextItem = selector(item);
-                    // If the first item fails condition, min stays default(U); for numbers that is
-                    // 0, so any positive values that pass are never below it.
-                    if (condition(nextItem)) min = nextItem;
-                    count++;
+                    // The first passing item seeds min; items before it that fail are skipped.
+                    if (condition(nextItem))
+                    {
+                        min = nextItem;
+                        count++;
+                    }
                 }
                 else
                 {
@@ -222,7 +226,7 @@ namespace Cal6320WinApp.Utility
         }
 
         /*****************
-         * formatString could be something like "hh:mm:ss" for TimeSpan
+         * formatString could be something like "hh\\:mm\\:ss" for TimeSpan (its separators escaped)
          * ***************/
         public static T Nval<T>(object n, T errValue, string formatString) where T : struct
         {
@@ -270,14 +274,14 @@ namespace Cal6320WinApp.Utility
                     // overloads, filling the others with invariant-culture defaults.
                     if (!string.IsNullOrEmpty(formatString) || format != null || styles != null)
                     {
-                        if (typeof(T) == typeof(DateTime))
+                        if (typeof(T) == typeof(DateTime) || typeof(T) == typeof(TimeSpan))
                         {
                             if (styles == null)
                             {
-                                tstyles = typeof(DateTimeStyles);
+                                tstyles = typeof(T) == typeof(DateTime) ? typeof(DateTimeStyles) : typeof(TimeSpanStyles);
                                 // Without explicit styles DateTime parsing allows surrounding
-                                // white space only.
-                                styles = DateTimeStyles.AllowWhiteSpaces;
+                                // white space only; TimeSpan takes its default styles.
+                                styles = typeof(T) == typeof(DateTime) ? (object)DateTimeStyles.AllowWhiteSpaces : TimeSpanStyles.None;
                             }
                             else
                                 tstyles = styles.GetType();
@@ -316,10 +320,16 @@ namespace Cal6320WinApp.Utility
                             m = t.GetMethod(s, new Type[] { typeof(string), typeof(string), typeof(IFormatProvider), tstyles, t.MakeByRefType() });
                             objs = new object[] { ss, formatString, format, styles, ret };
                         }
-                        else
+                        else if (typeof(T) == typeof(DateTime))
                         {
                             m = t.GetMethod(s, new Type[] { typeof(string), typeof(IFormatProvider), tstyles, t.MakeByRefType() });
                             objs = new object[] { ss, format, styles, ret };
+                        }
+                        else
+                        {
+                            // The numeric TryParse takes its styles before the provider.
+                            m = t.GetMethod(s, new Type[] { typeof(string), tstyles, typeof(IFormatProvider), t.MakeByRefType() });
+                            objs = new object[] { ss, styles, format, ret };
                         }
                     }
                     else

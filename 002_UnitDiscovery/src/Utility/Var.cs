@@ -16,8 +16,7 @@ namespace UnitDiscovery.Utility
     {
         /// <summary>
         /// Returns the largest selected value that passes condition, or default(U) when items is
-        /// empty. If the first item fails the condition, result stays default(U), so later values
-        /// must compare above default(U) to replace it.
+        /// empty or nothing passes.
         /// </summary>
         public static U Max<T, U>(IEnumerable<T> items, Func<T, U> selector, Func<U, bool> condition)
             where U : IComparable<U>
@@ -39,9 +38,12 @@ namespace UnitDiscovery.Utility
                 if (i == 0)
                 {
                     current = selector(item);
+                    // The first passing item seeds result; items before it that fail are skipped.
                     if (condition(current))
+                    {
                         result = current;
-                    i++;
+                        i++;
+                    }
                 }
                 else
                 {
@@ -80,12 +82,12 @@ namespace UnitDiscovery.Utility
                 if (i == 0)
                 {
                     current = selector(item);
-                    // If the first item fails the condition, result keeps default(U). A later
-                    // value must then compare below default(U), for example below 0 for numbers,
-                    // to replace it.
+                    // The first passing item seeds result; items before it that fail are skipped.
                     if (condition(current))
+                    {
                         result = current;
-                    i++;
+                        i++;
+                    }
                 }
                 else
                 {
@@ -333,15 +335,15 @@ namespace UnitDiscovery.Utility
 
                         Type styleType;
 
-                        // DateTime uses DateTimeStyles and every other type uses NumberStyles. A
-                        // caller-supplied styles object must be of the enum type that T's TryParse
-                        // overload expects, or GetMethod finds nothing.
-                        if (typeof(T) == typeof(DateTime))
+                        // DateTime uses DateTimeStyles, TimeSpan TimeSpanStyles and every other type
+                        // uses NumberStyles. A caller-supplied styles object must be of the enum type
+                        // that T's TryParse overload expects, or GetMethod finds nothing.
+                        if (typeof(T) == typeof(DateTime) || typeof(T) == typeof(TimeSpan))
                         {
                             if (styles == null)
                             {
-                                styleType = typeof(DateTimeStyles);
-                                styles = DateTimeStyles.AllowWhiteSpaces;
+                                styleType = typeof(T) == typeof(DateTime) ? typeof(DateTimeStyles) : typeof(TimeSpanStyles);
+                                styles = typeof(T) == typeof(DateTime) ? (object)DateTimeStyles.AllowWhiteSpaces : TimeSpanStyles.None;
                             }
                             else
                                 styleType = styles.GetType();
@@ -368,18 +370,24 @@ namespace UnitDiscovery.Utility
                         }
 
                         // A format string switches to TryParseExact, which only some types, such
-                        // as DateTime, declare. For other types method stays null and errValue is
-                        // returned.
+                        // as DateTime and TimeSpan, declare. For other types method stays null and
+                        // errValue is returned.
                         if (formatString != null)
                         {
                             useMethod = "TryParseExact";
                             method = objType.GetMethod(useMethod, new Type[] { typeof(String), typeof(String), typeof(IFormatProvider), styleType, objType.MakeByRefType() });
                             parm = new object[] { s, formatString, format, styles, ret };
                         }
-                        else
+                        else if (typeof(T) == typeof(DateTime))
                         {
                             method = objType.GetMethod(useMethod, new Type[] { typeof(String), typeof(IFormatProvider), styleType, objType.MakeByRefType() });
                             parm = new object[] { s, format, styles, ret };
+                        }
+                        else
+                        {
+                            // The numeric TryParse takes its styles before the provider.
+                            method = objType.GetMethod(useMethod, new Type[] { typeof(String), styleType, typeof(IFormatProvider), objType.MakeByRefType() });
+                            parm = new object[] { s, styles, format, ret };
                         }
                     }
 
