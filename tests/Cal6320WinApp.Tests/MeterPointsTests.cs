@@ -150,15 +150,19 @@ namespace Cal6320WinApp.Tests
             using (var form = NewFormOn("MeterPoints"))
             {
                 UnitConnectionTests.Connect(form, "127.0.0.2");
+                bool promptsShown = false;
                 string shown = FormAccess.AnsweringMessageBoxes(() => FormAccess.Invoke(form, "AdjustDialReadingsBtn_Click"), dialog =>
                 {
-                    // a 6X12 unit: kWh delivered and received
-                    TextBox[] readings = FormAccess.Get<FlowLayoutPanel>(dialog, "LayoutManager").Controls.OfType<TextBox>().ToArray();
+                    // a 6X12 unit: kWh delivered and received, both inside the prompt panel
+                    FlowLayoutPanel prompts = FormAccess.Get<FlowLayoutPanel>(dialog, "LayoutManager");
+                    promptsShown = prompts.Controls.Cast<Control>().All(c => c.Bottom <= prompts.ClientSize.Height);
+                    TextBox[] readings = prompts.Controls.OfType<TextBox>().ToArray();
                     readings[0].Text = "12.345";
                     readings[1].Text = "2";
                     dialog.DialogResult = DialogResult.OK;
                 });
 
+                Assert.True(promptsShown);
                 Assert.Contains("The unit's dial readings were set.", shown);
                 Assert.All(form.UnitInfo.CircuitsInfo, m => Assert.Equal(new[] { 12345, 2000 }, new[] { m.WattHoursDelivered, m.WattHoursReceived }));
                 Assert.Equal("12.345", Get<TextBox>(form, "txtDeliveredDial").Text);

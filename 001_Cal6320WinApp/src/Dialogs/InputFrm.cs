@@ -91,11 +91,11 @@ namespace Cal6320WinApp.Dialogs
                 default:
                     throw new NotImplementedException();
             }
-            // The form only grows, by the amount the summed heights exceed the client area. It
-            // never shrinks.
-            if (totalHeight > formSize.Height)
+            // The form only grows, by the amount the summed heights exceed the prompt panel, which
+            // grows with it. It never shrinks.
+            if (totalHeight > LayoutManager.Height)
             {
-                this.Height += (totalHeight - formSize.Height);
+                this.Height += (totalHeight - LayoutManager.Height);
             }
         }
         protected override void Dispose(bool disposing)
