@@ -69,6 +69,13 @@ namespace Cal6320WinApp.Tests
 
             var e = Assert.Throws<InstallException>(() => Install(Path.Combine(target, "missing"), "production"));
             Assert.StartsWith("A database configuration error aborted setup.", e.Message);
+
+            // a config without the settings section is kept, with a warning
+            string config = Path.Combine(target, "Cal6320WinApp.exe.config");
+            File.WriteAllText(config, "<configuration><appSettings /></configuration>");
+            string shown = FormAccess.AnsweringMessageBoxes(() => Install(target, "production"));
+            Assert.Contains("Could not set configuration file.", shown);
+            Assert.Equal("<configuration><appSettings /></configuration>", File.ReadAllText(config));
         }
     }
 }

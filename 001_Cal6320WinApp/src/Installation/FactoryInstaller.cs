@@ -66,8 +66,8 @@ namespace Cal6320WinApp.Installation {
           return;
         }
 
-        // The config that ships next to the exe is read, deleted, then rewritten in place under
-        // the same name.
+        // The config that ships next to the exe is read, then deleted and rewritten in place under
+        // the same name once its settings are set.
         string fname = Path.Combine(targetDir, "Cal6320WinApp.exe.config");
 
         // load the config file. 
@@ -76,11 +76,9 @@ namespace Cal6320WinApp.Installation {
         // goes away.
         doc.Load(fname);
 
-        // delete the file as it has the wrong namespace!
-        File.Delete(fname);
-
         // Both XPaths look under the Cal6320WinApp.Properties.Settings section. If that section
-        // carries a different name, both nodes come back null and only the warning is shown.
+        // carries a different name, both nodes come back null, the file is kept and only the
+        // warning is shown.
         XmlNode dbNode  = doc.SelectSingleNode("configuration/applicationSettings/Cal6320WinApp.Properties.Settings/setting[@name='DB']/value");
         XmlNode useNode = doc.SelectSingleNode("configuration/applicationSettings/Cal6320WinApp.Properties.Settings/setting[@name='UseDB']/value");
 
@@ -114,13 +112,15 @@ namespace Cal6320WinApp.Installation {
               break;
           }
 
+          // delete the file as it has the wrong namespace!
+          File.Delete(fname);
+
           // save out the file. 
           doc.Save(fname);
 
         }
         else {
-          // If the settings nodes are missing, the file has already been deleted and is not saved
-          // again.
+          // If the settings nodes are missing, the file is left as it was.
           DisplayNonFatalIntallWarning();
         }
 
