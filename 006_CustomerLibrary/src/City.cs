@@ -45,8 +45,7 @@ namespace CustomerLibrary
 		}
 		/// <summary>
 		/// Loads the city by id. Any failure, including no matching row, is swallowed and leaves
-		/// the fields at their defaults. CityTimezone is never read from the row here, so it stays
-		/// 0.
+		/// the fields at their defaults.
 		/// </summary>
 		public City(int cityId)
 		{
@@ -68,6 +67,7 @@ namespace CustomerLibrary
 				myCityId = Convert.ToInt32(dt.Rows[0]["CityId"].ToString());
 				myCityName = dt.Rows[0]["CityName"].ToString();
 				myProvinceId = Convert.ToInt32(dt.Rows[0]["ProvinceId"].ToString());
+				myCityTimezone = Convert.ToInt32(dt.Rows[0]["CityTimezone"].ToString());
 			}
 			catch
 			{

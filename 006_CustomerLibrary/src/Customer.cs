@@ -106,9 +106,9 @@ namespace CustomerLibrary
 		/// <summary>
 		/// Loads one customer by id. Unlike the location classes, a failure is reported through Msg
 		/// instead of being silently dropped. If it fails partway, the fields set before the error
-		/// keep their values.
+		/// keep their values, and the locations not yet loaded stay empty objects.
 		/// </summary>
-		public Customer(int customerId)
+		public Customer(int customerId) : this()
 		{
 			OdbcConnection myConn = new OdbcConnection(DBConnection.ConnectionString);
 			OdbcCommand cmd = new OdbcCommand();

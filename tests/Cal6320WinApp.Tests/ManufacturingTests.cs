@@ -133,6 +133,11 @@ namespace Cal6320WinApp.Tests
                 AssertNumbersShown(form, "B.31");
                 // the unit's customer (4), read through CustomerLibrary
                 Assert.Equal("Ottawa", form.UnitInfo.ConfigurationInfo.Customer.City.CityName);
+                Assert.Equal(-5, form.UnitInfo.ConfigurationInfo.Customer.City.CityTimezone);
+                // a customer id with no row: the error is kept and the locations stay empty
+                var unknown = new CustomerLibrary.Customer(999);
+                Assert.NotNull(unknown.Msg);
+                Assert.Equal(new[] { "", "", "" }, new[] { unknown.City.CityName, unknown.Province.ProvinceName, unknown.Country.CountryName });
             }
             using (var form = UnitConnectionTests.NewMainForm())
             {
