@@ -211,6 +211,7 @@ namespace Cal6320WinApp
                 ProcessStartInfo pInfo = new ProcessStartInfo();
                 pInfo.FileName = info;
                 Process p = Process.Start(pInfo);
+                if (p != null) p.Dispose();
             }
             catch (Exception ex)
             {
@@ -253,9 +254,8 @@ namespace Cal6320WinApp
             int secondsSince1970 = System.BitConverter.ToInt32(b, i + c_LinkerTimestampOffset);
             DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0);
             dt = dt.AddSeconds(secondsSince1970);
-            // Only the whole-hour part of the local UTC offset is applied, so zones with a
-            // partial-hour offset lose the minutes.
-            dt = dt.AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(dt).Hours);
+            // The whole local UTC offset is applied, minutes included.
+            dt = dt.Add(TimeZone.CurrentTimeZone.GetUtcOffset(dt));
             return dt;
         }
 
