@@ -1024,8 +1024,8 @@ namespace Cal6320WinApp {
             GetManufacturingInfo();
             if (CheckDatabase()) {
                 UnitInfo.Save();
-            } else {
-                UnitInfo.SaveManufacturingInfoToFile(ManufacturingFile(UnitInfo.ConfigurationInfo.SerialNumber));
+            } else if (!UnitInfo.SaveManufacturingInfoToFile(ManufacturingFile(UnitInfo.ConfigurationInfo.SerialNumber))) {
+                SysDialog.Error(this, "The manufacturing data could not be saved to the unit's file.");
             }
         }
 
