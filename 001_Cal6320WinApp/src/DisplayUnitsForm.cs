@@ -432,20 +432,32 @@ public class DisplayUnitsForm : System.Windows.Forms.Form
 		// The row header has a row value of -1.
 		if(myHitTest.Row >= 0) 
 		{
-			selectedUnit = (DiscoveredUnitInfo)rowsToUnits[dataTable.Rows.IndexOf(((DataView)UnitsDataGrid.DataSource)[myHitTest.Row].Row)];
+			selectedUnit = UnitAtGridRow(myHitTest.Row);
 
-			// only allow unit selection on well formed information.
-			// don't allow selection of units without stat-32 model.
-			// don't allow selection of units with errors.
-			if (selectedUnit.errors != String.Empty)
-			{
-				btnOk.Enabled = false;
-			}
-			else if (selectedUnit.modelNum.Length == 0)
+			if (!Selectable(selectedUnit))
 			{
 				btnOk.Enabled = false;
 			}
 		}
+	}
+
+	/// <summary>
+	/// The unit of a grid row: a grid row is one in the (sortable) view and goes through its
+	/// table row.
+	/// </summary>
+	private DiscoveredUnitInfo UnitAtGridRow(int row)
+	{
+		return (DiscoveredUnitInfo)rowsToUnits[dataTable.Rows.IndexOf(((DataView)UnitsDataGrid.DataSource)[row].Row)];
+	}
+
+	/// <summary>
+	/// only allow unit selection on well formed information.
+	/// don't allow selection of units without stat-32 model.
+	/// don't allow selection of units with errors.
+	/// </summary>
+	private static bool Selectable(DiscoveredUnitInfo unit)
+	{
+		return unit.errors == String.Empty && unit.modelNum.Length != 0;
 	}
 	
 	/// <summary>
@@ -475,10 +487,10 @@ public class DisplayUnitsForm : System.Windows.Forms.Form
 		// unit.
 		if (rowsToUnits != null && rowsToUnits.Count > 0)
 		{
-			selectedUnit = (DiscoveredUnitInfo)rowsToUnits[dataTable.Rows.IndexOf(((DataView)UnitsDataGrid.DataSource)[UnitsDataGrid.CurrentRowIndex].Row)];
+			selectedUnit = UnitAtGridRow(UnitsDataGrid.CurrentRowIndex);
 			// as in myDataGrid_MouseUp: no unit with errors or without a model; the dialog stays
 			// open (a result set on a modal dialog closes it)
-			if (selectedUnit.errors != String.Empty || selectedUnit.modelNum.Length == 0)
+			if (!Selectable(selectedUnit))
 			{
 				return;
 			}

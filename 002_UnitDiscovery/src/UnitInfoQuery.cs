@@ -256,6 +256,28 @@ namespace UnitDiscovery
             }
         }
 
+        /// <summary>
+        /// A reply that ended without a match: with no data, or with a connection-limit or error
+        /// reply (whose flag it sets), the command is skipped.
+        /// </summary>
+        private bool SkipsReply(string data)
+        {
+            if (string.IsNullOrEmpty(data))
+                return true;
+
+            if (UnitCommand.ConnectionLimitExceeded(data))
+            {
+                this.ConnectionsExceeded = true;
+                return true;
+            }
+            else if (UnitCommand.IsErrorRepy(data))
+            {
+                this.HasErrorMessages = true;
+                return true;
+            }
+            return false;
+        }
+
         public void GetUnitInformation()
         {
             // Commands must be built on the calling thread before the task starts, because the
@@ -317,22 +339,8 @@ namespace UnitDiscovery
 
                                 // The unit closed the connection without a matching reply: what it
                                 // sent is judged as on a timeout.
-                                if (read == 0)
-                                {
-                                    if (string.IsNullOrEmpty(data))
-                                        continue;
-
-                                    if (UnitCommand.ConnectionLimitExceeded(data))
-                                    {
-                                        this.ConnectionsExceeded = true;
-                                        continue;
-                                    }
-                                    else if (UnitCommand.IsErrorRepy(data))
-                                    {
-                                        this.HasErrorMessages = true;
-                                        continue;
-                                    }
-                                }
+                                if (read == 0 && SkipsReply(data))
+                                    continue;
                             }
                             catch (IOException iex)
                             {
@@ -344,19 +352,8 @@ namespace UnitDiscovery
                                 SocketException sex = iex.InnerException as SocketException;
                                 if (sex != null && (sex.SocketErrorCode == SocketError.TimedOut || sex.SocketErrorCode == SocketError.WouldBlock))
                                 {
-                                    if (string.IsNullOrEmpty(data))
+                                    if (SkipsReply(data))
                                         continue;
-
-                                    if (UnitCommand.ConnectionLimitExceeded(data))
-                                    {
-                                        this.ConnectionsExceeded = true;
-                                        continue;
-                                    }
-                                    else if (UnitCommand.IsErrorRepy(data))
-                                    {
-                                        this.HasErrorMessages = true;
-                                        continue;
-                                    }
                                 }
                                 else
                                     throw iex;
