@@ -202,9 +202,7 @@ namespace Cal6320WinApp.Tests
         [Fact]
         public void TheFlukeGetsDecimalPointsUnderACommaCulture()
         {
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            FormAccess.UnderCommaCulture(() =>
             {
                 GPIB gpib = new GPIB(0, 4, 0);
                 Assert.True(gpib.Open());
@@ -214,11 +212,7 @@ namespace Cal6320WinApp.Tests
                 Assert.Equal("SOUR:PHAS1:VOLT:MHAR:HARM1 120.5,0", amplitudes[0]);
                 // 5 A as 0.008325 V
                 Assert.Matches(@"^SOUR:PHAS1:CURR:MHAR:HARM 0\.00832\d*,0$", amplitudes[1]);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
         }
     }
 }

@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace Cal6320WinApp.Tests
 {
     /// <summary>
-    /// Reaches a form's private controls and handlers, and answers the message boxes it shows.
+    /// Reaches a form's private controls and handlers, and answers the message boxes it shows; runs
+    /// an action under a culture with a decimal comma.
     /// </summary>
     static class FormAccess
     {
@@ -31,6 +32,17 @@ namespace Cal6320WinApp.Tests
         public static void Invoke(object owner, string handler)
         {
             owner.GetType().GetMethod(handler, Any).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs the action with the thread's culture set to one whose decimal separator is a comma.
+        /// </summary>
+        public static void UnderCommaCulture(Action action)
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { action(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         /// <summary>

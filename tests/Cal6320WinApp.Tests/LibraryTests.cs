@@ -36,9 +36,7 @@ namespace Cal6320WinApp.Tests
         [Fact]
         public void GpibDeviceSetupSendsDecimalPointsUnderACommaCulture()
         {
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            FormAccess.UnderCommaCulture(() =>
             {
                 lock (Device.Written)
                     Device.Written.Clear();
@@ -49,11 +47,7 @@ namespace Cal6320WinApp.Tests
 
                 Assert.Contains("0:4:0 SOUR:PHAS1:VOLT:MHAR:HARM1 20.5,0", Device.Written);
                 Assert.Contains("0:4:0 SOUR:PHAS1:CURR:MHAR:HARM1 2.5,0", Device.Written);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]

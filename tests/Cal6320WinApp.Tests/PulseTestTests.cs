@@ -304,14 +304,24 @@ namespace Cal6320WinApp.Tests
                     Assert.False(rows[i, k].Visible, "row " + i);
         }
 
-        [Fact]
-        public void The9320CountsInTheBackground()
+        /// <summary>
+        /// The stand-in 9320 at 127.0.0.40, counting 100 reference pulses, with its meter 2 set to
+        /// the constant and the pulses it should count.
+        /// </summary>
+        static PT9320 Counter(double constant, int expected)
         {
             PT9320 counter = new PT9320(null, "127.0.0.40");
             counter.setPulsesToCount(100);
             counter.setReferenceMeterPulseConstant(1);
             counter.setTimeout(1);
-            counter.configureMeter(2, true, 1, 100);
+            counter.configureMeter(2, true, constant, expected);
+            return counter;
+        }
+
+        [Fact]
+        public void The9320CountsInTheBackground()
+        {
+            PT9320 counter = Counter(1, 100);
             string failure = null;
             counter.PTEventHandler += e => failure = e.getMessage();
             counter.Start();
@@ -323,25 +333,15 @@ namespace Cal6320WinApp.Tests
         [Fact]
         public void The9320IsSetAndReadWithDecimalPointsUnderACommaCulture()
         {
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            FormAccess.UnderCommaCulture(() =>
             {
-                PT9320 counter = new PT9320(null, "127.0.0.40");
-                counter.setPulsesToCount(100);
-                counter.setReferenceMeterPulseConstant(1);
-                counter.setTimeout(1);
-                counter.configureMeter(2, true, 0.5, 50);
+                PT9320 counter = Counter(0.5, 50);
                 PTPulseTestMeterGroup group = new PTPulseTestMeterGroup();
                 counter.PerformTest(null, null, group);
                 Assert.True(group.getIsReliable());
                 Assert.Equal(50, counter.getMeter(2).RawCount);
                 Assert.Equal(-0.04f, counter.getMeter(2).PercentageError);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]
