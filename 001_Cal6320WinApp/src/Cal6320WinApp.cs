@@ -1621,7 +1621,7 @@ namespace Cal6320WinApp {
             foreach (string tag in UnitConfigWriter.GetSettings(UnitInfo).Select(t => t.Key).Distinct()) {
                 string reply = Xaction.Execute(string.Format("<{0}>?</{0}>", tag));
                 string[] fields = reply.Split(',');
-                if (!UnitCommand.IsErrorRepy(reply) && fields.Length > 3) {
+                if (!UnitCommand.IsErrorReply(reply) && fields.Length > 3) {
                     root.AppendChild(doc.CreateElement(tag)).InnerText = string.Join(",", fields.Skip(3)).Trim();
                 }
             }
@@ -1855,13 +1855,13 @@ namespace Cal6320WinApp {
                     return;
                 }
                 string reply = Xaction.Execute("<Util_PW>" + CurrentUtilityPasswordBox.Text + "</Util_PW>");
-                if (UnitCommand.IsErrorRepy(reply)) {
+                if (UnitCommand.IsErrorReply(reply)) {
                     SysDialog.Error(this, "The unit refused the utility password: " + reply);
                     return;
                 }
                 Action<string> send = (command) => {
                     string answer = Xaction.Execute(command);
-                    if (UnitCommand.IsErrorRepy(answer) || answer.Length == 0) {
+                    if (UnitCommand.IsErrorReply(answer) || answer.Length == 0) {
                         errors.Add(command + " -> " + answer);
                     }
                 };

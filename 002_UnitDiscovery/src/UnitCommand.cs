@@ -28,7 +28,7 @@ namespace UnitDiscovery
         /// True when the reply is one of the unit's error replies: field[0] "Got Unknown command",
         /// field[2] "Unknown Tag", or field[3] "Read access denied" or "Error" (fields split on ',').
         /// </summary>
-        public static bool IsErrorRepy(string reply)
+        public static bool IsErrorReply(string reply)
         {
             if (string.IsNullOrEmpty(reply))
                 return false;

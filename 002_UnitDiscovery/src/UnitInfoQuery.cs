@@ -270,7 +270,7 @@ namespace UnitDiscovery
                 this.ConnectionsExceeded = true;
                 return true;
             }
-            else if (UnitCommand.IsErrorRepy(data))
+            else if (UnitCommand.IsErrorReply(data))
             {
                 this.HasErrorMessages = true;
                 return true;
@@ -370,7 +370,7 @@ namespace UnitDiscovery
                                         this.ConnectionsExceeded = true;
                                         continue;
                                     }
-                                    else if (UnitCommand.IsErrorRepy(data))
+                                    else if (UnitCommand.IsErrorReply(data))
                                     {
                                         this.HasErrorMessages = true;
                                         continue;
