@@ -73,7 +73,7 @@ namespace Dorsaro.Net.TFtp
                 throw new ArgumentException("Data length cannot exceed BlockSize in bytes");
             }
 
-            ushort opCode = 3;
+            ushort opCode = (ushort)OpCodes.DATA;
             var packetBlockNum = (ushort)blockNum;
             var offset = 0;
             var packet = new byte[4 + data.Length];
@@ -90,7 +90,7 @@ namespace Dorsaro.Net.TFtp
 
         protected byte[] BuildAckPacket(int blockNum)
         {
-            ushort opCode = 4;
+            ushort opCode = (ushort)OpCodes.ACK;
             var packetBlockNum = (ushort)blockNum;
             var offset = 0;
             var packet = new byte[4];
@@ -110,7 +110,7 @@ namespace Dorsaro.Net.TFtp
                 throw new ArgumentException("Message length cannot exceed BlockSize in bytes");
             }
 
-            ushort opCode = 5;
+            ushort opCode = (ushort)OpCodes.ERROR;
             var packetErrorCode = (ushort)errorCode;
             var offset = 0;
             var bMsg = Encoding.ASCII.GetBytes(message);
