@@ -269,9 +269,7 @@ namespace Dorsaro.Net.TFtp
                 opCode |= (ushort) (packet[0] << 8);
                 opCode |= packet[1];
 
-                var opcode = (OpCodes)opCode;
-
-                return opcode;
+                return (OpCodes)opCode;
             }
             catch (Exception) 
             {
