@@ -10,7 +10,7 @@ namespace Dorsaro.Net.TFtp
             BlockNum = -1;
         }
 
-        public TFtpException(string p) : base(p)
+        public TFtpException(string message) : base(message)
         {
             TftpErrorCode = -1;
             BlockNum = -1;
