@@ -68,7 +68,7 @@ namespace Cal6320WinApp
                 int sfg2Node = Var.Nval(skinNode.SelectSingleNode("sfg2"), 0);
                 int oemId = Var.Nval(skinNode.ParentNode.Attributes["id"], 0);
                 // The name attribute is always present here because the XPath filtered on it.
-                String skins = skinNode.Attributes["name"].Value;
+                String modelName = skinNode.Attributes["name"].Value;
                 // An internal element that is missing or unparsable yields SfgFwm.Invalid rather
                 // than failing.
                 SfgFwm skinModel = Var.Eval(skinNode.SelectSingleNode("internal"), SfgFwm.Invalid);
@@ -76,7 +76,7 @@ namespace Cal6320WinApp
                 // instead of returning null.
                 string prefix = skinNode.ParentNode.Attributes["prefix"].Value;
 
-                return (new UnitSkin(sfg1, sfg2Node, oemId, skins, skinModel, prefix));
+                return (new UnitSkin(sfg1, sfg2Node, oemId, modelName, skinModel, prefix));
             }
             return null;
         }
