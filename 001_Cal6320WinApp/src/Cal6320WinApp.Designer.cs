@@ -986,7 +986,7 @@ namespace Cal6320WinApp
             this.TimeZoneLabel.AutoSize = true;
             this.TimeZoneLabel.Location = new System.Drawing.Point(20, 60);
             this.TimeZoneLabel.Name = "TimeZoneLabel";
-            this.TimeZoneLabel.Size = new System.Drawing.Size(110, MAX_BADGENUMBER_LENGTH);
+            this.TimeZoneLabel.Size = new System.Drawing.Size(110, 13);
             this.TimeZoneLabel.TabIndex = 19;
             this.TimeZoneLabel.Text = "Reporting Time Zone:";
             // 

@@ -148,7 +148,7 @@ namespace Cal6320WinApp
             this.label57.Location = new System.Drawing.Point(2, 94);
             this.label57.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label57.Name = "label57";
-            this.label57.Size = new System.Drawing.Size(78, MAX_BADGENUMBER_LENGTH);
+            this.label57.Size = new System.Drawing.Size(78, 13);
             this.label57.TabIndex = 20;
             this.label57.Text = "BBMD timeout:";
 
@@ -165,7 +165,7 @@ namespace Cal6320WinApp
             this.label56.Location = new System.Drawing.Point(255, 89);
             this.label56.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label56.Name = "label56";
-            this.label56.Size = new System.Drawing.Size(63, MAX_BADGENUMBER_LENGTH);
+            this.label56.Size = new System.Drawing.Size(63, 13);
             this.label56.TabIndex = 18;
             this.label56.Text = "UTC Offset:";
 
@@ -182,7 +182,7 @@ namespace Cal6320WinApp
             this.label55.Location = new System.Drawing.Point(229, 58);
             this.label55.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label55.Name = "label55";
-            this.label55.Size = new System.Drawing.Size(87, MAX_BADGENUMBER_LENGTH);
+            this.label55.Size = new System.Drawing.Size(87, 13);
             this.label55.TabIndex = 16;
             this.label55.Text = "Sofware Version:";
 
@@ -199,7 +199,7 @@ namespace Cal6320WinApp
             this.label54.Location = new System.Drawing.Point(248, 148);
             this.label54.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label54.Name = "label54";
-            this.label54.Size = new System.Drawing.Size(70, MAX_BADGENUMBER_LENGTH);
+            this.label54.Size = new System.Drawing.Size(70, 13);
             this.label54.TabIndex = 14;
             this.label54.Text = "Object name:";
 
@@ -216,7 +216,7 @@ namespace Cal6320WinApp
             this.label53.Location = new System.Drawing.Point(270, 122);
             this.label53.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label53.Name = "label53";
-            this.label53.Size = new System.Drawing.Size(51, MAX_BADGENUMBER_LENGTH);
+            this.label53.Size = new System.Drawing.Size(51, 13);
             this.label53.TabIndex = 12;
             this.label53.Text = "Location:";
 
@@ -233,7 +233,7 @@ namespace Cal6320WinApp
             this.label52.Location = new System.Drawing.Point(47, 215);
             this.label52.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label52.Name = "label52";
-            this.label52.Size = new System.Drawing.Size(73, MAX_BADGENUMBER_LENGTH);
+            this.label52.Size = new System.Drawing.Size(73, 13);
             this.label52.TabIndex = 10;
             this.label52.Text = "Vendor name:";
 
@@ -251,7 +251,7 @@ namespace Cal6320WinApp
             this.label51.Location = new System.Drawing.Point(24, 174);
             this.label51.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label51.Name = "label51";
-            this.label51.Size = new System.Drawing.Size(58, MAX_BADGENUMBER_LENGTH);
+            this.label51.Size = new System.Drawing.Size(58, 13);
             this.label51.TabIndex = 8;
             this.label51.Text = "Vendor ID:";
 
@@ -268,7 +268,7 @@ namespace Cal6320WinApp
             this.label50.Location = new System.Drawing.Point(18, 148);
             this.label50.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label50.Name = "label50";
-            this.label50.Size = new System.Drawing.Size(63, MAX_BADGENUMBER_LENGTH);
+            this.label50.Size = new System.Drawing.Size(63, 13);
             this.label50.TabIndex = 6;
             this.label50.Text = "Description:";
 
@@ -285,7 +285,7 @@ namespace Cal6320WinApp
             this.label49.Location = new System.Drawing.Point(2, 122);
             this.label49.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label49.Name = "label49";
-            this.label49.Size = new System.Drawing.Size(81, MAX_BADGENUMBER_LENGTH);
+            this.label49.Size = new System.Drawing.Size(81, 13);
             this.label49.TabIndex = 4;
             this.label49.Text = "BBMD address:";
 
@@ -303,7 +303,7 @@ namespace Cal6320WinApp
             this.label48.Location = new System.Drawing.Point(14, 62);
             this.label48.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label48.Name = "label48";
-            this.label48.Size = new System.Drawing.Size(71, MAX_BADGENUMBER_LENGTH);
+            this.label48.Size = new System.Drawing.Size(71, 13);
             this.label48.TabIndex = 2;
             this.label48.Text = "Network port:";
 
@@ -322,7 +322,7 @@ namespace Cal6320WinApp
             this.label45.Location = new System.Drawing.Point(29, 32);
             this.label45.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label45.Name = "label45";
-            this.label45.Size = new System.Drawing.Size(58, MAX_BADGENUMBER_LENGTH);
+            this.label45.Size = new System.Drawing.Size(58, 13);
             this.label45.TabIndex = 0;
             this.label45.Text = "Device ID:";
 
@@ -385,7 +385,7 @@ namespace Cal6320WinApp
             this.label30.Location = new System.Drawing.Point(33, 37);
             this.label30.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label30.Name = "label30";
-            this.label30.Size = new System.Drawing.Size(90, MAX_BADGENUMBER_LENGTH);
+            this.label30.Size = new System.Drawing.Size(90, 13);
             this.label30.TabIndex = 8;
             this.label30.Text = "Modbus Slave Id:";
             // 
@@ -405,7 +405,7 @@ namespace Cal6320WinApp
             this.label59.Location = new System.Drawing.Point(22, 9);
             this.label59.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label59.Name = "label59";
-            this.label59.Size = new System.Drawing.Size(101, MAX_BADGENUMBER_LENGTH);
+            this.label59.Size = new System.Drawing.Size(101, 13);
             this.label59.TabIndex = 6;
             this.label59.Text = "RTU comms config:";
             // 
@@ -431,10 +431,10 @@ namespace Cal6320WinApp
             // label58
             // 
             this.label58.AutoSize = true;
-            this.label58.Location = new System.Drawing.Point(86, MAX_BADGENUMBER_LENGTH);
+            this.label58.Location = new System.Drawing.Point(86, 13);
             this.label58.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label58.Name = "label58";
-            this.label58.Size = new System.Drawing.Size(76, MAX_BADGENUMBER_LENGTH);
+            this.label58.Size = new System.Drawing.Size(76, 13);
             this.label58.TabIndex = 8;
             this.label58.Text = "Comms option:";
 
@@ -485,7 +485,7 @@ namespace Cal6320WinApp
             this.EnterNewPwdLbl2.Location = new System.Drawing.Point(6, 97);
             this.EnterNewPwdLbl2.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.EnterNewPwdLbl2.Name = "EnterNewPwdLbl2";
-            this.EnterNewPwdLbl2.Size = new System.Drawing.Size(135, MAX_BADGENUMBER_LENGTH);
+            this.EnterNewPwdLbl2.Size = new System.Drawing.Size(135, 13);
             this.EnterNewPwdLbl2.TabIndex = 48;
             this.EnterNewPwdLbl2.Text = "Enter new password again:";
             // 
@@ -507,7 +507,7 @@ namespace Cal6320WinApp
             this.label34.Location = new System.Drawing.Point(54, 26);
             this.label34.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label34.Name = "label34";
-            this.label34.Size = new System.Drawing.Size(93, MAX_BADGENUMBER_LENGTH);
+            this.label34.Size = new System.Drawing.Size(93, 13);
             this.label34.TabIndex = 46;
             this.label34.Text = "Current Password:";
             // 
@@ -529,7 +529,7 @@ namespace Cal6320WinApp
             this.EnterNewPwdLbl1.Location = new System.Drawing.Point(39, 62);
             this.EnterNewPwdLbl1.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.EnterNewPwdLbl1.Name = "EnterNewPwdLbl1";
-            this.EnterNewPwdLbl1.Size = new System.Drawing.Size(106, MAX_BADGENUMBER_LENGTH);
+            this.EnterNewPwdLbl1.Size = new System.Drawing.Size(106, 13);
             this.EnterNewPwdLbl1.TabIndex = 44;
             this.EnterNewPwdLbl1.Text = "Enter new password:";
 
@@ -578,7 +578,7 @@ namespace Cal6320WinApp
             this.DemandResetTimeLabel.AutoSize = true;
             this.DemandResetTimeLabel.Location = new System.Drawing.Point(55, 42);
             this.DemandResetTimeLabel.Name = "DemandResetTimeLabel";
-            this.DemandResetTimeLabel.Size = new System.Drawing.Size(98, MAX_BADGENUMBER_LENGTH);
+            this.DemandResetTimeLabel.Size = new System.Drawing.Size(98, 13);
             this.DemandResetTimeLabel.TabIndex = 52;
             this.DemandResetTimeLabel.Text = "Demand reset time:";
             // 
@@ -587,7 +587,7 @@ namespace Cal6320WinApp
             this.DemandResetDayLabel.AutoSize = true;
             this.DemandResetDayLabel.Location = new System.Drawing.Point(56, 19);
             this.DemandResetDayLabel.Name = "DemandResetDayLabel";
-            this.DemandResetDayLabel.Size = new System.Drawing.Size(96, MAX_BADGENUMBER_LENGTH);
+            this.DemandResetDayLabel.Size = new System.Drawing.Size(96, 13);
             this.DemandResetDayLabel.TabIndex = 51;
             this.DemandResetDayLabel.Text = "Demand reset day:";
             // 
@@ -616,7 +616,7 @@ namespace Cal6320WinApp
             this.ManualDemandResetLabel.AutoSize = true;
             this.ManualDemandResetLabel.Location = new System.Drawing.Point(253, 12);
             this.ManualDemandResetLabel.Name = "ManualDemandResetLabel";
-            this.ManualDemandResetLabel.Size = new System.Drawing.Size(139, MAX_BADGENUMBER_LENGTH);
+            this.ManualDemandResetLabel.Size = new System.Drawing.Size(139, 13);
             this.ManualDemandResetLabel.TabIndex = 54;
             this.ManualDemandResetLabel.Text = "Manual demand reset code:";
             // 
@@ -649,7 +649,7 @@ namespace Cal6320WinApp
             this.DemandReportingOnNoticeLabel.ForeColor = System.Drawing.Color.DarkOliveGreen;
             this.DemandReportingOnNoticeLabel.Location = new System.Drawing.Point(192, 227);
             this.DemandReportingOnNoticeLabel.Name = "DemandReportingOnNoticeLabel";
-            this.DemandReportingOnNoticeLabel.Size = new System.Drawing.Size(278, MAX_BADGENUMBER_LENGTH);
+            this.DemandReportingOnNoticeLabel.Size = new System.Drawing.Size(278, 13);
             this.DemandReportingOnNoticeLabel.TabIndex = 48;
             this.DemandReportingOnNoticeLabel.Text = "Demand reporting must be turned on before configuring it.";
             // 
@@ -693,7 +693,7 @@ namespace Cal6320WinApp
             this.SubIntervalLabel.Location = new System.Drawing.Point(57, 85);
             this.SubIntervalLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.SubIntervalLabel.Name = "SubIntervalLabel";
-            this.SubIntervalLabel.Size = new System.Drawing.Size(123, MAX_BADGENUMBER_LENGTH);
+            this.SubIntervalLabel.Size = new System.Drawing.Size(123, 13);
             this.SubIntervalLabel.TabIndex = 59;
             this.SubIntervalLabel.Text = "Number of Sub-intervals:";
             this.SubIntervalLabel.Visible = false;
@@ -717,7 +717,7 @@ namespace Cal6320WinApp
             this.label31.Location = new System.Drawing.Point(40, 55);
             this.label31.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label31.Name = "label31";
-            this.label31.Size = new System.Drawing.Size(139, MAX_BADGENUMBER_LENGTH);
+            this.label31.Size = new System.Drawing.Size(139, 13);
             this.label31.TabIndex = 57;
             this.label31.Text = "Demand Interval in Minutes:";
             // 

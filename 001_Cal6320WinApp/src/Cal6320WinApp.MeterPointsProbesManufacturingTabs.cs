@@ -236,8 +236,8 @@ namespace Cal6320WinApp
             this.label46.Location = new System.Drawing.Point(40, 85);
             this.label46.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.label46.Name = "label46";
-            this.label46.Size = new System.Drawing.Size(112, MAX_BADGENUMBER_LENGTH);
-            this.label46.TabIndex = MAX_BADGENUMBER_LENGTH;
+            this.label46.Size = new System.Drawing.Size(112, 13);
+            this.label46.TabIndex = 13;
             this.label46.Text = "Badge Number Width:";
             //
             // LabelBNExample2
@@ -642,7 +642,7 @@ namespace Cal6320WinApp
             //
             this.txtCircuitName.Location = new System.Drawing.Point(138, 60);
             this.txtCircuitName.Margin = new System.Windows.Forms.Padding(2);
-            this.txtCircuitName.MaxLength = MAX_BADGENUMBER_LENGTH;
+            this.txtCircuitName.MaxLength = 13;
             this.txtCircuitName.Name = "txtCircuitName";
             this.txtCircuitName.Size = new System.Drawing.Size(104, 20);
             this.txtCircuitName.TabIndex = 3;
