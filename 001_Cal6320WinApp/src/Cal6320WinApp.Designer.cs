@@ -329,9 +329,9 @@ namespace Cal6320WinApp
             this.FWTextBoxMAC06 = new System.Windows.Forms.TextBox();
             this.FWTextBoxMAC05 = new System.Windows.Forms.TextBox();
             this.FWTextBoxMAC04 = new System.Windows.Forms.TextBox();
-            this.textBox3 = new System.Windows.Forms.TextBox();
-            this.textBox2 = new System.Windows.Forms.TextBox();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.FWTextBoxMAC03 = new System.Windows.Forms.TextBox();
+            this.FWTextBoxMAC02 = new System.Windows.Forms.TextBox();
+            this.FWTextBoxMAC01 = new System.Windows.Forms.TextBox();
             this.FWButtonCancel = new System.Windows.Forms.Button();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.FWComboBoxCOMPort = new System.Windows.Forms.ComboBox();
@@ -1442,9 +1442,9 @@ namespace Cal6320WinApp
         private System.Windows.Forms.ToolStripStatusLabel StatusSpring1;
         private System.Windows.Forms.Label SubIntervalLabel;
         private System.Windows.Forms.MenuItem TemplateSpliterAfterLoad;
-        private System.Windows.Forms.TextBox textBox1;
-        private System.Windows.Forms.TextBox textBox2;
-        private System.Windows.Forms.TextBox textBox3;
+        private System.Windows.Forms.TextBox FWTextBoxMAC01;
+        private System.Windows.Forms.TextBox FWTextBoxMAC02;
+        private System.Windows.Forms.TextBox FWTextBoxMAC03;
         private System.Windows.Forms.TextBox TextBoxBNBadgeNumber;
         private System.Windows.Forms.TextBox TextBoxBNPrefix;
         private System.Windows.Forms.TextBox TextBoxDBLocation;

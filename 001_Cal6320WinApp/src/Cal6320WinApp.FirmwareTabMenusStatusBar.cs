@@ -645,9 +645,9 @@ namespace Cal6320WinApp
             this.groupBox5.Controls.Add(this.FWTextBoxMAC06);
             this.groupBox5.Controls.Add(this.FWTextBoxMAC05);
             this.groupBox5.Controls.Add(this.FWTextBoxMAC04);
-            this.groupBox5.Controls.Add(this.textBox3);
-            this.groupBox5.Controls.Add(this.textBox2);
-            this.groupBox5.Controls.Add(this.textBox1);
+            this.groupBox5.Controls.Add(this.FWTextBoxMAC03);
+            this.groupBox5.Controls.Add(this.FWTextBoxMAC02);
+            this.groupBox5.Controls.Add(this.FWTextBoxMAC01);
             this.groupBox5.Location = new System.Drawing.Point(25, 69);
             this.groupBox5.Margin = new System.Windows.Forms.Padding(2);
             this.groupBox5.Name = "groupBox5";
@@ -697,35 +697,35 @@ namespace Cal6320WinApp
             this.FWTextBoxMAC04.TabIndex = 22;
             this.FWTextBoxMAC04.TextChanged += new System.EventHandler(this.FWTextBoxMAC04_TextChanged);
             // 
-            // textBox3
+            // FWTextBoxMAC03
             // 
-            this.textBox3.Location = new System.Drawing.Point(62, 28);
-            this.textBox3.Margin = new System.Windows.Forms.Padding(2);
-            this.textBox3.Name = "textBox3";
-            this.textBox3.ReadOnly = true;
-            this.textBox3.Size = new System.Drawing.Size(26, 20);
-            this.textBox3.TabIndex = 21;
-            this.textBox3.Text = "B6";
+            this.FWTextBoxMAC03.Location = new System.Drawing.Point(62, 28);
+            this.FWTextBoxMAC03.Margin = new System.Windows.Forms.Padding(2);
+            this.FWTextBoxMAC03.Name = "FWTextBoxMAC03";
+            this.FWTextBoxMAC03.ReadOnly = true;
+            this.FWTextBoxMAC03.Size = new System.Drawing.Size(26, 20);
+            this.FWTextBoxMAC03.TabIndex = 21;
+            this.FWTextBoxMAC03.Text = "B6";
             // 
-            // textBox2
+            // FWTextBoxMAC02
             // 
-            this.textBox2.Location = new System.Drawing.Point(34, 28);
-            this.textBox2.Margin = new System.Windows.Forms.Padding(2);
-            this.textBox2.Name = "textBox2";
-            this.textBox2.ReadOnly = true;
-            this.textBox2.Size = new System.Drawing.Size(26, 20);
-            this.textBox2.TabIndex = 20;
-            this.textBox2.Text = "21";
+            this.FWTextBoxMAC02.Location = new System.Drawing.Point(34, 28);
+            this.FWTextBoxMAC02.Margin = new System.Windows.Forms.Padding(2);
+            this.FWTextBoxMAC02.Name = "FWTextBoxMAC02";
+            this.FWTextBoxMAC02.ReadOnly = true;
+            this.FWTextBoxMAC02.Size = new System.Drawing.Size(26, 20);
+            this.FWTextBoxMAC02.TabIndex = 20;
+            this.FWTextBoxMAC02.Text = "21";
             // 
-            // textBox1
+            // FWTextBoxMAC01
             // 
-            this.textBox1.Location = new System.Drawing.Point(6, 28);
-            this.textBox1.Margin = new System.Windows.Forms.Padding(2);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.Size = new System.Drawing.Size(27, 20);
-            this.textBox1.TabIndex = 19;
-            this.textBox1.Text = "00";
+            this.FWTextBoxMAC01.Location = new System.Drawing.Point(6, 28);
+            this.FWTextBoxMAC01.Margin = new System.Windows.Forms.Padding(2);
+            this.FWTextBoxMAC01.Name = "FWTextBoxMAC01";
+            this.FWTextBoxMAC01.ReadOnly = true;
+            this.FWTextBoxMAC01.Size = new System.Drawing.Size(27, 20);
+            this.FWTextBoxMAC01.TabIndex = 19;
+            this.FWTextBoxMAC01.Text = "00";
             // 
             // FWButtonCancel
             // 

@@ -1320,7 +1320,7 @@ namespace Cal6320WinApp {
 
         // the MAC address of the 6X12 Production tab's boxes (12 hex digits), or null when a box doesn't hold two
         private string TypedMacAddress() {
-            TextBox[] boxes = { textBox1, textBox2, textBox3, FWTextBoxMAC04, FWTextBoxMAC05, FWTextBoxMAC06 };
+            TextBox[] boxes = { FWTextBoxMAC01, FWTextBoxMAC02, FWTextBoxMAC03, FWTextBoxMAC04, FWTextBoxMAC05, FWTextBoxMAC06 };
             if (!boxes.All((box) => Regex.IsMatch(box.Text, "^[0-9A-Fa-f]{2}$"))) {
                 return null;
             }
