@@ -332,42 +332,42 @@ namespace Cal6320WinApp {
             // and edits held only in the tree's tags are carried over.
             UnitInfo.CircuitsInfo.Clear();
 
-            foreach (TreeNode meter in MetersTreeView.Nodes) {
-                Meter m = (Meter)meter.Tag;
+            foreach (TreeNode meterNode in MetersTreeView.Nodes) {
+                Meter m = (Meter)meterNode.Tag;
                 // Probes are rebuilt from the child nodes so that deleted or reordered probe nodes
                 // are reflected.
                 m.Probes.Clear();
 
                 // on complete meter have to make for forward and reverse
                 string currProbePhases = "";
-                foreach (TreeNode probe in meter.Nodes) {
-                    p = (Probe)probe.Tag;
+                foreach (TreeNode probeNode in meterNode.Nodes) {
+                    p = (Probe)probeNode.Tag;
                     m.Probes.Add(p);
                     currProbePhases += p.Phase;
                 }
 
-                bool[] phase = new bool[3];
+                bool[] phaseUsed = new bool[3];
                 // A meter with fewer than three probes gets one Alt probe on the first phase of A,
                 // B, C that none of its probes uses. For example, probes "AC" add an Alt probe on
                 // B. Only one probe is added even if two phases are unused. Duplicated phases such
                 // as "AA" add B.
                 if (currProbePhases.Length < 3) {
-                    for (int p1 = 0; p1 < currProbePhases.Length; p1++) {
-                        switch (currProbePhases[p1]) {
+                    for (int probeIndex = 0; probeIndex < currProbePhases.Length; probeIndex++) {
+                        switch (currProbePhases[probeIndex]) {
                             case 'A':
-                                phase[0] = true;
+                                phaseUsed[0] = true;
                                 break;
                             case 'B':
-                                phase[1] = true;
+                                phaseUsed[1] = true;
                                 break;
                             case 'C':
-                                phase[2] = true;
+                                phaseUsed[2] = true;
                                 break;
                         }
                     }
-                    for (int p1 = 0; p1 < phase.Length; p1++) {
-                        if (!phase[p1]) {
-                            p = new Probe(ProbeType.Alt, phases[p1].ToString(), 0); // alt will be changed later
+                    for (int phaseIndex = 0; phaseIndex < phaseUsed.Length; phaseIndex++) {
+                        if (!phaseUsed[phaseIndex]) {
+                            p = new Probe(ProbeType.Alt, phases[phaseIndex].ToString(), 0); // alt will be changed later
                             m.Probes.Add(p);
                             break;
                         }
@@ -402,10 +402,10 @@ namespace Cal6320WinApp {
                 meter.Enabled = GetBoolXactionResult("Enabled");
 
                 meter.Probes.Clear();
-                for (int num = 0; num < 3; num++) {
+                for (int probeIndex = 0; probeIndex < 3; probeIndex++) {
                     var probe = new Probe(ProbeType.Main);
 
-                    probe.Number = num + 1; // [1..3]
+                    probe.Number = probeIndex + 1; // [1..3]
 
                     // The unit reports the phase as an index into PhaseSequence. A value outside
                     // its range throws here, and a non-numeric value throws in Convert.
@@ -423,7 +423,7 @@ namespace Cal6320WinApp {
                     // The middle probe (number 2) is kept only when the current meter config's
                     // _pH6x20 entry for this circuit is 3. Probes 1 and 3 are always kept, so such
                     // a circuit ends up with probes 1 and 3.
-                    if (num == 1) {
+                    if (probeIndex == 1) {
                         if (_pH6x20[UnitInfo.UnitSpec.getCurrentMeterConfig().getName()][i] == 3) {
                             meter.Probes.Add(probe);
                         }
