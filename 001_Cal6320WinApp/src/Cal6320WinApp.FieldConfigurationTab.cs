@@ -22,7 +22,7 @@ namespace Cal6320WinApp
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Cal6320WinApp));
 
-            //CAL6320Controller
+            //Power factor group
             this.PowerFactorGroupBox.Padding = new System.Windows.Forms.Padding(2);
             this.PowerFactorGroupBox.Size = new System.Drawing.Size(194, 211);
             this.PowerFactorGroupBox.TabIndex = 4;
