@@ -169,10 +169,10 @@ namespace Cal6320WinApp
             // success.
             if (!DebugUtil.GetSendExternal()) return true;
             if (testMode) return true;
-            CurrentTable vt = new CurrentTable();
-            for (int i = 0; i < vt.List.Count; i++)
+            CurrentTable ct = new CurrentTable();
+            for (int i = 0; i < ct.List.Count; i++)
             {
-                Current c = (Current)vt.List[i];
+                Current c = (Current)ct.List[i];
                 // Same half-open match as the voltage table; amps that fall in no row leave the
                 // range unchanged and return true.
                 if (amps >= c.LowerLimit && amps < c.UpperLimit)
@@ -568,8 +568,7 @@ namespace Cal6320WinApp
             // communication error.
             if (!SetVoltageRange(config.getVoltage()))
             {
-                Exception e = new Exception("Failed to set voltage range.");
-                throw e;
+                throw new Exception("Failed to set voltage range.");
             }//end if
             sendCommand("SOUR:PHAS1:VOLT:MHAR:HARM1 " + config.getVoltage().ToString(CultureInfo.InvariantCulture) + ",0");
             sendCommand("SOUR:FREQ " + config.getFrequency().ToString(CultureInfo.InvariantCulture));
@@ -599,8 +598,7 @@ namespace Cal6320WinApp
 
             if (!SetCurrentRange(current, false))
             {
-                Exception e = new Exception("Failed to set current range.");
-                throw e;
+                throw new Exception("Failed to set current range.");
             }
             sendCommand("SOUR:PHAS1:CURR:MHAR:HARM1 " + current.ToString(CultureInfo.InvariantCulture) + "," + pf.getPhaseAngle().ToString() );
             sendCommand("SOUR:PHAS1:CURR:STAT ON");
@@ -655,8 +653,7 @@ namespace Cal6320WinApp
                 myDev.Wait(GpibStatusFlags.RqsAndMav);//just wait for reads
                 Thread.Sleep(500);
             } catch(Exception e){
-                Exception exception = new Exception("Failed to send: " + command, e);
-                throw exception;
+                throw new Exception("Failed to send: " + command, e);
             }
         }
 
