@@ -52,9 +52,9 @@ namespace Cal6320WinApp
 			this.I_2 = I_2;
 			Results += "\t\tLAENERGY 2  = " + LAENERGY_2 + "\r\n";
 			
-			float Vrms1 = LINCYC2 / (2*Frequency);
+			float accumulationTime = LINCYC2 / (2*Frequency);
 
-			N = (float)(Vrms1 / 4e-7f);
+			N = accumulationTime / 4e-7f;
 			// Linear extrapolation of the two readings to zero current gives the energy that is
 			// not proportional to current.
 			Offset=(int)((LAENERGY_2*this.I_1 - this.LAENERGY_1 * this.I_2)/(this.I_1 - this.I_2));
