@@ -116,13 +116,13 @@ namespace Cal6320WinApp
             this.LINCYC = lincyc;
         
             // Calculate the meter's accumulation time
-            AccumulationTime = (float)LINCYC / (2.0f * Frequency);
+            AccumulationTime = LINCYC / (2.0f * Frequency);
 
             // Calculate the Power
             PowerKw = Voltage * Current;
 
             // Solve the new CF value for the meter...now we also set CF.Calculated property
-            CF.Calculated = (float)LAENERGY / (4.0f * AccumulationTime);
+            CF.Calculated = LAENERGY / (4.0f * AccumulationTime);
 
             // Desired CF value (also sets CF.Desired property)
             CF.Desired = (PowerKw * ImpulseWattHour) / 3600.0f;
@@ -192,7 +192,7 @@ namespace Cal6320WinApp
                 {
                     // Dividing by the correction factor makes W_Scale reflect the gain that was
                     // actually stored, including a clamped gain.
-                    W_Scale = PowerKw * AccumulationTime / (float)LAENERGY / pg.CorrectionFactor;
+                    W_Scale = PowerKw * AccumulationTime / LAENERGY / pg.CorrectionFactor;
                 }
             }
 
