@@ -35,7 +35,7 @@ namespace Cal6320WinApp
                     {
                         // The reading is divided by the current multiplier for this current and
                         // then rounded to a whole number.
-                        reading = (int)Math.Round((double)(reading / GPIB.GetCurrentOffsetMultiplier(current)), 0);
+                        reading = (int)Math.Round(reading / GPIB.GetCurrentOffsetMultiplier(current), 0);
                     }
 
                     // Looked up by the number the reply itself reports, so it must match a key in
