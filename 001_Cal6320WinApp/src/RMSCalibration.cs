@@ -194,23 +194,23 @@ namespace Cal6320WinApp
 
                 // Keys are processed in ascending order, and key k reads reply field k+2. For
                 // example, key 3 reads field 5.
-                var al = new ArrayList(meterCalibrations.List.Keys);
-                al.Sort();
+                var keys = new ArrayList(meterCalibrations.List.Keys);
+                keys.Sort();
 
-                for(short j = 0; j < al.Count; j++)
+                for(short j = 0; j < keys.Count; j++)
                 {
-                    string str = rmsParms[Convert.ToInt32(al[j].ToString()) + 2];
+                    string field = rmsParms[Convert.ToInt32(keys[j].ToString()) + 2];
                     char[] splitChar = { Convert.ToChar(":") };
-                    rmsParm = str.Split(splitChar);
+                    rmsParm = field.Split(splitChar);
                     // The meter number inside the field, not the key, picks the calibration to
                     // update. It is looked up as a short, so List must be keyed by short values.
                     meterIndex = Convert.ToInt32(rmsParm[0]);
                     meterCal = (Calibration)(meterCalibrations.List[Convert.ToInt16(meterIndex)]);
-                    string rt = rmsParm[1];
-                    char[] sc = { Convert.ToChar("/") };
+                    string readings = rmsParm[1];
+                    char[] slash = { Convert.ToChar("/") };
                     // A field looks like "4:1200/1350/1410". rmsResultSequenceIndex selects one
                     // slash-separated reading, so index 1 gives 1350.
-                    rmsValues = rt.Split(sc);
+                    rmsValues = readings.Split(slash);
 
 	                switch (calType)
 	                {

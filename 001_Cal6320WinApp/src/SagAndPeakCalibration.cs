@@ -76,7 +76,7 @@ namespace Cal6320WinApp
 
         public bool GetInfo(CalibrationsTable meterCalibrations, CalibrationType calType, Transaction xaction)
         {
-            string[] s = new string[100];
+            string[] reply = new string[100];
             string[] parms = new string[2];
             int val;
             Coefficient coef;
@@ -87,10 +87,10 @@ namespace Cal6320WinApp
             switch (calType)
             {
                 case (CalibrationType.Peak):
-                    s = GetPeakParms(xaction);
+                    reply = GetPeakParms(xaction);
                     break;
                 case (CalibrationType.Sag):
-                    s = GetSagParms(xaction);
+                    reply = GetSagParms(xaction);
                     break;
                 default:
                     return false;
@@ -98,7 +98,7 @@ namespace Cal6320WinApp
 
             // The reply is parsed only when its second field is "0". Any other value adds nothing
             // and returns false.
-            if (s[1]=="0")
+            if (reply[1]=="0")
             {
                 // Keys are sorted so calibrations are visited in ascending order. Key k reads
                 // reply field k+2, so key 1 reads field 3. The id inside that field, not the key,
@@ -109,7 +109,7 @@ namespace Cal6320WinApp
                 {
                     // A field without ":" or with a non-numeric part throws here, and the
                     // exception is not caught in this method.
-                    parms = s[Convert.ToInt32(keylist[j].ToString()) + 2].Split(Convert.ToChar(":"));
+                    parms = reply[Convert.ToInt32(keylist[j].ToString()) + 2].Split(Convert.ToChar(":"));
                     calId = Convert.ToInt32(parms[0]);
                     calibration = (Calibration)meterCalibrations.List[Convert.ToInt16(calId)];
                     val = Convert.ToInt32(parms[1]);
