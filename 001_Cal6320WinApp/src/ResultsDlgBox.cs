@@ -38,12 +38,10 @@ namespace Cal6320WinApp
         {
             DataGridTableStyle gridStyle = new DataGridTableStyle();
             DataGridTextBoxColumn columnStyle;
-            DataColumn column;
             // Looking up the table by a name the DataSet lacks returns null, so reading Columns
             // then throws.
-            foreach (DataColumn column_loopVariable in ds.Tables[table].Columns)
+            foreach (DataColumn column in ds.Tables[table].Columns)
             {
-                column = column_loopVariable;
                 columnStyle = new DataGridTextBoxColumn();
                 columnStyle.MappingName = column.ColumnName;
 
@@ -51,7 +49,7 @@ namespace Cal6320WinApp
                 //  Modify the column attributes, if necessary, to make our results
                 //  grid look better.
                 //
-                switch (column.ColumnName.ToString())
+                switch (column.ColumnName)
                 {
                     // Serial number, last-updated and passed columns get a style only on the
                     // parent table. A grid with a table style shows only styled columns, so they
