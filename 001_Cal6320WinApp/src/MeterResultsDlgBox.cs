@@ -76,73 +76,73 @@ namespace Cal6320WinApp
 		/// </summary>
 		private static void FormatColumns(DataSet ds,DataGrid dg)
 		{
-			DataGridTableStyle ds1 = new DataGridTableStyle();
-			DataGridTextBoxColumn dg2;
+			DataGridTableStyle tableStyle = new DataGridTableStyle();
+			DataGridTextBoxColumn columnStyle;
 			
 			//create formatting for each of the columns
 			foreach(DataColumn dc in ds.Tables[0].Columns)
 			{
-				dg2 = new DataGridTextBoxColumn();
-				dg2.MappingName = dc.ColumnName;
+				columnStyle = new DataGridTextBoxColumn();
+				columnStyle.MappingName = dc.ColumnName;
 
-				switch (dc.ColumnName.ToString())
+				switch (dc.ColumnName)
 				{
 					case "MeterConstant":
-						dg2.HeaderText = "Meter Constant";
-						dg2.Width = 90;
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "Meter Constant";
+						columnStyle.Width = 90;
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 					case "PowerFactor":
-						dg2.HeaderText = "Power Factor";
-						dg2.Width = 90;
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "Power Factor";
+						columnStyle.Width = 90;
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 					case "MeterNumber":
-						dg2.HeaderText = "Meter Number";
-						dg2.Width = 90;
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "Meter Number";
+						columnStyle.Width = 90;
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 					// The four statistic columns get a fixed three-decimal format, so 1.5 shows as
 					// 1.500 and 1234.5678 as 1,234.568.
 					case "'MIN PercentageError'":
-						dg2.HeaderText = "Min Percentage Error";
-						dg2.Width = 150;
-						dg2.Format = "###,##0.000";
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "Min Percentage Error";
+						columnStyle.Width = 150;
+						columnStyle.Format = "###,##0.000";
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 					case "'MAX PercentageError'":
-						dg2.HeaderText = "Max Percentage Error";
-						dg2.Width = 150;
-						dg2.Format = "###,##0.000";
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "Max Percentage Error";
+						columnStyle.Width = 150;
+						columnStyle.Format = "###,##0.000";
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 					case "'AVG PercentageError'":
-						dg2.HeaderText = "Avg Percentage Error";
-						dg2.Width = 150;
-						dg2.Format = "###,##0.000";
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "Avg Percentage Error";
+						columnStyle.Width = 150;
+						columnStyle.Format = "###,##0.000";
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 					case "'STDEV PercentageError'":
-						dg2.HeaderText = "StDev Percentage Error";
-						dg2.Width = 150;
-						dg2.Format = "###,##0.000";
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = "StDev Percentage Error";
+						columnStyle.Width = 150;
+						columnStyle.Format = "###,##0.000";
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 
 					default:
-						dg2.HeaderText = dc.Caption;
-						dg2.Width = 120;
-						ds1.GridColumnStyles.Add(dg2);
+						columnStyle.HeaderText = dc.Caption;
+						columnStyle.Width = 120;
+						tableStyle.GridColumnStyles.Add(columnStyle);
 						break;
 				}
 			}
 
 			// The style applies only while its mapping name equals the bound table's name, so it
 			// must be taken from the same table.
-			ds1.MappingName = ds.Tables[0].TableName;
+			tableStyle.MappingName = ds.Tables[0].TableName;
 
 			//add the tablestyle to the datagrid
-			dg.TableStyles.Add(ds1);
+			dg.TableStyles.Add(tableStyle);
 		}
 
 
