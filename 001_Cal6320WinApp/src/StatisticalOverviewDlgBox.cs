@@ -797,8 +797,7 @@ namespace Cal6320WinApp
 		/// </summary>
 		public string CreateManufacturerSelection(string manufacturer)
 		{
-			string ret=" and mid(UnitSerialNumber,1,2) ="+ manufacturer;
-			return ret;
+			return " and mid(UnitSerialNumber,1,2) ="+ manufacturer;
 		}
 		
 		/// <summary>
@@ -822,8 +821,8 @@ namespace Cal6320WinApp
 				string endWk = cbEndWeek.Text;
 				string startYr = cbStartYear.Text;
 				string endYr = cbEndYear.Text;
-                int start = Convert.ToInt32(cbStartYear.Text.ToString());
-                int end = Convert.ToInt32(cbEndYear.Text.ToString());
+                int start = Convert.ToInt32(cbStartYear.Text);
+                int end = Convert.ToInt32(cbEndYear.Text);
 				// Across years there are three cases: whole years strictly between the two, the
 				// start year from the start week on, and the end year up to the end week. For
 				// example, week 40 of 23 to week 10 of 24 keeps 23/40–52 and 24/01–10.
@@ -1014,7 +1013,7 @@ namespace Cal6320WinApp
 				tbc = new DataGridTextBoxColumn();
 				tbc.MappingName=dtc.ColumnName;
 			
-				switch(dtc.ColumnName.ToString())
+				switch(dtc.ColumnName)
 				{
 					// The alias is quoted in the SQL, and the column name keeps the quotes; this
 					// restores the plain label.
@@ -1422,26 +1421,26 @@ namespace Cal6320WinApp
 		private string CreateCSVFile(DataTable dt)
 		{
 			DataRow dr;
-			string str = "";
+			string csv = "";
 			for(int m=0; m<dt.Rows.Count;m++)
 			{
-				string temp = "";
+				string line = "";
 				dr = dt.Rows[m];
 				for(int k=0;k<dt.Columns.Count;k++)
 				{
-					string temp1 = dr[k].ToString();
+					string field = dr[k].ToString();
 					if(k==(dt.Columns.Count-1))
 					{
-						temp = temp + temp1;
+						line = line + field;
 					}
 					else
 					{
-						temp = temp + temp1 + ",";
+						line = line + field + ",";
 					}
 				}
-				str = str + temp + Environment.NewLine;
+				csv = csv + line + Environment.NewLine;
 			}
-			return str;
+			return csv;
 		}
 
 		/// <summary>
