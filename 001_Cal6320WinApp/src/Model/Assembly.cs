@@ -12,8 +12,8 @@ namespace Cal6320WinApp.Model
         /// <summary>
         /// Identity Key
         /// </summary>
-        private Guid _bikey;
-        public Guid AssemblyId { get { return _bikey; } set { _bikey = value; } }
+        private Guid _assemblyId;
+        public Guid AssemblyId { get { return _assemblyId; } set { _assemblyId = value; } }
         private string _assemblyType;
         public string AssemblyType { get { return _assemblyType; } set { _assemblyType = value; } }
         private string _unitSerialNumber;

@@ -12,8 +12,8 @@ namespace Cal6320WinApp.Model
         /// <summary>
         /// Identity Key
         /// </summary>
-        private Guid _bikey;
-        public Guid UnitManufacturingId { get { return _bikey; } set { _bikey = value; } }
+        private Guid _unitManufacturingId;
+        public Guid UnitManufacturingId { get { return _unitManufacturingId; } set { _unitManufacturingId = value; } }
         /// <summary>
         /// Bi directional relationship to mechanical assemblies
         /// </summary>
