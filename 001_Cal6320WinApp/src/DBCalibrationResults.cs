@@ -115,7 +115,7 @@ namespace Cal6320WinApp
             ArrayList keyListVrmsOS = new ArrayList(VRmsOffsetList.Keys);
             ArrayList keyListIrmsOS = new ArrayList(IRmsOffsetList.Keys);
             ArrayList keyListVrmsScale = new ArrayList(VRmsScaleList.Keys);
-            ArrayList keyListIrmsOScale = new ArrayList(IRmsScaleList.Keys);
+            ArrayList keyListIrmsScale = new ArrayList(IRmsScaleList.Keys);
             ArrayList keyListVAG = new ArrayList(VAGList.Keys);
             ArrayList keyListVAScale = new ArrayList(VA_ScaleList.Keys);
             ArrayList keyListSAGCYC = new ArrayList(SagCyclesList.Keys);
@@ -132,7 +132,7 @@ namespace Cal6320WinApp
             keyListVrmsOS.Sort();
             keyListIrmsOS.Sort();
             keyListVrmsScale.Sort();
-            keyListIrmsOScale.Sort();
+            keyListIrmsScale.Sort();
             keyListVAG.Sort();
             keyListVAScale.Sort();
             keyListSAGCYC.Sort();
@@ -158,7 +158,7 @@ namespace Cal6320WinApp
             AddSqlParametersFromList(cmd, keyListVrmsScale, VRmsScaleList);
 
             // Current Scale
-            AddSqlParametersFromList(cmd, keyListIrmsOScale, IRmsScaleList);
+            AddSqlParametersFromList(cmd, keyListIrmsScale, IRmsScaleList);
 
             // VA Gain
             AddSqlParametersFromList(cmd, keyListVAG, VAGList);
