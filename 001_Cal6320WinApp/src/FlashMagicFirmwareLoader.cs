@@ -186,8 +186,8 @@ namespace Cal6320WinApp
             catch (Exception ex)
             {
                 Console.WriteLine("Execute problem");
-                Console.WriteLine(ex.Message.ToString());
-                Console.WriteLine(ex.StackTrace.ToString());
+                Console.WriteLine(ex.Message);
+                Console.WriteLine(ex.StackTrace);
                 this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Couldn't perform download: " + ex.Message + "\n\n"));
                 this.sendEvent(new FirmwareEvent(FirmwareEventType.COMPLETE, "Software download failed."));
             }
@@ -390,11 +390,11 @@ namespace Cal6320WinApp
             }
             catch (Exception ex)
             {
-                this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Couldn't perform download: \n\n     " + (ex.Message.ToString()) + "\n\n" + (ex.StackTrace.ToString()) + "\n\n"));
+                this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Couldn't perform download: \n\n     " + ex.Message + "\n\n" + ex.StackTrace + "\n\n"));
                 errorG = ex.Message;
                 Console.WriteLine("Couldn't perform download");
-                Console.WriteLine(ex.Message.ToString());
-                Console.WriteLine(ex.StackTrace.ToString());
+                Console.WriteLine(ex.Message);
+                Console.WriteLine(ex.StackTrace);
             }
             finally
             {
@@ -466,8 +466,8 @@ namespace Cal6320WinApp
             }
             catch (Exception ex)
             {
-                this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Exception: " + ex.Message.ToString() + "\n\n"));
-                Console.WriteLine("DEBUG exception: " + ex.Message.ToString());
+                this.sendEvent(new FirmwareEvent(FirmwareEventType.ERROR, "Exception: " + ex.Message + "\n\n"));
+                Console.WriteLine("DEBUG exception: " + ex.Message);
             }
         }
 

@@ -235,8 +235,8 @@ namespace Cal6320WinApp
             catch (Exception ex)
             {
                 Console.WriteLine("Execute problem");
-                Console.WriteLine(ex.Message.ToString());
-                Console.WriteLine(ex.StackTrace.ToString());
+                Console.WriteLine(ex.Message);
+                Console.WriteLine(ex.StackTrace);
                 sendEvent(new PulseTestEvent(PulseTestEventType.FAILED, ex.Message));
             }
 
@@ -520,7 +520,7 @@ namespace Cal6320WinApp
             //         "R" is the "reason" for the "E"vent (0 = "OK", 1 = "syntax error", 2 = "Command Not Completed", 3 = "Setting Error", 4 = "Warning", 5 = "Other error code")
             if (rspPieces.Length >= 2)
             {
-                if (rspPieces[1].ToString() == "0")
+                if (rspPieces[1] == "0")
                     return rspPieces;
                 else
                 {

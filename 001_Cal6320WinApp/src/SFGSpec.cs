@@ -47,9 +47,8 @@ namespace Cal6320WinApp
             foreach( var obj in Enum.GetValues(typeof(SFGEnum)))
             {
                 SFGEnum sfg = (SFGEnum)obj;
-                // The value is boxed before ToString so that the member name, not the number, is
-                // tested for "V240".
-                if( sfg == SFGEnum.INVALID || sfg == 0 || isExcluded(sfg) || ((object)sfg).ToString().Contains("V240"))
+                // The member name, not the number, is tested for "V240".
+                if( sfg == SFGEnum.INVALID || sfg == 0 || isExcluded(sfg) || sfg.ToString().Contains("V240"))
                     continue;
 
                 // The SortedArray orders the models by their underlying enum value, not by name.
@@ -58,7 +57,7 @@ namespace Cal6320WinApp
 
             foreach( SFGEnum sfg in sorted)
             {
-                int ix = box.Items.Add(((object)sfg).ToString());
+                int ix = box.Items.Add(sfg.ToString());
                 if (sfg == selectedSFG)
                     selected = ix;
             }

@@ -60,7 +60,7 @@ namespace Cal6320WinApp
             // add model numbers to combobox options
             for (int i = 0; i < models.Count; i++)
             {
-                cb.Items.Add((string) models[i]);
+                cb.Items.Add(models[i]);
             }
 
             // select first entry in combobox
