@@ -62,7 +62,7 @@ namespace Cal6320WinApp
         {
 	        Meter m = null;
 	        Probe p = null;
-            Int32 meternum, x;
+            Int32 meternum;
             if ((MeterType.Single == Mtype) || (MeterType.Two == Mtype))
             {
                 // phaseIndex runs on across all meters of the group, so Phases needs
@@ -71,9 +71,8 @@ namespace Cal6320WinApp
                 int phaseIndex = 0;
                 for (meternum = Start; meternum <= Finish; meternum++)
                 {
-                    x = meternum - 1;
                     m = new Meter();
-                    m.Number = x;
+                    m.Number = meternum - 1;
                     m.Name = "Meter " + meternum;
                     m.Type = Mtype;
                     m.BadgeNumber = "NONE";
@@ -98,9 +97,8 @@ namespace Cal6320WinApp
             {
                 for (int i = Start; i <= Finish; i++)
                 {
-                    int M = i-1;
                     m = new Meter();
-                    m.Number = M;
+                    m.Number = i-1;
                     m.Name = "Meter " + i;
                     m.Type = Mtype;
                     m.BadgeNumber = "NONE";

@@ -400,8 +400,7 @@ namespace Cal6320WinApp
             // The prefix comes from the SFG spec's model name, not ModelName. Both SFGSpec and
             // CurrentMeterConfig must be set; the unknown-unit constructor leaves the SFG spec
             // null.
-            string pulsetestName = this.SFGSpec.ModelName + "-" + CurrentMeterConfig.getName();
-            return pulsetestName;
+            return this.SFGSpec.ModelName + "-" + CurrentMeterConfig.getName();
         }
 
 

@@ -336,16 +336,14 @@ namespace Cal6320WinApp
                         // event carrying this message.
                         if (!fluke.Write("SOUR:ENER:MODE:FRUN"))
                         {
-                            Exception ex = new Exception("Unable to Setup Energy Free-Run Mode!");
-                            throw ex;
+                            throw new Exception("Unable to Setup Energy Free-Run Mode!");
                         }
 
                         // enable the power
                         log.Debug("Enable fluke power: OUTP:STAT ON");
                         if (!fluke.Write("OUTP:STAT ON"))
                         {
-                            Exception ex = new Exception("Unable to enable Power!");
-                            throw ex;
+                            throw new Exception("Unable to enable Power!");
                         }
 
                         // Both delays are in seconds and block this thread. For example, a ramp-up
@@ -524,14 +522,12 @@ namespace Cal6320WinApp
                     return rspPieces;
                 else
                 {
-                    Exception ex = new Exception("Error after sending: " + command);
-                    throw ex;
+                    throw new Exception("Error after sending: " + command);
                 }
             }
             else
             {
-                Exception ex = new Exception("No parameters returned after sending: " + command);
-                throw ex;
+                throw new Exception("No parameters returned after sending: " + command);
             }
         }
     }

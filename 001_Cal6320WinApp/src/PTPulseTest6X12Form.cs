@@ -367,7 +367,7 @@ namespace Cal6320WinApp
             RestoreFormSize();
 
             // Font
-            Font = AppSettingData.GetFontInSize(8.25f); ;
+            Font = AppSettingData.GetFontInSize(8.25f);
 
             // Set Results Font
             RichTextBoxTestResults.Font = new Font("Courier New", 10, FontStyle.Regular);

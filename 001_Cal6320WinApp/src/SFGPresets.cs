@@ -16,8 +16,7 @@ namespace Cal6320WinApp
             // Reads the "unitSettings" section from the application configuration file on every
             // call.
             var unitSettings = (UnitSettings)ConfigurationManager.GetSection("unitSettings");
-            SFGSpec u = unitSettings.GetSFGSpec(model, sfg2);
-            return u;
+            return unitSettings.GetSFGSpec(model, sfg2);
         }
 
         public static SFGSpec getSFGSpec(SFGEnum model)

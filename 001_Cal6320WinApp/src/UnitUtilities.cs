@@ -75,8 +75,7 @@ namespace Cal6320WinApp
         /// </summary>
         public void setSelectedModelNumberIndex(Unit unit, ComboBox cb)
         {
-            int idx = models.IndexOf(unit.ConfigurationInfo.ModelNumber);
-            cb.SelectedIndex = idx;
+            cb.SelectedIndex = models.IndexOf(unit.ConfigurationInfo.ModelNumber);
         }
 
 
