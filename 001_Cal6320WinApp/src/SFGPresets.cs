@@ -120,10 +120,10 @@ namespace Cal6320WinApp
 
             // Whole values from SFGMC get short labels; any other value is shown with three
             // decimals, e.g. 2.5 gives "2.500KH".
-            if (m == 1) ret = "1KH";
-            else if (m == 5) ret = "5KH";
-            else if (m == 10) ret = "10KH";
-            else if (m == 40) ret = "40KH";
+            if (m == SFGMC.MC1KH) ret = "1KH";
+            else if (m == SFGMC.MC5KH) ret = "5KH";
+            else if (m == SFGMC.MC10KH) ret = "10KH";
+            else if (m == SFGMC.MC40KH) ret = "40KH";
             else
             {
                 // The format uses the current culture, so the decimal mark may be a comma.
@@ -141,10 +141,10 @@ namespace Cal6320WinApp
         {
             double ret = -1;
             // The four named constants are compared exactly, so the case must match.
-            if (m == "MC1KH") ret = 1;
-            else if (m == "MC5KH") ret = 5;
-            else if (m == "MC10KH") ret = 10;
-            else if (m == "MC40KH") ret = 40;
+            if (m == "MC1KH") ret = SFGMC.MC1KH;
+            else if (m == "MC5KH") ret = SFGMC.MC5KH;
+            else if (m == "MC10KH") ret = SFGMC.MC10KH;
+            else if (m == "MC40KH") ret = SFGMC.MC40KH;
             else
             {
                 Match match = MCRx.Match(m);
@@ -152,7 +152,7 @@ namespace Cal6320WinApp
                     ret = Var.Nval<double>(match.Value);
                 // A parsed zero is treated like no number and returns -1, since SFGMC uses 0 for
                 // Undefined.
-                if (ret == 0)
+                if (ret == SFGMC.Undefined)
                     ret = -1;
             }
             return ret;

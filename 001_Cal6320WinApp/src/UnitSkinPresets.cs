@@ -66,11 +66,11 @@ namespace Cal6320WinApp {
         public static UnitSkin getSkin(int id) {
             UnitSkin s = null;
             switch( id ) {
-                case 0:
+                case (int)UnitSkinEnum.Dorsaro:
                     s = (UnitSkin) skins[ UnitSkinEnum.Dorsaro];
                     break;
 
-                case 1:
+                case (int)UnitSkinEnum.Zallanex:
                     s = (UnitSkin) skins[ UnitSkinEnum.Zallanex];
                     break;
             }

@@ -190,10 +190,9 @@ namespace Cal6320WinApp.Utility {
         sum += Convert.ToInt32(hexline.Substring(i, 2), 16);
       }
 
-      int result = 0x100;
       // This is the two's complement of the low byte of the sum. For example, ":0300300002337A1E"
       // sums to 0xE2, and 0x100 - 0xE2 gives 1E.
-      int crc = (result - (sum & 0xFF)) & 0xFF;
+      int crc = (FlashLoader.ONEHUNDREDHEX - (sum & 0xFF)) & 0xFF;
 
       return hexline.Substring(0, hexline.Length - 2) + crc.ToString("X2");
     }
