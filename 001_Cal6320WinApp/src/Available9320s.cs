@@ -47,7 +47,7 @@ namespace Cal6320WinApp
         {
             // Validated before discovery starts so the result can be checked later inside the UI
             // callback without parsing again.
-            int ipadd = checkformat(preferredIp);
+            int formatCode = checkformat(preferredIp);
             UnitUDPDiscovery udp = new UnitUDPDiscovery();
             // Replaced on every call, so the list only ever holds units from the latest discovery.
             Pt9320list = new SortedList<string, string>();
@@ -109,11 +109,11 @@ namespace Cal6320WinApp
                         {
                             // Codes 1 and 2 come from checkformat; an empty preferred IP skips
                             // this block, so neither warning appears for it.
-                            if (ipadd == 1)
+                            if (formatCode == 1)
                             {
                                 MessageBox.Show("Prefered 9320 Address Not Set", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
-                            else if (ipadd == 2)
+                            else if (formatCode == 2)
                             {
                                 MessageBox.Show("Prefered 9320 Address Not Valid Address", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }

@@ -31,7 +31,7 @@ namespace Cal6320WinApp
         /**
          * Specifications related to SFG
          */
-        SFGSpec wp;
+        SFGSpec sfgSpec;
 
 
         public abstract Boolean isDiscoveryMatch(String response);
@@ -46,7 +46,7 @@ namespace Cal6320WinApp
          */
         public FenreriaUnitSpec(SFGEnum sfge, String mn, UnitType t, int rev)
         {
-            this.wp = SFGPresets.GetSfgSpec(sfge, rev);
+            this.sfgSpec = SFGPresets.GetSfgSpec(sfge, rev);
             ModelName = mn;
             TypeOfUnit = t;
             // MeterConfigAliases is not created here and stays null unless set elsewhere, so every
@@ -76,7 +76,7 @@ namespace Cal6320WinApp
          */
         public FenreriaUnitSpec(String mn)
         {
-            this.wp = null;
+            this.sfgSpec = null;
 
             ModelName = mn;
             TypeOfUnit = UnitType.Unknown;
@@ -95,8 +95,8 @@ namespace Cal6320WinApp
 
         public SFGSpec SFGSpec
         {
-            get { return wp; }
-            protected set { wp = value; }
+            get { return sfgSpec; }
+            protected set { sfgSpec = value; }
         }
 
         public String ModelName { get; protected set; }

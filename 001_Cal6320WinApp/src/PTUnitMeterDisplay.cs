@@ -94,7 +94,7 @@ namespace Cal6320WinApp
 
         public void configure(PTModelSpec model)
         {
-            bool hiFault = false;
+            bool needsSecondPanels = false;
             clearAll();
             SortedList meters = model.Meters;
             int rightCount = 0;
@@ -107,7 +107,7 @@ namespace Cal6320WinApp
                 l.Text = m.getName();
                 l.Visible = true;
                 // A single meter above index 25 is enough to show the whole second panel set.
-                if (m.getDisplayIndex() > 25) hiFault = true;
+                if (m.getDisplayIndex() > 25) needsSecondPanels = true;
 
                 ArrayList ctList = m.getCTList();
                 for (int j = 0; j < ctList.Count; j++)
@@ -147,7 +147,7 @@ namespace Cal6320WinApp
             }
             // The index 25 labels follow the second panels and override whatever the loops above
             // set for them.
-            if (hiFault)
+            if (needsSecondPanels)
             {
                 blackLabel.Visible = true;
                 whiteLabel.Visible = true;

@@ -107,11 +107,11 @@ namespace Cal6320WinApp
             {
                 if (match.Success)
                 {
-                    int configNumStripsBad = Var.Nval<int>(match.Groups[1].Value);
+                    int configMeterCount = Var.Nval<int>(match.Groups[1].Value);
                     int numMeters = GetNumberOfMetersForSfg(sfg);
                     // Integer division drops any remainder, e.g. 24 / 05 gives 4; a captured "00"
                     // raises division by zero, which is caught.
-                    return numMeters/configNumStripsBad;
+                    return numMeters/configMeterCount;
                 }
             }
             catch
@@ -316,121 +316,121 @@ namespace Cal6320WinApp
         /// This helper, like the two below it, fixes the voltage and returns a model enum, not a
         /// numeric code, despite the name.
         /// </summary>
-        public static SFGEnum GetSFGIDFor240VMeter(UnitType sfg)
+        public static SFGEnum GetSFGIDFor240VMeter(UnitType unitType)
         {
-            return GetSFGIDForMeter(sfg, 240);
+            return GetSFGIDForMeter(unitType, 240);
         }
 
-        public static SFGEnum GetSFGIDFor230VMeter(UnitType sfg)
+        public static SFGEnum GetSFGIDFor230VMeter(UnitType unitType)
         {
-            return GetSFGIDForMeter(sfg, 230);
+            return GetSFGIDForMeter(unitType, 230);
         }
 
-        public static SFGEnum GetSFGIDFor120VMeter(UnitType sfg)
+        public static SFGEnum GetSFGIDFor120VMeter(UnitType unitType)
         {
-            return GetSFGIDForMeter(sfg, 120);
+            return GetSFGIDForMeter(unitType, 120);
         }
 		
 		/// <summary>
 		/// Only the listed unit and voltage pairs are accepted. The 3350, 6220, 6320, 6420 and all
 		/// 41xx to 44xx units accept 120 only, and any other pair throws.
 		/// </summary>
-		public static SFGEnum GetSFGIDForMeter(UnitType sfg, int voltage)
+		public static SFGEnum GetSFGIDForMeter(UnitType unitType, int voltage)
         {
-            if(sfg == UnitType.Unit_3350 && voltage==120)
+            if(unitType == UnitType.Unit_3350 && voltage==120)
                 return SFGEnum.PH3350;
 
-            if((sfg == UnitType.Unit_6220) && (voltage == 120))
+            if((unitType == UnitType.Unit_6220) && (voltage == 120))
                 return SFGEnum.PH6220;
 
-            if(sfg == UnitType.Unit_6212 && voltage==120)
+            if(unitType == UnitType.Unit_6212 && voltage==120)
                 return SFGEnum.PH6212_V120;
 
-            if(sfg == UnitType.Unit_6212 && voltage==230)
+            if(unitType == UnitType.Unit_6212 && voltage==230)
                 return SFGEnum.PH6212_V230;
 
-            if(sfg == UnitType.Unit_6212 && voltage == 240)
+            if(unitType == UnitType.Unit_6212 && voltage == 240)
                 return SFGEnum.PH6212_V240;
 
-            if(sfg == UnitType.Unit_6312 && voltage==120)
+            if(unitType == UnitType.Unit_6312 && voltage==120)
                 return SFGEnum.PH6312_V120;
 
-            if(sfg == UnitType.Unit_6312 && voltage == 230)
+            if(unitType == UnitType.Unit_6312 && voltage == 230)
                 return SFGEnum.PH6312_V230;
 
-            if(sfg == UnitType.Unit_6312 && voltage == 240)
+            if(unitType == UnitType.Unit_6312 && voltage == 240)
                 return SFGEnum.PH6312_V240;
 
-            if(sfg == UnitType.Unit_6320 && voltage==120)
+            if(unitType == UnitType.Unit_6320 && voltage==120)
                 return SFGEnum.PH6320;
 
-            if(sfg == UnitType.Unit_6412 && voltage==120)
+            if(unitType == UnitType.Unit_6412 && voltage==120)
                 return SFGEnum.PH6412_V120;
 
-            if(sfg == UnitType.Unit_6412 && voltage==230)
+            if(unitType == UnitType.Unit_6412 && voltage==230)
                 return SFGEnum.PH6412_V230;
 
-            if(sfg == UnitType.Unit_6412 && voltage == 240)
+            if(unitType == UnitType.Unit_6412 && voltage == 240)
                 return SFGEnum.PH6412_V240;
 
-            if(sfg == UnitType.Unit_6420 && voltage==120)
+            if(unitType == UnitType.Unit_6420 && voltage==120)
                 return SFGEnum.PH6420;
 
-            if(sfg == UnitType.Unit_6203 && voltage==120)
+            if(unitType == UnitType.Unit_6203 && voltage==120)
                 return SFGEnum.PH6203_V120;
 
-            if(sfg == UnitType.Unit_6203 && voltage==230)
+            if(unitType == UnitType.Unit_6203 && voltage==230)
                 return SFGEnum.PH6203_V230;
 
-            if(sfg == UnitType.Unit_6203 && voltage == 240)
+            if(unitType == UnitType.Unit_6203 && voltage == 240)
                 return SFGEnum.PH6203_V240;
 
-            if(sfg == UnitType.Unit_6303 && voltage==120)
+            if(unitType == UnitType.Unit_6303 && voltage==120)
                 return SFGEnum.PH6303_V120;
 
-            if(sfg == UnitType.Unit_6303 && voltage==230)
+            if(unitType == UnitType.Unit_6303 && voltage==230)
                 return SFGEnum.PH6303_V230;
 
-            if(sfg == UnitType.Unit_6303 && voltage == 240)
+            if(unitType == UnitType.Unit_6303 && voltage == 240)
                 return SFGEnum.PH6303_V240;
 
-            if(sfg == UnitType.Unit_6403 && voltage==120)
+            if(unitType == UnitType.Unit_6403 && voltage==120)
                 return SFGEnum.PH6403_V120;
 
-            if(sfg == UnitType.Unit_6403 && voltage==230)
+            if(unitType == UnitType.Unit_6403 && voltage==230)
                 return SFGEnum.PH6403_V230;
 
-            if(sfg == UnitType.Unit_6403 && voltage == 240)
+            if(unitType == UnitType.Unit_6403 && voltage == 240)
                 return SFGEnum.PH6403_V240;
 
-            if(sfg == UnitType.Unit_4124 && voltage == 120)
+            if(unitType == UnitType.Unit_4124 && voltage == 120)
                 return SFGEnum.PH4124_V120;
 
-            if (sfg == UnitType.Unit_4106 && voltage == 120)
+            if (unitType == UnitType.Unit_4106 && voltage == 120)
                 return SFGEnum.PH4106_V120;
 
-            if (sfg == UnitType.Unit_4112 && voltage == 120)
+            if (unitType == UnitType.Unit_4112 && voltage == 120)
                 return SFGEnum.PH4112_V120;
 
-            if (sfg == UnitType.Unit_4118 && voltage == 120)
+            if (unitType == UnitType.Unit_4118 && voltage == 120)
                 return SFGEnum.PH4118_V120;
 
-            if (sfg == UnitType.Unit_4212 && voltage == 120)
+            if (unitType == UnitType.Unit_4212 && voltage == 120)
                 return SFGEnum.PH4212_V120;
 
-            if (sfg == UnitType.Unit_4218 && voltage == 120)
+            if (unitType == UnitType.Unit_4218 && voltage == 120)
                 return SFGEnum.PH4218_V120;
 
-            if (sfg == UnitType.Unit_4312 && voltage == 120)
+            if (unitType == UnitType.Unit_4312 && voltage == 120)
                 return SFGEnum.PH4312_V120;
 
-            if (sfg == UnitType.Unit_4318 && voltage == 120)
+            if (unitType == UnitType.Unit_4318 && voltage == 120)
                 return SFGEnum.PH4318_V120;
 
-            if (sfg == UnitType.Unit_4412 && voltage == 120)
+            if (unitType == UnitType.Unit_4412 && voltage == 120)
                 return SFGEnum.PH4412_V120;
 
-            if (sfg == UnitType.Unit_4418 && voltage == 120)
+            if (unitType == UnitType.Unit_4418 && voltage == 120)
                 return SFGEnum.PH4418_V120;
 
 
