@@ -44,9 +44,8 @@ namespace Cal6320WinApp
             // The box is cleared before filling, so calling this again does not duplicate entries.
             box.Items.Clear();
 
-            foreach( var obj in Enum.GetValues(typeof(SFGEnum)))
+            foreach( SFGEnum sfg in Enum.GetValues(typeof(SFGEnum)))
             {
-                SFGEnum sfg = (SFGEnum)obj;
                 // The member name, not the number, is tested for "V240".
                 if( sfg == SFGEnum.INVALID || sfg == 0 || isExcluded(sfg) || sfg.ToString().Contains("V240"))
                     continue;
