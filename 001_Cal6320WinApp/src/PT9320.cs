@@ -235,8 +235,8 @@ namespace Cal6320WinApp
             catch (Exception ex)
             {
                 Console.WriteLine("Execute problem");
-                Console.WriteLine(ex.Message.ToString());
-                Console.WriteLine(ex.StackTrace.ToString());
+                Console.WriteLine(ex.Message);
+                Console.WriteLine(ex.StackTrace);
                 sendEvent(new PulseTestEvent(PulseTestEventType.FAILED, ex.Message));
             }
 
@@ -336,16 +336,14 @@ namespace Cal6320WinApp
                         // event carrying this message.
                         if (!fluke.Write("SOUR:ENER:MODE:FRUN"))
                         {
-                            Exception ex = new Exception("Unable to Setup Energy Free-Run Mode!");
-                            throw ex;
+                            throw new Exception("Unable to Setup Energy Free-Run Mode!");
                         }
 
                         // enable the power
                         log.Debug("Enable fluke power: OUTP:STAT ON");
                         if (!fluke.Write("OUTP:STAT ON"))
                         {
-                            Exception ex = new Exception("Unable to enable Power!");
-                            throw ex;
+                            throw new Exception("Unable to enable Power!");
                         }
 
                         // Both delays are in seconds and block this thread. For example, a ramp-up
@@ -520,18 +518,16 @@ namespace Cal6320WinApp
             //         "R" is the "reason" for the "E"vent (0 = "OK", 1 = "syntax error", 2 = "Command Not Completed", 3 = "Setting Error", 4 = "Warning", 5 = "Other error code")
             if (rspPieces.Length >= 2)
             {
-                if (rspPieces[1].ToString() == "0")
+                if (rspPieces[1] == "0")
                     return rspPieces;
                 else
                 {
-                    Exception ex = new Exception("Error after sending: " + command);
-                    throw ex;
+                    throw new Exception("Error after sending: " + command);
                 }
             }
             else
             {
-                Exception ex = new Exception("No parameters returned after sending: " + command);
-                throw ex;
+                throw new Exception("No parameters returned after sending: " + command);
             }
         }
     }

@@ -60,7 +60,7 @@ namespace Cal6320WinApp
             // add model numbers to combobox options
             for (int i = 0; i < models.Count; i++)
             {
-                cb.Items.Add((string) models[i]);
+                cb.Items.Add(models[i]);
             }
 
             // select first entry in combobox
@@ -75,8 +75,7 @@ namespace Cal6320WinApp
         /// </summary>
         public void setSelectedModelNumberIndex(Unit unit, ComboBox cb)
         {
-            int idx = models.IndexOf(unit.ConfigurationInfo.ModelNumber);
-            cb.SelectedIndex = idx;
+            cb.SelectedIndex = models.IndexOf(unit.ConfigurationInfo.ModelNumber);
         }
 
 
