@@ -621,7 +621,7 @@ namespace Cal6320WinApp
             {
                 // The 8-byte request is broadcast to port 2000. Replies are then collected with a
                 // one-second timeout, and an empty reply ends the loop.
-                udl.Send(sData, 8, UDPDiscoveryBroadcaster.BROADCAST, 2000);
+                udl.Send(sData, 8, UDPDiscoveryBroadcaster.BROADCAST, UDPDiscoveryBroadcaster.DISCOVERYPORT);
                 udl.Timeout = 1000;
 
                 Byte[] rData = new Byte[1024];

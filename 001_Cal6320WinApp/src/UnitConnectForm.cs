@@ -166,7 +166,7 @@ namespace Cal6320WinApp
 			{
 				// Port 0 is only a placeholder; Receive replaces it with the sender's endpoint.
 				IPEndPoint remote = new IPEndPoint(ip, 0);
-				IPEndPoint meter = new IPEndPoint(ip, 2000);
+				IPEndPoint meter = new IPEndPoint(ip, UDPDiscoveryBroadcaster.DISCOVERYPORT);
 				client.Send(bytedata, bytedata.Length, meter);
 
 				byte[] rbytedata = client.Receive(ref remote);
@@ -242,7 +242,7 @@ namespace Cal6320WinApp
 
 					if (ip != null)
 					{
-						udpClient.Client.Bind(new IPEndPoint(ip.Address, 2000));
+						udpClient.Client.Bind(new IPEndPoint(ip.Address, UDPDiscoveryBroadcaster.DISCOVERYPORT));
 						break;
 					}
 					else

@@ -303,7 +303,7 @@ namespace Cal6320WinApp
         {
             string Version = "Unknown";
             Cursor.Current = Cursors.WaitCursor;
-            Communications communication = new Communications(IPAddress, 23);
+            Communications communication = new Communications(IPAddress, UnitInfoGrabber.TELNET_PORT);
             if (communication.Open())
             {
                 Transaction transaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
@@ -346,7 +346,7 @@ namespace Cal6320WinApp
         {
             int BuildNumber = -1;
             Cursor.Current = Cursors.WaitCursor;
-            Communications communication = new Communications(IPAddress, 23);
+            Communications communication = new Communications(IPAddress, UnitInfoGrabber.TELNET_PORT);
             if (communication.Open())
             {
                 Transaction transaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
@@ -385,7 +385,7 @@ namespace Cal6320WinApp
         {
             string SerialNumber = "Unknown";
             Cursor.Current = Cursors.WaitCursor;
-            Communications communication = new Communications(IPAddress, 23);
+            Communications communication = new Communications(IPAddress, UnitInfoGrabber.TELNET_PORT);
             if (communication.Open())
             {
                 Transaction transaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
@@ -425,7 +425,7 @@ namespace Cal6320WinApp
         {
             bool rval = false;
             Cursor.Current = Cursors.WaitCursor;
-            Communications communication = new Communications(IPAddress, 23);
+            Communications communication = new Communications(IPAddress, UnitInfoGrabber.TELNET_PORT);
             if (communication.Open())
             {
                 Transaction transaction = new Transaction(communication.Stream, ResultsLogLevel.Normal);
