@@ -102,7 +102,7 @@ namespace Cal6320WinApp
 				// Drops tokens of length 1 or less, which removes the empty strings left by runs
 				// of spaces.
 				if (tokens[i].Length > 1)
-					ret.Add(tokens[i].ToString());
+					ret.Add(tokens[i]);
 			}
 			return ret;
 		}

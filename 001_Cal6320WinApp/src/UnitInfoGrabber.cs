@@ -203,7 +203,7 @@ namespace Cal6320WinApp
 			{
 				// Reply fields are comma-separated, and the value is in field 3. A non-numeric
 				// value throws FormatException.
-				unit.buildID = Convert.ToInt32(strs[3].ToString());
+				unit.buildID = Convert.ToInt32(strs[3]);
 			}
 		}
 		private void getMacAddress(DiscoveredUnitInfo unit)
@@ -235,7 +235,7 @@ namespace Cal6320WinApp
 				strs = sendQuery(QUERY_FIRMWAREID_OLD, ",");
 			if (strs != null)
 			{
-				unit.firmware = strs[3].ToString();
+				unit.firmware = strs[3];
 			}			
 		}	
 		private void getModelNum(DiscoveredUnitInfo unit)
@@ -246,7 +246,7 @@ namespace Cal6320WinApp
 			
 			if (strs != null)
 			{
-				string modelNum = strs[3].ToString();
+				string modelNum = strs[3];
 
 				FenreriaMeterConfiguration mc = null;
 
@@ -333,7 +333,7 @@ namespace Cal6320WinApp
 			}
 			if (strs != null)
 			{
-				if (strs[3].ToString() == "Prog On")
+				if (strs[3] == "Prog On")
 					unit.progSwitch = true;
 				else
 					unit.progSwitch = false;
@@ -346,7 +346,7 @@ namespace Cal6320WinApp
 				strs = sendQuery(QUERY_SERIAL_OLD, ",");
 			if (strs != null)
 			{
-				unit.serial = strs[3].ToString();
+				unit.serial = strs[3];
 			}
 		}
 		/// <summary>
@@ -367,21 +367,21 @@ namespace Cal6320WinApp
 			string[] strs = line.Split(Convert.ToChar(splitChar));
 			if (strs.Length >= 1)
 			{
-				if (strs[0].ToString() == UNKNOWN_COMMAND)
+				if (strs[0] == UNKNOWN_COMMAND)
 					return null;
 			}
 			if (strs.Length >= 3)
 			{
-				if (strs[2].ToString() == UNKNOWN_TAG)
+				if (strs[2] == UNKNOWN_TAG)
 					return null;
 			}
 			if (strs.Length >= 4)
 			{
-				if (strs[3].ToString() == READ_ACCESS_DENIED)
+				if (strs[3] == READ_ACCESS_DENIED)
 				{
 					return null;
 				}
-				else if (strs[3].ToString() == QUERY_ERROR)
+				else if (strs[3] == QUERY_ERROR)
 				{
 					return null;
 				}
