@@ -36,8 +36,7 @@ namespace Cal6320WinApp
             // defaults set in InitializeComponent.
             InitializeComponent();
             this.Text = UiRules.ProgramName;
-            Icon Icon = new Icon(UiRules.PIcon);
-            this.Icon = Icon;
+            this.Icon = new Icon(UiRules.PIcon);
             this.PictureBoxAboutImage.Image = UiRules.AboutImage;
             this.PictureBoxAboutImage.Visible = true;
         }

@@ -64,7 +64,7 @@ namespace Cal6320WinApp
 			try
 			{
 				// Sending to our own RESPONSEPORT unblocks the listener's Receive call.
-				int xx = talkBack.Send(stopBytes, stopBytes.Length, LOCALHOST, RESPONSEPORT);
+				talkBack.Send(stopBytes, stopBytes.Length, LOCALHOST, RESPONSEPORT);
 			}
 			catch(Exception e)
 			{
