@@ -162,7 +162,7 @@ namespace Cal6320WinApp
 			bool working = true;
 			bool gettingUnitInfo = false;
 			bool gettingMacAddress = false;
-            UnitInfoGrabber ucif = null;
+            UnitInfoGrabber infoGrabber = null;
             MACAddressMapper macMapper = null;
 			listener.Start();
 			broadcaster.sendBroadcast();
@@ -180,7 +180,7 @@ namespace Cal6320WinApp
 						{
 							if (gettingUnitInfo)
 							{
-								ucif.Cancel();
+								infoGrabber.Cancel();
 							}
 							if (gettingMacAddress)
 							{
@@ -190,9 +190,9 @@ namespace Cal6320WinApp
 						}
 						break;
 					case STATE_DISCOVERYCOMPLETE:
-						ucif = new UnitInfoGrabber(this, discoveredUnits);
+						infoGrabber = new UnitInfoGrabber(this, discoveredUnits);
 						currentState = STATE_WAITING;
-						ucif.Start();
+						infoGrabber.Start();
 						gettingUnitInfo = true;
 						break;
 					case STATE_INFOCOMPLETE:

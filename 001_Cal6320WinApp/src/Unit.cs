@@ -735,8 +735,8 @@ namespace Cal6320WinApp
                                         output = output.Replace('-', ':');
                                         if (output.Trim().StartsWith(ipAddress + " "))
                                         {
-                                            string[] array = output.Split(' ');
-                                            foreach (string str in array)
+                                            string[] tokens = output.Split(' ');
+                                            foreach (string str in tokens)
                                             {
                                                 if (str.IndexOf(":") != -1)
                                                 {

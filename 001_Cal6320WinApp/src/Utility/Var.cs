@@ -253,19 +253,19 @@ namespace Cal6320WinApp.Utility
                 {
                     MethodInfo m;
                     object[] objs;
-                    string s = "TryParse";
-                    string ss;
+                    string methodName = "TryParse";
+                    string text;
                     if (n is string)
-                        ss = (string)n;
+                        text = (string)n;
                     else if (n is XmlNode)
                     {
                         if (n is XmlAttribute)
-                            ss = (n as XmlAttribute).Value;
+                            text = (n as XmlAttribute).Value;
                         else
-                            ss = (n as XmlNode).InnerText;
+                            text = (n as XmlNode).InnerText;
                     }
                     else
-                        ss = n.ToString();
+                        text = n.ToString();
 
                     Type tstyles;
 
@@ -314,28 +314,28 @@ namespace Cal6320WinApp.Utility
                         // An empty but non-null formatString still selects TryParseExact.
                         if (formatString != null)
                         {
-                            s = "TryParseExact";
+                            methodName = "TryParseExact";
                             // The out parameter must be looked up as a by-ref type or GetMethod
                             // finds nothing and m stays null.
-                            m = t.GetMethod(s, new Type[] { typeof(string), typeof(string), typeof(IFormatProvider), tstyles, t.MakeByRefType() });
-                            objs = new object[] { ss, formatString, format, styles, ret };
+                            m = t.GetMethod(methodName, new Type[] { typeof(string), typeof(string), typeof(IFormatProvider), tstyles, t.MakeByRefType() });
+                            objs = new object[] { text, formatString, format, styles, ret };
                         }
                         else if (typeof(T) == typeof(DateTime))
                         {
-                            m = t.GetMethod(s, new Type[] { typeof(string), typeof(IFormatProvider), tstyles, t.MakeByRefType() });
-                            objs = new object[] { ss, format, styles, ret };
+                            m = t.GetMethod(methodName, new Type[] { typeof(string), typeof(IFormatProvider), tstyles, t.MakeByRefType() });
+                            objs = new object[] { text, format, styles, ret };
                         }
                         else
                         {
                             // The numeric TryParse takes its styles before the provider.
-                            m = t.GetMethod(s, new Type[] { typeof(string), tstyles, typeof(IFormatProvider), t.MakeByRefType() });
-                            objs = new object[] { ss, styles, format, ret };
+                            m = t.GetMethod(methodName, new Type[] { typeof(string), tstyles, typeof(IFormatProvider), t.MakeByRefType() });
+                            objs = new object[] { text, styles, format, ret };
                         }
                     }
                     else
                     {
-                        m = t.GetMethod(s, new Type[] { typeof(string), t.MakeByRefType() });
-                        objs = new object[] { ss, ret };
+                        m = t.GetMethod(methodName, new Type[] { typeof(string), t.MakeByRefType() });
+                        objs = new object[] { text, ret };
                     }
                     
 
