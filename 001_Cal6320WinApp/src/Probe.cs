@@ -122,7 +122,7 @@ namespace Cal6320WinApp
         /// </summary>
         public Probe(int num, Entity.MsrmtType msrmtType, int engUnitId, float scaleFactor)
         {
-            // Pulse probe. Phase stays '\0' and Current stays 0, as neither is set here.
+            // Pulse probe. Phase stays null and Current stays 0, as neither is set here.
             myNumber = num;
             myType = ProbeType.Pulse;
             myMsrmtTypeId = msrmtType;
