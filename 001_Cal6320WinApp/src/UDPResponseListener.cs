@@ -59,7 +59,6 @@ namespace Cal6320WinApp
 							// Skips the 8-byte header of the reply. A datagram shorter than 8
 							// bytes throws; that error is logged and listening continues.
 							string str  = Encoding.ASCII.GetString(receiveBytes  , 8 ,receiveBytes .Length - 8 );
-							string[] strs = str.Split(Convert.ToChar(" "));
 							string ipAddress = ep.Address.ToString();							
 							string name = null;							
 							FenreriaUnitSpec spec = FenreriaUnitManager.getDiscoveredUnitSpec(str);

@@ -58,7 +58,6 @@ namespace Cal6320WinApp
                 throw new UnitConfigReaderExeption("The ModelNum tag does not exist in this config. The config is invalid.");
             }
 
-            var modelName = modelNumNode.InnerText;
             UnitConfiguration cfg = unit.ConfigurationInfo;
 
             // The unit's circuit list is let go, not cleared, so the later sections can tell, by a
