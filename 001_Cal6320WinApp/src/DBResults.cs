@@ -11,8 +11,8 @@ namespace Cal6320WinApp
 		/// </summary>
 		public static DataTable GetResults(string sqlText)
 		{
-            DBConnection dbConnString = new DBConnection();
-            OdbcConnection dbConnection = new OdbcConnection(dbConnString.ConnectionString);
+            DBConnection db = new DBConnection();
+            OdbcConnection dbConnection = new OdbcConnection(db.ConnectionString);
 			DataTable retVal = new DataTable();
 	    
             OdbcCommand dbCommand = new OdbcCommand();
